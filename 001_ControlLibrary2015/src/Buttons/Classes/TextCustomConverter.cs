@@ -1,0 +1,12 @@
+using ControlLibrary2015.DESIGN;
+
+namespace ControlLibrary2015.Buttons.Classes
+{
+     /// <summary>
+     /// Uses the generic converter for TextCustom properties in the designer.
+     /// </summary>
+     public class TextCustomConverter : GenericTypeConverter<TextCustom>
+    {
+    }
+
+}

@@ -1,0 +1,119 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace ControlLibrary2015.Datagrids
+{
+    public class DataGridViewDateTimeCell : DataGridViewTextBoxCell
+    {
+        /// <summary>
+        /// Ten characters fits the column's default "dd.MM.yyyy" format.
+        /// </summary>
+        public DataGridViewDateTimeCell() => MaxInputLength = 10;
+
+        public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+        {
+            // The base call must run first, because it makes the grid's EditingControl available
+            // for the cast below.
+            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+
+            var datetimeControl = this.DataGridView.EditingControl as DataGridViewDateTimeColumnEditingControl;
+
+            // Format and picker settings are copied from the owning column on every edit start.
+            datetimeControl.DateTimeFormat = this.OwningColumn.DefaultCellStyle.Format;
+            datetimeControl.ShowDateTimePicker = ((DataGridViewDateTimeColumn)this.OwningColumn).ShowDateTimePicker;
+            datetimeControl.DaysToClosestMonth = ((DataGridViewDateTimeColumn)this.OwningColumn).DaysToClosestMonth;
+
+            if (!initialFormattedValue.IsNullOrEmpty())
+            {
+                // DateTime.Parse uses the current culture and throws FormatException if the text
+                // is not a date.
+                datetimeControl.Date = DateTime.Parse(initialFormattedValue.ToString());
+            }
+            else
+            {
+                datetimeControl.Date = null;
+            }
+        }
+
+        /// <summary>
+        /// A negative rowIndex, such as a shared row, yields DBNull.
+        /// </summary>
+        protected override object GetValue(int rowIndex)
+        {
+            if (rowIndex < 0)
+            {
+                return DBNull.Value;
+            }
+
+            var value = base.GetValue(rowIndex);
+
+            if (value.IsNullOrEmpty())
+            {
+                return DBNull.Value;
+            }
+
+            // The value comes back as a string, reformatted with the owning column's format when
+            // the cell style has a non-empty format.
+            if (this.Style.Format != string.Empty)
+                return DateTime.Parse(value.ToString()).ToString(this.OwningColumn.DefaultCellStyle.Format);
+
+            return value.ToString();
+        }
+
+        public override Type EditType
+        {
+            get
+            {
+                return typeof(DataGridViewDateTimeColumnEditingControl);
+            }
+        }
+
+        public override Type ValueType
+        {
+            get
+            {
+                return typeof(DateTime);
+            }
+        }
+
+        /// <summary>
+        /// A new row starts with the current date and time, formatted like the column when the cell
+        /// belongs to one.
+        /// </summary>
+        public override object DefaultNewRowValue
+        {
+            get
+            {
+                if (this.OwningColumn != null)
+                {
+                    return DateTime.Now.ToString(this.OwningColumn.DefaultCellStyle.Format);
+                }
+                else
+                    return DateTime.Now.ToString();
+            }
+        }
+
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle,
+        TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter,
+        DataGridViewDataErrorContexts context)
+        {
+            var formattedValue = base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+
+            // The base result is parsed back to a date, then written with the column's format.
+            if (!formattedValue.IsNullOrEmpty())
+            {
+                var dt = DateTime.Parse(formattedValue.ToString());
+
+                formattedValue = dt.ToString(this.OwningColumn.DefaultCellStyle.Format);
+            }
+
+            if (DateTime.MaxValue.Date.Equals(formattedValue))
+            {
+                formattedValue = DBNull.Value;
+            }
+
+            return formattedValue;
+        }
+    }
+}
