@@ -39,12 +39,12 @@ namespace ControlLibrary2015.Buttons
             // Focus forces a border even when the look-and-feel disables it, drawn 1 pixel wide.
             if (!Focused)
             {
-                if (lookAndFeel.DrawBorder == EDrawBorder.False || lookAndFeel.BorderStyle == BorderStyle.None) return;
+                if (lookAndFeel.DrawBorder == EDrawBorder.False || lookAndFeel.BorderStyle == BorderStyles.None) return;
             }
 
             int fixPenSize = 1;
             // A 3-pixel pen is used only for a focused control whose border is enabled.
-            if ((Focused && lookAndFeel.DrawBorder == EDrawBorder.True) && lookAndFeel.BorderStyle != BorderStyle.None) fixPenSize = 3;
+            if ((Focused && lookAndFeel.DrawBorder == EDrawBorder.True) && lookAndFeel.BorderStyle != BorderStyles.None) fixPenSize = 3;
 
             Rectangle rect = ClientRectangle;
             // Shrinks the rectangle by the pen width so the right and bottom lines stay inside the

@@ -206,7 +206,7 @@ namespace ControlLibrary2015.ComboBoxes
 		        // non-string values reach SetSelectedValueBinding.
 		        if (value is string) {
 		            _boundSelectedValue = TypeDescriptor.GetProperties(this)["BoundSelectedValue"].Converter.
-                        ConvertFrom(new EditorServiceContext(_owner), CultureInfo.InvariantCulture, value);
+                        ConvertFrom(this, CultureInfo.InvariantCulture, value);
 		        } else {
                     _boundSelectedValue = value;
 		            // Null returns early and leaves any existing binding in place.

@@ -125,6 +125,7 @@ namespace ControlLibrary2015.DESIGN
             {
                 SelectionService.SelectionChanged -= selectionService_SelectionChanged;
             }
+            base.Dispose(disposing);
         }
     }
 }

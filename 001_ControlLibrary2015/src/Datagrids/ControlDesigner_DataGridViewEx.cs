@@ -6,7 +6,7 @@ using System.Security.Permissions;
 namespace ControlLibrary2015.Datagrids
 {
     [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
-    public class ControlDesigner_DataGridViewEx : DESIGN.ControlDesigner_Base
+    public class ControlDesigner_DataGridViewEx : ControlLibrary2015.DESIGN.ControlDesigner_Base
     {
         private DesignerActionListCollection actionLists;
 

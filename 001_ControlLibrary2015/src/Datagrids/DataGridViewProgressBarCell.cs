@@ -91,10 +91,11 @@ namespace ControlLibrary2015.Datagrids
             else
                 width = Math.Min(Convert.ToInt32((newValue * (cellBounds.Width - 5)) / maxValue), cellBounds.Width - 5);
 
-            // Call the base class method to paint the default cell appearance.
+            // Call the base class method to paint the default cell appearance. No image part:
+            // Mono casts the empty formatted value to Image.
             base.Paint(g, clipBounds, cellBounds,
                 rowIndex, cellState, value, formattedValue, errorText,
-                cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ErrorIcon);
+                cellStyle, advancedBorderStyle, paintParts & ~(DataGridViewPaintParts.ErrorIcon | DataGridViewPaintParts.ContentForeground));
 
             // Error text from a failed parse takes the place of the percentage or value.
             if (text == string.Empty)

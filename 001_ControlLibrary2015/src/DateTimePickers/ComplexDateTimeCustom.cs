@@ -1,4 +1,5 @@
 using ControlLibrary2015.DateTimePickers;
+using ControlLibrary2015.UserControls;
 using ControlLibrary2015.UserControls.DESIGN;
 using System;
 using System.ComponentModel;

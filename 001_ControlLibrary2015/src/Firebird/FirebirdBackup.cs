@@ -6,7 +6,6 @@
 #pragma warning disable CS1570 //IntelliSense comments
 #pragma warning disable CS0168 //'variable' is declared but never used
 
-using ControlLibrary2015.Native;
 using FirebirdSql.Data.Services;
 using System;
 using System.Collections.Generic;
@@ -16,8 +15,6 @@ using System.Threading.Tasks;
 using ControlLibrary2015.Extensions.IO;
 using ControlLibrary2015.ZIP;
 using FirebirdSql.Data.FirebirdClient;
-using ControlLibrary2015.Controls;
-using CrystalDecisions.Windows.Forms;
 using System.Linq;
 
 namespace ControlLibrary2015.Firebird

@@ -1,4 +1,3 @@
-using ControlLibrary.ControlLibrary;
 using ControlLibrary2015.Extensions.Database;
 using ControlLibrary2015.ZIP;
 using FirebirdSql.Data.FirebirdClient;

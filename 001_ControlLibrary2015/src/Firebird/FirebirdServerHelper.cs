@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using ControlLibrary2015.Drawing;
 using ControlLibrary2015.Extensions.IO;
 
 namespace ControlLibrary2015.Firebird

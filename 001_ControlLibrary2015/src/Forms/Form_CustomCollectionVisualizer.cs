@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Functions = ControlLibrary2015.Forms.Form_Base_Functions;
+using Functions = ControlLibrary2015.Functions;
 using ControlLibrary2015.Datagrids;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using ControlLibrary2015.Datagrids.Classes;
-using Functions = ControlLibrary2015.Forms.Form_Base_Functions;
+using Functions = ControlLibrary2015.Functions;
 
 namespace ControlLibrary2015.Forms
 {

@@ -172,7 +172,7 @@ namespace ControlLibrary2015.TabControls
         {
             _propDescriptor = TypeDescriptor.GetProperties(Component)["TabPages"];
 
-            _propDescriptor.GetEditor(typeof(UITypeEditor)).EditValue(this, this, this.TabControlEx.TabPages);
+            ((UITypeEditor)_propDescriptor.GetEditor(typeof(UITypeEditor))).EditValue(this, this, this.TabControlEx.TabPages);
         }
         void AddTab()
         {

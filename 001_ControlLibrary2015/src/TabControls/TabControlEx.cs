@@ -280,7 +280,7 @@ namespace ControlLibrary2015.TabControls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (this.LookAndFeel.DisplayManager == DisplayManager.VisualStyles)
+            if (this.LookAndFeel.DisplayManager == DisplayManager.Default)
             {
                 base.OnPaint(e);
                 return;

@@ -7,7 +7,6 @@ using System.Drawing;
 using ControlLibrary2015.Datagrids;
 using ControlLibrary2015.Datagrids.Classes;
 using ControlLibrary2015.DESIGN;
-using ControlLibrary2015.Drawing;
 using ControlLibrary2015.WindowsApi;
 using System.ComponentModel;
 using System.Drawing.Design;

@@ -13,6 +13,7 @@ namespace ControlLibrary2015.UserControls
         public DRADEREXControlEx()
         {
             InitializeComponent();
+            draderexControl1.DataGridView = extendedDataGridView1;
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using ControlLibrary2015.Datagrids;
+using ControlLibrary2015.DateTimePickers;
+using ControlLibrary2015.UserControlsOld;
 
 namespace ControlLibrary2015.UserControls {
     /// <summary>

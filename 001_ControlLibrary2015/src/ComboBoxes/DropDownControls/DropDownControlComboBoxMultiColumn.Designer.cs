@@ -41,14 +41,14 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
             this.toolStripStatusLabel2 = new ToolStripStatusLabel();
             this.toolStripButton_SearchSettings = new ToolStripDropDownButtonEx();
             this.toolStripMenuItem_FilterWhenSearch = new ToolStripMenuItem();
-            this.toolStripSeparator3 = new ToolStripSeparator();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItem_CaseSensitive = new ToolStripMenuItem();
-            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItem_CautareExacta = new ToolStripMenuItem();
             this.toolStripMenuItem_StartsWith = new ToolStripMenuItem();
             this.toolStripMenuItem_Contains = new ToolStripMenuItem();
             this.toolStripMenuItem_EndsWith = new ToolStripMenuItem();
-            this.toolStripSeparator_Coloane = new ToolStripSeparator();
+            this.toolStripSeparator_Coloane = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItem_Coloane = new ToolStripMenuItem();
             this.dataGridViewEx1 = new DataGridViewEx();
             this.sizingGrip1.SuspendLayout();
@@ -208,14 +208,14 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
         private ToolStripStatusLabel toolStripStatusLabel2;
         public ToolStripDropDownButtonEx toolStripButton_SearchSettings;
         private ToolStripMenuItem toolStripMenuItem_FilterWhenSearch;
-        private ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem toolStripMenuItem_CaseSensitive;
-        private ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private ToolStripMenuItem toolStripMenuItem_CautareExacta;
         private ToolStripMenuItem toolStripMenuItem_StartsWith;
         private ToolStripMenuItem toolStripMenuItem_Contains;
         private ToolStripMenuItem toolStripMenuItem_EndsWith;
-        private ToolStripSeparator toolStripSeparator_Coloane;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator_Coloane;
         public ToolStripMenuItem toolStripMenuItem_Coloane;
     }
 

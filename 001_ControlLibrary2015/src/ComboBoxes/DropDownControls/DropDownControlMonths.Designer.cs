@@ -10,7 +10,7 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
     using System.Drawing;
     using System.Windows.Forms;
 
-    using DEFAULT_VALUES = DESIGN.DEFAULT_VALUES;
+    using DEFAULT_VALUES = global::ControlLibrary2015.DESIGN.DEFAULT_VALUES;
 
     /// <summary>
     /// Used in combination with <see cref="ControlLibrary2015.ComboBoxMonths"/> whenever the Dropdown mode is set to see the Months of the year.

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using ControlLibrary2015.Datagrids.DESIGN;
+using ControlLibrary2015.DESIGN;
 using System.Data;
 using System.Runtime.InteropServices;
 

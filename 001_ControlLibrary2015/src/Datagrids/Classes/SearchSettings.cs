@@ -1,6 +1,5 @@
 using ControlLibrary2015.ComboBoxes;
 using ControlLibrary2015.DESIGN;
-using dotNetCountry.DataGridViewComboBox;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

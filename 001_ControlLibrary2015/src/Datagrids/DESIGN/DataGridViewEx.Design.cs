@@ -12,8 +12,6 @@ using ControlLibrary2015.Datasets_INTERNAL;
 using System.Data;
 using System.Linq;
 using System.Drawing.Design;
-using ControlLibrary2015.Objects;
-using ControlLibrary2015.Userc;
 
 namespace ControlLibrary2015.Datagrids.DESIGN
 {
@@ -226,8 +224,8 @@ namespace ControlLibrary2015.Datagrids.DESIGN
 			{
 				// Before the editor opens, each footer cell's TextBox is taken off the grid's
 				// parent. AttachRows and RepositionControls put the layout back after editing.
-				foreach (var footerRow in (objClone as CustomRowCollection))
-					foreach (var col in footerRow.Columns)
+				foreach (FooterRow footerRow in (objClone as CustomRowCollection))
+					foreach (ComputedColumn col in footerRow.Columns)
 						footerRow.DataGridView.Parent.Controls.Remove(col.TextBox);
 			}
 			var ret = base.EditValue(context, provider, value);
@@ -361,7 +359,7 @@ namespace ControlLibrary2015.Datagrids.DESIGN
 		{
 
 			var service = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-			var list = new ControlLibrary2015.Userc.UserControl_ControlList(service);
+			var list = new UserControl_ControlList(service);
 			var dgvEx = (context.Instance as ControlLibrary2015.Datagrids.Classes.ComputedColumn).FooterRow.DataGridView; 
 
 			// Candidates are the grid's siblings in its parent, excluding the grid itself.

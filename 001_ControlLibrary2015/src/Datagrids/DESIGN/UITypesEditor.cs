@@ -17,7 +17,6 @@ using ControlLibrary2015.UserControls.DESIGN;
 using ControlLibrary2015.TextBoxes;
 using ControlLibrary2015.Datagrids.Classes;
 
-using ControlLibrary2015.Datagrids.DataGridView_Columns;
 using ControlLibrary2015.Forms;
 
 namespace ControlLibrary2015.Datagrids.DESIGN

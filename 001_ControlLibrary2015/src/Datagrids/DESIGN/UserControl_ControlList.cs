@@ -1,7 +1,6 @@
 using ControlLibrary2015.Datagrids.Classes;
 
 using System.Windows.Forms;
-using static ControlLibrary2015.Datagrids.Classes.Datagrid_Extensions;
 
 namespace ControlLibrary2015.Datagrids.DESIGN
 {

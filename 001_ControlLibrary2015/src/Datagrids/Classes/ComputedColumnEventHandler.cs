@@ -1,0 +1,4 @@
+namespace ControlLibrary2015.Datagrids.Classes
+{
+    public delegate void ComputedColumnEventHandler(ComputedColumnEventArgs e);
+}
