@@ -86,8 +86,8 @@ namespace ControlLibrary2015
         /// </summary>
         private static string GET_URL_ANAF()
         {
-            string urlWebUrl = "https://www.torvovel.ro/infoTert_URL.txt";
-            string url_default = "https://webservicesp.anaf.ro/PlatitorTvaRest/api/v6/ws/tva";
+            string urlWebUrl = Properties.Settings.Default.ControlLibrary2015_ro_torvovel_www_infoTert_URL;
+            string url_default = Properties.Settings.Default.ControlLibrary2015_ro_anaf_webservicesp_PlatitorTvaRest;
 
             WebClient wc = new WebClient();
             try

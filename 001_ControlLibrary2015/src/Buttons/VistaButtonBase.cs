@@ -5,7 +5,6 @@ using ControlLibrary2015.Buttons.Classes;
 using System.Drawing;
 using ControlLibrary2015.SVG;
 using System.Drawing.Drawing2D;
-using ControlLibrary2015.Containers.Panels.PanelManager;
 using ControlLibrary2015.TabControls.CustomUserControl;
 using System.ComponentModel;
 using System.Drawing.Imaging;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using ControlLibrary2015.ComboBoxes.DropDownControls;
 using ControlLibrary2015.Extensions.Design;
-using ControlLibrary2015.FunctiiDataStrings;
 
 namespace ControlLibrary2015.ComboBoxes
 {

@@ -90,7 +90,19 @@ namespace ControlLibrary2015.Datagrids
 
         private void BS_ListChanged(object sender, ListChangedEventArgs e)
         {
+            // Mono rebuilds the rows on a new sort without DataBindingComplete.
+            if (e.ListChangedType == ListChangedType.Reset)
+                FreezeFirstRow();
             RefreshRowsValues();
+        }
+
+        /// <summary>
+        /// With LookAndFeel.FreezeFirstRow the first row stays in place whatever the sort order.
+        /// </summary>
+        private void FreezeFirstRow()
+        {
+            if (LookAndFeel.FreezeFirstRow && Rows.Count > 0)
+                Rows[0].Frozen = true;
         }
 
         private void BS_PositionChanged(object sender, EventArgs e)
@@ -120,10 +132,7 @@ namespace ControlLibrary2015.Datagrids
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             base.OnDataBindingComplete(e);
-
-            // The first row stays in place whatever the sort order.
-            if (LookAndFeel.FreezeFirstRow && Rows.Count > 0)
-                Rows[0].Frozen = true;
+            FreezeFirstRow();
 
             // After a load the grid goes to the last row, but not after its own search or sort.
             if (AllwaysPositionOnLastRow && !_keepPosition && e.ListChangedType == ListChangedType.Reset && _bs != null && _bs.Count > 0)
@@ -339,7 +348,7 @@ namespace ControlLibrary2015.Datagrids
             base.OnKeyDown(e);
         }
 
-        private void CopyRow()
+        internal void CopyRow()
         {
             DataRowView rowView = _bs == null ? null : _bs.Current as DataRowView;
             if (rowView == null)
@@ -357,7 +366,7 @@ namespace ControlLibrary2015.Datagrids
         /// Only while the editing toolbar is in edit mode, so only a row being added or changed
         /// is filled. Read-only fields and excluded columns are left as they are.
         /// </summary>
-        private bool PasteRow()
+        internal bool PasteRow()
         {
             DataRowView rowView = _bs == null ? null : _bs.Current as DataRowView;
             if (_copiedRow == null || rowView == null || draderexControl == null || !draderexControl.InEditMode)

@@ -1,4 +1,3 @@
-using ControlLibrary2015.CrystalReports;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -44,8 +44,8 @@ namespace ControlLibrary2015.Payments
             MD.Add("invoice_id", Factura);
             MD.Add("order_desc", Descriere);
             MD.Add("merch_id", MID);
-            // UTC timestamp for the signed fields; format "H" gives no leading zero on the hour.
-            MD.Add("timestamp", DateTime.UtcNow.ToString("yyyyMMddHmmss"));
+            // UTC timestamp for the signed fields.
+            MD.Add("timestamp", DateTime.UtcNow.ToString("yyyyMMddHHmmss"));
             MD.Add("nonce", GenerateNonce());
             // Only these seven fields, in this order, are signed; the customer fields added after
             // fp_hash are sent unsigned.
@@ -81,7 +81,7 @@ namespace ControlLibrary2015.Payments
                 var content = new FormUrlEncodedContent(MD);
                 // Blocks on .Result; calling this from the UI thread of a context that captures
                 // can deadlock, and faults surface as AggregateException messages.
-                var RequestResult = client.PostAsync("https://secure.euplatesc.ro/tdsprocess/tranzactd.php", content).Result.Content.ReadAsStringAsync().Result;
+                var RequestResult = client.PostAsync(Properties.Settings.Default.ControlLibrary2015_ro_euplatesc_secure_tranzactd, content).Result.Content.ReadAsStringAsync().Result;
                 // The gateway reports a not-yet-activated account with a body containing
                 // "testing_phase" instead of JSON.
                 if (RequestResult.Contains("testing_phase"))

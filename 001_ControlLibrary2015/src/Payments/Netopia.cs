@@ -69,10 +69,10 @@ namespace ControlLibrary2015.Payments
         public TaskResultPaymentLinq GetPaymentLink(bool test = false)
         {
             var result = new TaskResultPaymentLinq();
-            var Url = "https://secure.mobilpay.ro/api/payment2/";
+            var Url = Properties.Settings.Default.ControlLibrary2015_ro_mobilpay_secure_payment2;
 
             if (test)
-                Url = "http://sandboxsecure.mobilpay.ro/api/payment2/";
+                Url = Properties.Settings.Default.ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2;
 
             try
             {
@@ -94,12 +94,12 @@ namespace ControlLibrary2015.Payments
                                 new XElement("amount", Valoare),
                                 new XElement("currency", Moneda),
                                 new XElement("billing",
-                                    new XElement("country", County),
+                                    new XElement("country", Tara),
                                     new XElement("city", Oras),
                                     new XElement("address", Adresa),
                                     new XElement("postal_code", CodPostal),
-                                    new XElement("first_name", Nume),
-                                    new XElement("last_name", Prenume),
+                                    new XElement("first_name", Prenume),
+                                    new XElement("last_name", Nume),
                                     new XElement("phone", Telefon),
                                     new XElement("email", Email))));
 
@@ -131,7 +131,7 @@ namespace ControlLibrary2015.Payments
                             result.URL = responseDoc.SelectSingleNode("/SOAP-ENV:Envelope/SOAP-ENV:Body/ns1:doPayResponse/doPayResult/transaction/paymentUrl", responseNamespace).InnerText;
                             // In the sandbox the returned URL is relative and gets the sandbox
                             // host prepended.
-                            if (test) result.URL = "http://sandboxsecure.mobilpay.ro/" + result.URL;
+                            if (test) result.URL = new Uri(new Uri(Url), "/") + result.URL;
                         }
                         else
                         {

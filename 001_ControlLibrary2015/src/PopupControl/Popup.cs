@@ -20,8 +20,11 @@ namespace ControlLibrary2015.PopupControl
         private const int ANIMATION_DURATION = 150;
         private const int SW_HIDE = 0;
 
+        private static readonly bool _isMono = Type.GetType("Mono.Runtime") != null;
+
         private Control _content;
         private ToolStripControlHost _host;
+        private bool _cancelByDefault;
 
         public bool Resizable { get; set; }
 
@@ -63,6 +66,39 @@ namespace ControlLibrary2015.PopupControl
                 location.Y -= Height + control.Height;
             }
             Show(control, control.PointToClient(location));
+        }
+
+        /// <summary>
+        /// As on .NET, with AutoClose off a close for any reason but CloseCalled starts cancelled
+        /// and the Closing handlers decide. Mono would keep the popup open whatever they decide.
+        /// </summary>
+        public new void Close(ToolStripDropDownCloseReason reason)
+        {
+            if (!_isMono || AutoClose || reason == ToolStripDropDownCloseReason.CloseCalled)
+            {
+                base.Close(reason);
+                return;
+            }
+            AutoClose = true;
+            _cancelByDefault = true;
+            try
+            {
+                base.Close(reason);
+            }
+            finally
+            {
+                _cancelByDefault = false;
+                AutoClose = false;
+            }
+        }
+
+        protected override void OnClosing(ToolStripDropDownClosingEventArgs e)
+        {
+            if (_cancelByDefault)
+            {
+                e.Cancel = true;
+            }
+            base.OnClosing(e);
         }
 
         /// <summary>

@@ -22,5 +22,55 @@ namespace ControlLibrary2015.Properties {
                 return ((string)(this["ControlLibrary2015_eu_europa_ec_checkVatService"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://secure.mobilpay.ro/api/payment2/")]
+        public string ControlLibrary2015_ro_mobilpay_secure_payment2 {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_mobilpay_secure_payment2"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://sandboxsecure.mobilpay.ro/api/payment2/")]
+        public string ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2 {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://secure.euplatesc.ro/tdsprocess/tranzactd.php")]
+        public string ControlLibrary2015_ro_euplatesc_secure_tranzactd {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_euplatesc_secure_tranzactd"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://webservicesp.anaf.ro/PlatitorTvaRest/api/v6/ws/tva")]
+        public string ControlLibrary2015_ro_anaf_webservicesp_PlatitorTvaRest {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_webservicesp_PlatitorTvaRest"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.torvovel.ro/infoTert_URL.txt")]
+        public string ControlLibrary2015_ro_torvovel_www_infoTert_URL {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_torvovel_www_infoTert_URL"]));
+            }
+        }
     }
 }

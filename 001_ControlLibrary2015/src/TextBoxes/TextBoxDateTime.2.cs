@@ -363,7 +363,7 @@ namespace ControlLibrary2015.TextBoxes
                 if (value is DateTime)
                 {
                     _valoareData = (DateTime)value;
-                    base.Text = _valoareData.ToString();
+                    base.Text = _valoareData.Value.ToString(_format);
                 }
                 else
                 {

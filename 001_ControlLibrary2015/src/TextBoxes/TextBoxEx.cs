@@ -12,18 +12,13 @@ using System.Windows.Forms.Design;
 using System.Collections.Generic;
 using Svg;
 using ControlLibrary2015.Forms;
-using ControlLibrary2015.Localization;
 using System.Drawing.Design;
-using ControlLibrary2015.DataHandling;
 using ControlLibrary2015.DESIGN;
 using ControlLibrary2015.WindowsApi;
 using MemberAttributes = System.CodeDom.MemberAttributes;
 using Ionic.Zip;
 using FirebirdSql.Data.FirebirdClient;
 using System.Drawing.Drawing2D;
-using ControlLibrary2015.Forms.Popups;
-using ControlLibrary2015.Forms.AddColumn;
-using ControlLibrary2015.Forms.LaturiHD;
 using System.Linq;
 
 namespace ControlLibrary2015.TextBoxes

@@ -4,7 +4,6 @@ namespace ControlLibrary2015.ToolStripCustomItems
     using ControlLibrary2015.ComboBoxes;
     using ControlLibrary2015.Menus;
     using ControlLibrary2015.SVG;
-    using ControlLibrary2015.Utilities;
     using System;
     using System.ComponentModel;
     using System.Drawing;

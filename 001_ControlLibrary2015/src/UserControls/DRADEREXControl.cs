@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -59,9 +58,6 @@ namespace ControlLibrary2015.UserControls
 
         private bool isDirty = false;
         private int _rowPosition = -1;
-
-        // Values of the copied row, without CopyPasteExcludedColumns
-        private Dictionary<string, object> _copiedValues = null;
         #endregion
 
         public DRADEREXControl()
@@ -268,34 +264,19 @@ namespace ControlLibrary2015.UserControls
 
         private void btn_Copy_Click(object sender, EventArgs e)
         {
-            if (BS == null || !(BS.Current is DataRowView)) return;
-
-            DataRowView drv = (DataRowView)BS.Current;
-            _copiedValues = new Dictionary<string, object>();
-            foreach (DataColumn col in drv.Row.Table.Columns)
-            {
-                if (!col.ReadOnly && !_dataGridView.Settings.CopyPasteExcludedColumns.Contains(col.ColumnName))
-                {
-                    _copiedValues[col.ColumnName] = drv[col.ColumnName];
-                }
-            }
+            if (_dataGridView == null) return;
+            _dataGridView.CopyRow();
         }
 
         /// <summary>
-        /// Pastes only into the row being added or modified, so the values are saved or dropped
-        /// with it.
+        /// The grid pastes only into the row being added or modified; a cell still in edit is
+        /// committed first so its editor does not write back over the pasted value.
         /// </summary>
         private void btn_Paste_Click(object sender, EventArgs e)
         {
-            if (_copiedValues == null || !InEditMode) return;
-
+            if (_dataGridView == null) return;
             _dataGridView.EndEdit();
-            DataRowView drv = (DataRowView)BS.CurrencyManager.Current;
-            foreach (KeyValuePair<string, object> value in _copiedValues)
-            {
-                drv[value.Key] = value.Value;
-            }
-            _dataGridView.Refresh();
+            _dataGridView.PasteRow();
         }
 
         /// <summary>

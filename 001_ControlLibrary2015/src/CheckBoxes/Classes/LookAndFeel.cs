@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using ControlLibrary2015.Buttons;
 using ControlLibrary2015.Buttons.Classes;
-using ControlLibrary2015.Images;
 
 
 namespace ControlLibrary2015.CheckBoxes.Classes

@@ -57,6 +57,10 @@ namespace ControlLibrary2015.Datagrids.Classes
 
         public void SetSortColumn(DataGridViewColumn column, string value)
         {
+            // CanExtend runs only in the designer, so at run time the grid learns of the extender
+            // here.
+            if (column.DataGridView is DataGridViewEx)
+                (column.DataGridView as DataGridViewEx).SortExtender = this;
             // Empty strings are never stored. Assigning empty removes the entry, so the dictionary
             // holds only columns with a sort setting, and a missing key reads back as empty.
             if (!_columns.ContainsKey(column))
@@ -86,6 +90,8 @@ namespace ControlLibrary2015.Datagrids.Classes
 
         public void SetBasicSortColumn(DataGridView dataGridView, string value)
         {
+            if (dataGridView is DataGridViewEx)
+                (dataGridView as DataGridViewEx).SortExtender = this;
             // Same rule as for columns: an empty value means no entry.
             if (!_basicSortOrder.ContainsKey(dataGridView))
             {

@@ -1,0 +1,96 @@
+// Stand-in for ANAF's VAT-payer lookup used by ControlLibrary2015.MFinante
+// (webservicesp.anaf.ro/PlatitorTvaRest/api/v6/ws/tva) and for the URL-override file MFinante reads
+// first (www.torvovel.ro/infoTert_URL.txt). Listens on 127.0.0.1 only and answers by CUI from its own
+// data file (terti.txt: one company per line, as one item of the reply's "found" list); an unknown
+// CUI goes to "notfound" as {"cui":N}, the item shape MFinante's reply class reads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace Stubs
+{
+    public class PlatitorTva : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly string _serviceUrl;
+        private readonly string[] _terti;
+
+        public PlatitorTva(int port, string dataFile)
+        {
+            _serviceUrl = "http://127.0.0.1:" + port + "/PlatitorTvaRest/api/v6/ws/tva";
+            _terti = File.ReadAllLines(dataFile);
+            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            _listener.Start();
+            new Thread(Listen) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Body of the last lookup received.
+        /// </summary>
+        public string LastBody { get; private set; } = "";
+
+        private void Listen()
+        {
+            try
+            {
+                while (_listener.IsListening)
+                {
+                    HttpListenerContext context = _listener.GetContext();
+                    try { Serve(context); }
+                    catch (Exception ex) { Reply(context, 500, ex.Message); }
+                }
+            }
+            catch (HttpListenerException) { }
+            catch (ObjectDisposedException) { }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath;
+            if (path.EndsWith("/infoTert_URL.txt"))
+            {
+                // Plain http: MFinante takes an override only over https, so it keeps its setting.
+                Reply(context, 200, _serviceUrl);
+                return;
+            }
+            if (path != new Uri(_serviceUrl).AbsolutePath || context.Request.HttpMethod != "POST")
+            {
+                Reply(context, 404, "Not found");
+                return;
+            }
+            using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                LastBody = reader.ReadToEnd();
+
+            List<string> found = new List<string>();
+            List<string> notFound = new List<string>();
+            foreach (Match cui in Regex.Matches(LastBody, "\"cui\"\\s*:\\s*(\\d+)"))
+            {
+                string tert = Array.Find(_terti, t => Regex.IsMatch(t, "\"cui\"\\s*:\\s*" + cui.Groups[1].Value + "\\b"));
+                if (tert != null)
+                    found.Add(tert.Trim());
+                else
+                    notFound.Add("{\"cui\":" + cui.Groups[1].Value + "}");
+            }
+            Reply(context, 200, "{\"cod\":200,\"message\":\"SUCCESS\",\"found\":[" + string.Join(",", found) + "],\"notfound\":[" + string.Join(",", notFound) + "]}");
+        }
+
+        private static void Reply(HttpListenerContext context, int status, string text)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+    }
+}
