@@ -147,7 +147,7 @@ namespace ControlLibrary2015.Buttons
         DefaultValue(null)]
         public override string Text
         {
-            get { return _text; }
+            get { return _text ?? string.Empty; }
             set
             {
                 _text = value;

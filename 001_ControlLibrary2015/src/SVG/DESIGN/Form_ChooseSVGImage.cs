@@ -372,7 +372,7 @@ namespace ControlLibrary2015.SVG.DESIGN
             string resourceName = FormatResourceName(Path.GetFileNameWithoutExtension(svgImagePath));
             if (!current.ContainsKey(resourceName))
             {
-                ResXFileRef resourceRef = new ResXFileRef(resourceName, typeof(SvgImageOld).Name);
+                ResXFileRef resourceRef = new ResXFileRef(resourceName, "SvgImageOld");
                 ResXDataNode node = new ResXDataNode(resourceName, resourceRef);
                 resourceWriter.AddResource(node);
             }
