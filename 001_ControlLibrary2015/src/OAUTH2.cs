@@ -59,7 +59,7 @@ public static class OAUTH2
 
         public static async Task<Token> GetAccesToken(bool isJWT = false)
         {
-            return await GetAccesToken("YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", "https://www.anaf.ro/", "https://logincert.anaf.ro/anaf-oauth2/v1/authorize", "https://logincert.anaf.ro/anaf-oauth2/v1/token", isJWT);
+            return await GetAccesToken(ANAF.SPV.client_id, ANAF.SPV.client_secret, ANAF.SPV.redirect_url, ANAF.SPV.authorizationURL, ANAF.SPV.tokenURL, isJWT);
         }
         /// <summary>
         /// Runs the authorization-code flow: a GET to the authorize URL with a client certificate,
@@ -167,7 +167,9 @@ public static class OAUTH2
                 }
                 // Assumes the query is exactly "?code=..."; any other parameter after the code
                 // would stay part of the string passed on.
-                token = await GetAccesTokenFromCodeAsync(response.ResponseUri.Query.Replace("?code=", "").Trim(), client_id, client_secret, redirect_url, isJWT);
+                token = await GetAccesTokenFromCodeAsync(response.ResponseUri.Query.Replace("?code=", "").Trim(), client_id, client_secret, redirect_url, isJWT, token_url);
+                token.SelectedCertificate = request.ClientCertificates.Count > 0 ? (X509Certificate2)request.ClientCertificates[0] : null;
+                response.Close();
                 return token;
             }
             catch (Exception ex)
@@ -179,17 +181,16 @@ public static class OAUTH2
         }
         public static Token GetAccesTokenFromCode(string code, bool isJWT = false)
         {
-            return GetAccesTokenFromCodeAsync(code, "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", "https://www.anaf.ro/", isJWT).Result;
+            return GetAccesTokenFromCodeAsync(code, ANAF.SPV.client_id, ANAF.SPV.client_secret, ANAF.SPV.redirect_url, isJWT).Result;
         }
         public static async Task<Token> GetAccesTokenFromCodeAsync(string code, bool isJWT = false)
         {
-            return await GetAccesTokenFromCodeAsync(code, "YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", "https://www.anaf.ro/", isJWT);
+            return await GetAccesTokenFromCodeAsync(code, ANAF.SPV.client_id, ANAF.SPV.client_secret, ANAF.SPV.redirect_url, isJWT);
         }
         /// <summary>
-        /// Exchanges an authorization code for a token. It always posts to the fixed token URI,
-        /// whatever token_url the caller passed to GetAccesToken.
+        /// Exchanges an authorization code for a token at token_url (default: the ANAF token URI).
         /// </summary>
-        public static async Task<Token> GetAccesTokenFromCodeAsync(string code, string client_id, string client_secret, string redirect_url, bool isJWT = false)
+        public static async Task<Token> GetAccesTokenFromCodeAsync(string code, string client_id, string client_secret, string redirect_url, bool isJWT = false, string token_url = null)
         {
             // code, client_id and client_secret are concatenated unencoded; only redirect_uri is
             // URL-encoded.
@@ -198,7 +199,7 @@ public static class OAUTH2
             {
                 data += "&token_content_type=jwt";
             }
-            string uri = "https://logincert.anaf.ro/anaf-oauth2/v1/token";
+            string uri = token_url ?? ANAF.SPV.tokenURL;
             Token token = new Token();
             token.IsValid = false;
             try
@@ -231,7 +232,7 @@ public static class OAUTH2
                 {
                     response = (HttpWebResponse)wex.Response;
                 }
-                string json = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                string json; using (StreamReader sr = new StreamReader(response.GetResponseStream())) json = sr.ReadToEnd();
                 if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
                 {
                     token.IsValid = false;
@@ -270,7 +271,7 @@ public static class OAUTH2
         /// <summary>
         /// Uses the refresh_token grant with client credentials in a Basic Authorization header.
         /// </summary>
-        public static async Task<Token> RefreshAccesTokenAsync(string client_id, string client_secret, string refreshToken, string refreshTokenUrl = "https://logincert.anaf.ro/anaf-oauth2/v1/token")
+        public static async Task<Token> RefreshAccesTokenAsync(string client_id, string client_secret, string refreshToken, string refreshTokenUrl = null)
         {
             Token token = new Token();
             token.IsValid = false;
@@ -278,7 +279,7 @@ public static class OAUTH2
             {
                 HttpWebRequest request = null;
                 HttpWebResponse response = null;
-                request = (HttpWebRequest)WebRequest.Create(refreshTokenUrl);
+                request = (HttpWebRequest)WebRequest.Create(refreshTokenUrl ?? ANAF.SPV.tokenURL);
                 request.ServerCertificateValidationCallback = (sender, certificate, chain, policyErrors) => policyErrors == SslPolicyErrors.None;
                 request.Timeout = ControlLibrary2015.ANAF.SPV.Timeout * 1000;
                 request.KeepAlive = true;
@@ -311,9 +312,10 @@ public static class OAUTH2
                 {
                     response = (HttpWebResponse)wex.Response;
                 }
-                string json = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                string json; using (StreamReader sr = new StreamReader(response.GetResponseStream())) json = sr.ReadToEnd();
                 switch (response.StatusCode)
                 {
+                    case System.Net.HttpStatusCode.Unauthorized:
                     case System.Net.HttpStatusCode.BadRequest:
                         token.IsValid = false;
                         Oauth2Error oauth2Error = null;
@@ -332,7 +334,7 @@ public static class OAUTH2
                         token.ErrorMessage = "Token-ul de refresh nu este valid.";
                         break;
                     default:
-                        // Any other status, including errors other than 400 and 404, is parsed as
+                        // Any other status, including errors other than 400, 401 and 404, is parsed as
                         // a token. ExpirationDate is not set on this path.
                         try
                         {

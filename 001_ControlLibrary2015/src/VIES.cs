@@ -143,7 +143,7 @@ namespace ControlLibrary2015
             List<string> list_ReqPars = new List<string>();
 
             // Both parts are URL-encoded because they form path segments of the request address.
-            string url = $"https://ec.europa.eu/taxation_customs/vies/rest-api/ms/{HttpUtility.UrlEncode(tara)}/vat/{HttpUtility.UrlEncode(cod_fiscal)}";
+            string url = $"{Properties.Settings.Default.ControlLibrary2015_eu_europa_ec_vies_rest_api}{HttpUtility.UrlEncode(tara)}/vat/{HttpUtility.UrlEncode(cod_fiscal)}";
             HttpWebRequest sReq = (HttpWebRequest)WebRequest.Create(url);
             sReq.Method = "GET";
             // Redirects are not followed, so a redirect answer is read as the body as-is and may

@@ -18,7 +18,7 @@ namespace IxmeRen.Cloud
         public static TaskResult UploadFirma(string instanta, string fisier, string nume, string cod_fiscal, string reg_com, string utilizator, string parola)
         {
             TaskResult tResult = new TaskResult();
-            Uri request_url = new Uri("https://web.vendor.example/" + instanta + "/api/UploadFirma");
+            Uri request_url = new Uri(Properties.Settings.Default.IxmeRenCloud_example_vendor_web + instanta + "/api/UploadFirma");
             var requestMessage = new HttpRequestMessage(HttpMethod.Post, request_url);
             requestMessage.Headers.ExpectContinue = false;
             FileInfo fi = new FileInfo(fisier);
@@ -134,7 +134,7 @@ namespace IxmeRen.Cloud
             {
                 // Text after the END marker is split into non-empty lines; if the marker is absent
                 // IndexOf gives -1, so the substring starts partway into the text.
-                var arr2 = s.Substring(s.IndexOf("-----END RSA PRIVATE KEY-----")+ "-----END RSA PRIVATE KEY-----".Length).Split(new string[] { Environment.NewLine, "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var arr2 = s.Substring(s.IndexOf("-----END RSA PRIVATE KEY-----")+ "-----END RSA PRIVATE KEY-----".Length).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // At least two lines are needed before the first is taken as the instance.
                 if (arr2.Count() > 1)
                 {

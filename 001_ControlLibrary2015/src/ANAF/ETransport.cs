@@ -38,8 +38,8 @@ namespace ControlLibrary2015.ANAF
             try
             {
                 string xmlString = res.Message;
-                // Result is replaced by the object built from the JSON reply, so Success and
-                // Message on success come from that reply, not from the values copied just above.
+                // Result is replaced by the object built from the JSON reply, so Message on
+                // success comes from that reply, not from the value copied just above.
                 Result = JsonConvert.DeserializeObject<TaskResultListaMesajeETransport>(xmlString, new JsonConverter[] {
                     new IsoDateTimeConverter()
                     {
@@ -48,6 +48,7 @@ namespace ControlLibrary2015.ANAF
                         DateTimeFormat="yyyyMMddHHmmss"
                     }
                 });
+                Result.Success = true;
             }
             catch (Exception ex)
             {
@@ -105,10 +106,10 @@ namespace ControlLibrary2015.ANAF
                     acces_token_temp = oToken.AccessToken;
                 }
 
-                var requestUri = "https://api.anaf.ro/prod/ETRANSPORT/ws/v1/lista";
+                var requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/ETRANSPORT/ws/v1/lista";
                 if (isTest)
                 {
-                    requestUri = "https://api.anaf.ro/test/ETRANSPORT/ws/v1/lista";
+                    requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/ETRANSPORT/ws/v1/lista";
                 }
 
                 // Builds the path as lista/{zile}/{cui}; for example zile 30 and cui X give
@@ -165,10 +166,10 @@ namespace ControlLibrary2015.ANAF
                     return tr;
                 }
 
-                var requestUri = "https://api.anaf.ro/prod/ETRANSPORT/ws/v1/upload";
+                var requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/ETRANSPORT/ws/v1/upload";
                 if (isTest)
                 {
-                    requestUri = "https://api.anaf.ro/test/ETRANSPORT/ws/v1/upload";
+                    requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/ETRANSPORT/ws/v1/upload";
                 }
                 // The upload path is upload/ETRANSP/{cui}, with the standard taken from _standard.
                 requestUri = requestUri + "/" + _standard + "/" + cui;
@@ -284,10 +285,10 @@ namespace ControlLibrary2015.ANAF
                     return tr;
                 }
 
-                var requestUri = "https://api.anaf.ro/prod/ETRANSPORT/ws/v1/upload";
+                var requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/ETRANSPORT/ws/v1/upload";
                 if (isTest)
                 {
-                    requestUri = "https://api.anaf.ro/test/ETRANSPORT/ws/v1/upload";
+                    requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/ETRANSPORT/ws/v1/upload";
                 }
                 // For example version 2 gives ".../upload/ETRANSP/{cui}/2".
                 requestUri = requestUri + "/" + _standard + "/" + cui + "/" + versiune.ToString();
@@ -400,10 +401,10 @@ namespace ControlLibrary2015.ANAF
                     return tr;
                 }
 
-                var requestUri = "https://api.anaf.ro/prod/ETRANSPORT/ws/v1/stareMesaj";
+                var requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/ETRANSPORT/ws/v1/stareMesaj";
                 if (isTest)
                 {
-                    requestUri = "https://api.anaf.ro/test/ETRANSPORT/ws/v1/stareMesaj";
+                    requestUri = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/ETRANSPORT/ws/v1/stareMesaj";
                 }
 
                 // The id is appended as the last path segment, stareMesaj/{id_incarcare}.

@@ -46,7 +46,16 @@ namespace ControlLibrary2015.Buttons
             Bitmap bitmapBackgroundImage = new Bitmap( Width, Height );
             // ClientRectangle has the same size as the bitmap here, so the whole button area is
             // filled by the arrow.
-            ComboBoxRenderer.DrawDropDownButton( Graphics.FromImage( bitmapBackgroundImage ), ClientRectangle, State );
+            if ( ComboBoxRenderer.IsSupported )
+                ComboBoxRenderer.DrawDropDownButton( Graphics.FromImage( bitmapBackgroundImage ), ClientRectangle, State );
+            else
+                // Without visual styles (Mono) the renderer throws, so the classic combo button is
+                // drawn, on an opaque face as the renderer's is.
+                using ( Graphics g = Graphics.FromImage( bitmapBackgroundImage ) )
+                {
+                    g.Clear( SystemColors.Control );
+                    ControlPaint.DrawComboButton( g, ClientRectangle, State == ComboBoxState.Pressed ? ButtonState.Pushed : ButtonState.Normal );
+                }
 
             BackgroundImage = bitmapBackgroundImage;
 

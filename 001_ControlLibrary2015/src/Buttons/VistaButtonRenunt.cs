@@ -13,6 +13,8 @@ namespace ControlLibrary2015.Buttons
 
         public VistaButtonRenunt()
         {
+            InitializeComponent();
+
             // Same defaults as the exit button, matched by the DefaultValue attributes below.
             Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             DialogResult = DialogResult.Cancel;

@@ -145,6 +145,9 @@ namespace ControlLibrary2015.ComboBoxes
 
             _dropDownControl.dataGridViewEx1.MultiSelect = false;
 
+            // A pick list has no new row (Mono's grid adds one to the source when the first row arrives).
+            _dropDownControl.dataGridViewEx1.AllowUserToAddRows = false;
+
             _dropDownControl.dataGridViewEx1.AllwaysPositionOnLastRow = false;
 
             _dropDownControl.dataGridViewEx1.ColumnHeadersDefaultCellStyleEx = (DataGridViewCellStyle)Functions.CloneFields(
@@ -609,11 +612,11 @@ namespace ControlLibrary2015.ComboBoxes
 
         internal void BS_PositionChanged(object sender, EventArgs e)
         {
-            // changingPosition suppresses exactly one position change, and that change also clears
-            // the flag.
+            // changingPosition suppresses the position changes of a search (Mono raises more than
+            // one for a new filter); OnTextChanged clears the flag.
             if (changingPosition)
             {
-                changingPosition = false;
+                return;
             }
             else
             if (!DroppedDown || DropDownStyle == ComboBoxStyle.DropDownList)

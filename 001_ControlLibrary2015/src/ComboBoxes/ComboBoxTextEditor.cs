@@ -32,6 +32,10 @@ namespace ControlLibrary2015.ComboBoxes
 		/// </summary>
 		internal bool _changingText=true;
 		private bool _dropDownOnTextChange=true;
+		/// <summary>
+		/// The combo text when the editor opened; Escape puts it back, since edits are copied live.
+		/// </summary>
+		private string _textBeforeEdit;
 		private int _dropDownWidth=250;
 		private int _comboHeight=17;
 		private Color _borderColor=Color.Silver;
@@ -277,6 +281,7 @@ namespace ControlLibrary2015.ComboBoxes
 			this._changingText=true;
 			this._dropDownControl.richTextBox.Text=this.Text;
 			this._changingText=false;
+			this._textBeforeEdit=this.Text;
 			try{this._dropDownControl.richTextBox.SelectionStart=locRichBox;}
 			catch{;}
 			this._dropDownControl.richTextBox.Invalidate();
@@ -488,10 +493,10 @@ namespace ControlLibrary2015.ComboBoxes
 			}
 			
 			// _popup_Closed copies the editor text into the combo, so the editor is first given
-			// the combo text.
+			// the text it opened with.
 			if(e.KeyCode==Keys.Escape)
 			{
-				this._dropDownControl.richTextBox.Text=this.Text;
+				this._dropDownControl.richTextBox.Text=this._textBeforeEdit;
 				this._popup.Close(ToolStripDropDownCloseReason.ItemClicked);
 				return;
 			}

@@ -222,6 +222,7 @@ namespace ControlLibrary2015.ComboBoxes
             set
             {
                 _selectedYear = value;
+                Text = value.ToString();
             }
         }
 

@@ -3,9 +3,7 @@ using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 
-using ControlLibrary2015.DAL.Providers;
 using ControlLibrary2015.Forms;
-using ControlLibrary2015.Providers;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;

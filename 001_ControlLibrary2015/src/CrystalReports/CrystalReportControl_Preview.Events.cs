@@ -5,6 +5,10 @@ using System.Windows.Forms;
 
 namespace ControlLibrary2015.CrystalReports
 {
+    public delegate void PrintHandledEventHandlerEx(object sender, PrintHandledEventArgs e);
+
+    public delegate void PrintEventHandlerEx(object sender, CRPrintEventArgs e);
+
     public class CRPrintEventArgs : EventArgs
     {
         public CRPrintEventArgs()

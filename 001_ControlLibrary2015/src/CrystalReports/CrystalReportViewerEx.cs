@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Security.Permissions;
-using CrystalDecisions.ReportSource;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;

@@ -191,6 +191,9 @@ namespace ControlLibrary2015.CrystalReports
             // Captured once on the first page and reused for every page-fit check and for the
             // preview margin rectangle.
             this.printableArea = _printEventArgs.PageSettings.PrintableArea;
+            // Mono leaves PrintableArea empty; there the whole page counts.
+            if (this.printableArea.IsEmpty)
+                this.printableArea = _printEventArgs.PageBounds;
 
             // Zero margins so field coordinates are measured from the page origin;
             // PrintPageEventArgs.PageSettings is replaced with the same zero margins.
@@ -294,6 +297,24 @@ namespace ControlLibrary2015.CrystalReports
         /// </summary>
         private void _pd_PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Mono's printer graphics places text in points, not in page units, so under Mono each
+            // page is drawn on a 300 dpi bitmap that is then printed.
+            if (Type.GetType("Mono.Runtime") != null && !(sender is Bitmap))
+            {
+                using (Bitmap pagina = new Bitmap(e.PageBounds.Width * 3, e.PageBounds.Height * 3))
+                {
+                    pagina.SetResolution(100, 100);
+                    using (Graphics g = Graphics.FromImage(pagina))
+                    {
+                        g.ScaleTransform(3, 3);
+                        PrintPageEventArgs paginaEventArgs = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+                        _pd_PrintPage(pagina, paginaEventArgs);
+                        e.HasMorePages = paginaEventArgs.HasMorePages;
+                    }
+                    e.Graphics.DrawImage(pagina, 0f, 0f, e.PageBounds.Width, e.PageBounds.Height);
+                }
+                return;
+            }
             _printEventArgs = e;
             // PageCount is incremented whenever a page break is requested, so printable-area
             // initialization happens only on the first page.

@@ -14,8 +14,8 @@ namespace ControlLibrary2015.CrystalReports
         public event PrintFieldEventHandler AfterRowSectionPrint;
 
         private Dictionary<string, ReportField> _fieldSettings = new Dictionary<string, ReportField>();
-        public ReportSection(DataRow drSetare)
-            : base(drSetare)
+        public ReportSection(ReportSetting setare)
+            : base(setare)
         {
         }
 

@@ -190,8 +190,9 @@ namespace ControlLibrary2015.Datagrids
         {
             // Builds the shared editing control for this cell. The order matters: the old data
             // source is cleared and the members and columns are set before the new data source is
-            // bound.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // bound. Mono's text box cell would put its own text box in place of the combo.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             DataGridViewComboBoxExEditingControl ctl = DataGridView.EditingControl as DataGridViewComboBoxExEditingControl;
             column = (DataGridViewComboBoxColumnEx)DataGridView.Columns[ColumnIndex];
@@ -518,6 +519,20 @@ namespace ControlLibrary2015.Datagrids
             base.OnSelectionChangeCommitted(e);
         }
 
+        /// <summary>
+        /// Mono gives Enter to the grid without asking EditingControlWantsInputKey; with the list
+        /// open it must reach OnKeyDown, which commits the chosen row.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Return && DroppedDown)
+            {
+                OnKeyDown(new KeyEventArgs(keyData));
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
 
 
         #endregion
@@ -532,9 +547,10 @@ namespace ControlLibrary2015.Datagrids
         /// </summary>
         public Object EditingControlFormattedValue
         {
-            // Reading returns the selected text. Writing accepts only strings, which are assigned
-            // as the selected value; other values, including null, are ignored.
-            get { return SelectedText; }
+            // Reading returns the selected value as text: Mono parses it into the cell on every
+            // commit. Writing accepts only strings, which are assigned as the selected value;
+            // other values, including null, are ignored.
+            get { return Convert.ToString(SelectedValue); }
             set 
             {
                 string val = value as String;

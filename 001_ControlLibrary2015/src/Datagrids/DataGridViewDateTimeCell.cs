@@ -14,8 +14,9 @@ namespace ControlLibrary2015.Datagrids
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             // The base call must run first, because it makes the grid's EditingControl available
-            // for the cast below.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // for the cast below. Mono's text box cell would put its own text box there instead.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             var datetimeControl = this.DataGridView.EditingControl as DataGridViewDateTimeColumnEditingControl;
 

@@ -27,6 +27,11 @@ namespace ControlLibrary2015.Datagrids
         private bool _detailsVisible;
         private List<DataGridViewColumn> _detailColumns = new List<DataGridViewColumn>();
         private Dictionary<string, object> _copiedRow;
+        /// <summary>
+        /// The count of BS when the grid last made its rows; see SetCurrentCellAddressCore.
+        /// </summary>
+        private int _rowsListCount;
+        private bool _settingCurrentCell;
 
         #region Data source
 
@@ -93,6 +98,7 @@ namespace ControlLibrary2015.Datagrids
             // Mono rebuilds the rows on a new sort without DataBindingComplete.
             if (e.ListChangedType == ListChangedType.Reset)
                 FreezeFirstRow();
+            _rowsListCount = _bs.Count;
             RefreshRowsValues();
         }
 
@@ -131,6 +137,7 @@ namespace ControlLibrary2015.Datagrids
 
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
+            _rowsListCount = _bs == null ? 0 : _bs.Count;
             base.OnDataBindingComplete(e);
             FreezeFirstRow();
 
@@ -151,6 +158,25 @@ namespace ControlLibrary2015.Datagrids
                 oldBSFilterSet = true;
             }
             base.OnBindingContextChanged(e);
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            // Mono starts a new item in BS whenever the grid lands on the new row, and it moves
+            // there when BS is empty or changed before the grid has its rows (e.g. a search that
+            // finds nothing, then is cleared): blank rows nobody typed.
+            if (!_settingCurrentCell && !throughMouseClick && _bs != null && rowIndex >= 0 && rowIndex == NewRowIndex && (_bs.Count == 0 || _bs.Count > _rowsListCount))
+                return false;
+            bool nested = _settingCurrentCell;
+            _settingCurrentCell = true;
+            try
+            {
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+            finally
+            {
+                _settingCurrentCell = nested;
+            }
         }
 
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)

@@ -194,6 +194,9 @@ namespace ControlLibrary2015.Datagrids
             try
             {
                 ShowHideScrollBarHelperColumn();
+                // The boxes stop at the scrollbar's left edge; Mono leaves a hidden bar at 0,0.
+                if (!VerticalScrollBar.Visible)
+                    VerticalScrollBar.Left = ClientSize.Width - VerticalScrollBar.Width;
                 HeaderRows.RepositionControls();
                 FooterRows.RepositionControls();
                 PositionScrollBarButtons();

@@ -202,7 +202,11 @@ namespace ControlLibrary2015.DateTimePickers
             {
                 // Alt+Down opens the drop-down; it is queued as keystrokes and goes to whichever
                 // control has focus when they are processed.
-                SendKeys.Send("%{DOWN}");
+                // Mono's picker opens only on F4, a key its SendKeys cannot send.
+                if (Type.GetType("Mono.Runtime") != null)
+                    OnKeyDown(new KeyEventArgs(Keys.F4));
+                else
+                    SendKeys.Send("%{DOWN}");
             }
         }
 

@@ -157,8 +157,8 @@ namespace ControlLibrary2015.Firebird
 				BackupFileName = (isRemoteServer ? this.FbServer.DataSource + "_" : "") + DateTime.Now.ToString("dd-MM-yyyy") + "_" + DateTime.Now.ToString("HH-mm-ss") + (!Functions.IsNullOrEmpty(this.FileNameInfoText) ? "_" + this.FileNameInfoText : "") + ".fbk";
 			}
 
-			// Server components are checked or installed only for a local server.
-			if (!isRemoteServer && !Functions.IsNetCore())
+			// Server components are checked or installed only for a local Windows server.
+			if (!isRemoteServer && !Functions.IsNetCore() && !Functions.IsLinux())
 			{
 				taskList.Add(new ActionTask("Verificare si instalare componente Firebird", async () =>
 				{

@@ -187,7 +187,7 @@ namespace ControlLibrary2015.Firebird
                     // The lambda captures i, which is incremented right after this call. If the
                     // progress update runs later, it may show the next value.
                     AddUCProgress(() => { UC_Progress.lbl_ExtraProgress.Text = tResult.Message; UC_Progress.progressBarEx_ExtraProgress.Value = i; });
-                    OnProgressChanged(tResult, i / UC_Progress.progressBarEx_ExtraProgress.Maximum);
+                    OnProgressChanged(tResult, i / trimStatements.Count);
                     i++;
 
                     fbCommand.CommandText = trimStatement.Value;
@@ -247,7 +247,7 @@ namespace ControlLibrary2015.Firebird
             {
                 tResult.Message = "Actualizare indexi pentru tabela " + table.TableName;
                 AddUCProgress(() => { UC_Progress.lbl_ExtraProgress.Text =  tResult.Message; UC_Progress.progressBarEx_ExtraProgress.Value = i; });
-                OnProgressChanged(tResult, i / UC_Progress.progressBarEx_ExtraProgress.Maximum);
+                OnProgressChanged(tResult, i / groupByTable.Count());
                 i++;
                 foreach (var index in table.Indexes)
                 {

@@ -84,8 +84,8 @@ namespace ControlLibrary2015.Firebird
             bool isRemoteServer = FbServer.IsRemoteServer;
 
             // Checking or installing the server components applies only to a local server under
-            // .NET Framework.
-            if (!isRemoteServer && !Functions.IsNetCore())
+            // .NET Framework on Windows.
+            if (!isRemoteServer && !Functions.IsNetCore() && !Functions.IsLinux())
             {
                 lActionTasks.Add(new ActionTask("Verificare componente Firebird",
                     async () =>

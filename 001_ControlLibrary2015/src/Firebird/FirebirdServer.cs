@@ -22,8 +22,6 @@ using System.Runtime.Remoting.Messaging;
 
 namespace ControlLibrary2015.Firebird
 {
-    public delegate void TaskProgressEventHandler(object sender, TaskProgressEvent e);
-
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("ControlLibrary2015.Firebird.FirebirdServer")]
     [Guid("06445053-21F6-4C57-81AA-B39FB0236AE9")]
@@ -54,10 +52,9 @@ namespace ControlLibrary2015.Firebird
         }
 
         /// <summary>
-        /// The default port of 3060 is the version 3 port and is stored explicitly. It therefore
-        /// overrides the version-based default.
+        /// Without a port, the version's default port applies (see Port).
         /// </summary>
-        public FirebirdServer(string dataSource, int port = 3060, string password = null)
+        public FirebirdServer(string dataSource, int port = -1, string password = null)
             : this(dataSource, port, password, true)
         {
         }
@@ -836,7 +833,7 @@ namespace ControlLibrary2015.Firebird
             {
                 // The timeout is 10 seconds. Full mode closes the database to all attachments,
                 // including those of other applications.
-                fbConfig.DatabaseShutdown2(mode, FbShutdownType.Default, 10);//targetDatabaseOnlineMode are sens sa fie "Full" din cauza faptului ca fiecare baza de date are aplicatii / conexiuni separate si daca userul le opreste data viitoare altele le vor reporni
+                fbConfig.DatabaseShutdown2(mode, FbShutdownType.ForceShutdown, 10);//targetDatabaseOnlineMode are sens sa fie "Full" din cauza faptului ca fiecare baza de date are aplicatii / conexiuni separate si daca userul le opreste data viitoare altele le vor reporni
             }
             catch (FbException fbEx)
             {
@@ -1301,14 +1298,15 @@ namespace ControlLibrary2015.Firebird
             try
             {
                 // The user may exist under either the legacy user manager or Srp, so the drop is
-                // tried with both plugins. "record not found" from either is not an error.
+                // tried with both plugins. "record not found" from either is not an error, nor is
+                // a server without the legacy plugin (FB3's default).
                 fbCommand.CommandText = query + " USING PLUGIN Legacy_UserManager";
                 fbCommand.OpenConnection();
                 fbCommand.ExecuteNonQuery();
             }
             catch (Exception x)
             {
-                if (!x.Message.Contains("record not found"))
+                if (!x.Message.Contains("record not found") && !x.Message.Contains("Missing requested management plugin"))
                 {
                     tResult.Message = "Eroare stergere user." + Environment.NewLine + x.Message;
                     return tResult;

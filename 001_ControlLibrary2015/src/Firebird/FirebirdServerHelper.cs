@@ -221,7 +221,7 @@ namespace ControlLibrary2015.Firebird
                     var toFolder = IOExtensions.GetFolder(IOExtensions.GetProgramFilesFolder() + "\\Firebird\\" + folderName);
                     var dezTask = new ControlLibrary2015.ZIP.ZipFileEx();
                     dezTask.AssignSmallProgressChanged(tProgressBig);
-                    return await dezTask.UnZipInternal(fromFile, toFolder);
+                    return await dezTask.UnZipInternal(fromFile, toFolder, true);
                 }));
 
             actionTasks.Add(new ActionTask("Instalare server Firebird.",
@@ -278,18 +278,19 @@ namespace ControlLibrary2015.Firebird
                 if (this.FirebirdServer.IsRemoteServer) return;
                 if (this.FirebirdServer.ServiceInstallPath == string.Empty) return;
                 
-                NetFwTypeLib.INetFwRule firewallRule = (NetFwTypeLib.INetFwRule)Activator.CreateInstance(
+                // Late bound through COM (HNetCfg, FirewallAPI.dll): 1 is NET_FW_ACTION_ALLOW and NET_FW_RULE_DIR_IN.
+                dynamic firewallRule = Activator.CreateInstance(
                     Type.GetTypeFromProgID("HNetCfg.FWRule"));
 
-                firewallRule.Action = NetFwTypeLib.NET_FW_ACTION_.NET_FW_ACTION_ALLOW;
+                firewallRule.Action = 1;
                 firewallRule.Enabled = true;
                 firewallRule.InterfaceTypes = "All";
                 firewallRule.ApplicationName = this.FirebirdServer.ServiceInstallPath;
                 firewallRule.Name = "Firebird SQL Server " + this.FirebirdServer.MajorVersion.ToString() + "." + this.FirebirdServer.MinorVersion.ToString();
                 firewallRule.Description = "Permite accesul prin retea la serverul de Firebird";
-                firewallRule.Direction = NetFwTypeLib.NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN;
+                firewallRule.Direction = 1;
 
-                NetFwTypeLib.INetFwPolicy2 firewallPolicy = (NetFwTypeLib.INetFwPolicy2)Activator.CreateInstance(
+                dynamic firewallPolicy = Activator.CreateInstance(
                     Type.GetTypeFromProgID("HNetCfg.FwPolicy2"));
 
                 if (add) firewallPolicy.Rules.Add(firewallRule);

@@ -48,9 +48,9 @@ namespace ControlLibrary2015.Firebird
             tResult.ExtraData = false;
             List<ActionTask> actionTasks = new List<ActionTask>();
             FirebirdServer fbServerClona = null;
-            // Under .NET Core the clone is read through the same server as the target database.
-            // Otherwise a local server is found from the clone path.
-            if (Functions.IsNetCore())
+            // Under .NET Core and on Linux the clone is read through the same server as the target
+            // database. Otherwise a local server is found from the clone path.
+            if (Functions.IsNetCore() || Functions.IsLinux())
             {
                 fbServerClona = FbServer;
             }
@@ -155,7 +155,7 @@ namespace ControlLibrary2015.Firebird
             tResult.Success = true;
             tResult.ExtraData = false;
             FirebirdServer fbServerClona = null;
-            if (Functions.IsNetCore())
+            if (Functions.IsNetCore() || Functions.IsLinux())
             {
                 fbServerClona = FbServer;
             }

@@ -171,7 +171,7 @@ namespace ControlLibrary2015.Forms
             }
         }
 
-        private bool _closeOnEscape;
+        private bool _closeOnEscape = true;
         [Category("Behavior")]
         [DefaultValue(true)]
         [AmbientValue(true)]

@@ -98,7 +98,7 @@ namespace ControlLibrary2015.Forms
             columnDelimiters.Add(",", ",");
             columnDelimiters.Add(";", ";");
             columnDelimiters.Add(" ", " ");
-            columnDelimiters.Add("TAB", "   ");
+            columnDelimiters.Add("TAB", "\t");
 
             DataTable dtDelimitatori = new DataTable();
             dtDelimitatori.Columns.Add("delimitator");
@@ -283,7 +283,14 @@ namespace ControlLibrary2015.Forms
                 }
 
                 // Opens the file with the application that Windows associates with its extension.
-                System.Diagnostics.Process.Start(file);
+                // The file is written by now, so a missing viewer does not fail the export.
+                try
+                {
+                    System.Diagnostics.Process.Start(file);
+                }
+                catch
+                {
+                }
 
                 return true;
             }
@@ -631,6 +638,7 @@ namespace ControlLibrary2015.Forms
             // 
             // extendedDataGridView_ExportColumns
             // 
+            this.extendedDataGridView_ExportColumns.AllowUserToAddRows = false;
             this.extendedDataGridView_ExportColumns.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));

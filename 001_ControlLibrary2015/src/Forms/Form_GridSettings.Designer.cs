@@ -42,6 +42,7 @@ namespace ControlLibrary2015.Forms
             //
             // extendedDataGridView_SetariColoane
             //
+            this.extendedDataGridView_SetariColoane.AllowUserToAddRows = false;
             this.extendedDataGridView_SetariColoane.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));

@@ -160,7 +160,8 @@ namespace ControlLibrary2015.Forms
 		{
 			base.OnShown(e);
 
-			// NotSet matches no case, so focus stays where the tab order puts it.
+			// NotSet matches no case, so focus stays where the tab order puts it. ActiveControl,
+			// not Focus, because Mono selects the first button after Shown otherwise.
 			switch (_defaultButton)
 			{
 				case MessageBoxDefaultButton.Accept:
@@ -171,7 +172,7 @@ namespace ControlLibrary2015.Forms
 					    _messageBoxButtons.HasFlag(MessageBoxButtons.DaNu) ||
 					    _messageBoxButtons.HasFlag(MessageBoxButtons.DaNuRenunt))
 					{
-						btn_Yes.Focus();
+						ActiveControl = btn_Yes;
 					}
 					else
 					{
@@ -185,11 +186,11 @@ namespace ControlLibrary2015.Forms
 					if (_messageBoxButtons.HasFlag(MessageBoxButtons.DaNu) ||
 					    _messageBoxButtons.HasFlag(MessageBoxButtons.DaNuRenunt))
 					{
-						btn_No.Focus();
+						ActiveControl = btn_No;
 					}
 					else if (_messageBoxButtons.HasFlag(MessageBoxButtons.AcceptRenunt))
 					{
-						btn_Cancel.Focus();
+						ActiveControl = btn_No;
 					}
 					else
 					{
@@ -203,11 +204,11 @@ namespace ControlLibrary2015.Forms
 					if (_messageBoxButtons.HasFlag(MessageBoxButtons.AcceptRenunt) ||
 					    _messageBoxButtons.HasFlag(MessageBoxButtons.DaNuRenunt))
 					{
-						btn_Cancel.Focus();
+						ActiveControl = (Control)CancelButton;
 					}
 					else if (_messageBoxButtons.HasFlag(MessageBoxButtons.DaNu))
 					{
-						btn_No.Focus();
+						ActiveControl = btn_No;
 					}
 					else
 					{
@@ -224,10 +225,13 @@ namespace ControlLibrary2015.Forms
 
 		private void InitializeMessageBox(string text, string caption, MessageBoxButtons buttons)
 		{
-			// DaNuRenunt has no case here. It keeps the designer layout: three columns labelled
-			// Da, Nu and Renunt, with btn_No as the cancel button.
+			// DaNuRenunt keeps the designer layout: three columns labelled Da, Nu and Renunt.
 			switch (buttons)
 			{
+				case MessageBoxButtons.DaNuRenunt:
+					CancelButton = btn_Cancel;
+					break;
+
 				case MessageBoxButtons.Accept:
 				{
 					btn_Yes.Text = "&Accept";

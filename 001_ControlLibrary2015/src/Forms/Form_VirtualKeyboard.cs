@@ -56,6 +56,7 @@ namespace ControlLibrary2015.Forms
         private bool altON = false;
 
         private static Form_VirtualKeyboard _frmVirtualKeyboard;
+        private static bool _showing;
         private static KeyboardFormat _keybFormat = KeyboardFormat.FullKeyboard;
         private static KeyboardPreferredPosition _preferredPosition = KeyboardPreferredPosition.BottomLeft;
 
@@ -640,7 +641,10 @@ namespace ControlLibrary2015.Forms
             _frmVirtualKeyboard.TopMost = true;
             // Showing with the field's form as owner keeps the keyboard tied to that form, and the
             // location is applied only after Show.
+            // Mono focuses a form it shows; the field's LostFocus must not hide it then.
+            _showing = true;
             _frmVirtualKeyboard.Show(ctrl?.FindForm());
+            _showing = false;
             _frmVirtualKeyboard.Location = r.Location;
         }
 
@@ -694,7 +698,7 @@ namespace ControlLibrary2015.Forms
         /// </summary>
         private static void Ctrl_LostFocus(object sender, EventArgs e)
         {
-            if ((sender as Control).Focused == false)
+            if ((sender as Control).Focused == false && !_showing)
             {
                 HideKeyboard(false);
             }

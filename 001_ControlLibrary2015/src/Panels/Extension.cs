@@ -373,6 +373,12 @@ namespace ControlLibrary2015.Panels
 
             //Get the graphics context to draw on the control.
             IntPtr hDC = WindowsApiFunctions.GetWindowDC(this.Handle);
+            // No window DC (off Windows): the default frame is drawn instead.
+            if (hDC == IntPtr.Zero)
+            {
+                base.WndProc(ref m);
+                return;
+            }
             // The Graphics object is disposed before ReleaseDC releases the window DC.
             using (Graphics g = Graphics.FromHdc(hDC))
             {

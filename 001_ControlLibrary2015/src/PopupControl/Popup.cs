@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -153,12 +154,19 @@ namespace ControlLibrary2015.PopupControl
             if (_host != null)
             {
                 _host.Size = ClientSize;
+                // Mono's host sizes the content before its own bounds change, so it centres it wrongly.
+                _content.Bounds = _host.Bounds;
             }
             base.OnSizeChanged(e);
         }
 
         protected override void OnOpened(EventArgs e)
         {
+            if (_isMono)
+            {
+                // Mono sends every key to a shown drop-down; here they stay with the focused control.
+                typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, false, null);
+            }
             if (FocusOnOpen)
             {
                 _content.Focus();

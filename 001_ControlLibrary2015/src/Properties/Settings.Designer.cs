@@ -72,5 +72,82 @@ namespace ControlLibrary2015.Properties {
                 return ((string)(this["ControlLibrary2015_ro_torvovel_www_infoTert_URL"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://ec.europa.eu/taxation_customs/vies/rest-api/ms/")]
+        public string ControlLibrary2015_eu_europa_ec_vies_rest_api {
+            get {
+                return ((string)(this["ControlLibrary2015_eu_europa_ec_vies_rest_api"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.anaf.ro")]
+        public string ControlLibrary2015_ro_anaf_api {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_api"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://logincert.anaf.ro/anaf-oauth2/v1/authorize")]
+        public string ControlLibrary2015_ro_anaf_logincert_authorize {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_logincert_authorize"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://logincert.anaf.ro/anaf-oauth2/v1/token")]
+        public string ControlLibrary2015_ro_anaf_logincert_token {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_logincert_token"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.anaf.ro/")]
+        public string ControlLibrary2015_ro_anaf_www {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_www"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("YOUR_CLIENT_ID")]
+        public string ControlLibrary2015_ro_anaf_client_id {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_client_id"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("YOUR_CLIENT_SECRET")]
+        public string ControlLibrary2015_ro_anaf_client_secret {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_client_secret"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("YOUR_TOKENS_SECRET")]
+        public string ControlLibrary2015_ro_anaf_tokens_secret {
+            get {
+                return ((string)(this["ControlLibrary2015_ro_anaf_tokens_secret"]));
+            }
+        }
     }
 }

@@ -506,11 +506,12 @@ namespace ControlLibrary2015.TabControls
 
         private void PaintTabImage(Graphics graph, int index)
         {
+            // ImageKey is null on Mono while no key is set, hence the ?. here and in PaintTabText.
             Image img = null;
             if (TabPages[index].ImageIndex > -1 && ImageList != null)
                 img = ImageList.Images[TabPages[index].ImageIndex];
             else
-                if (TabPages[index].ImageKey.Trim().Length > 0 && ImageList != null)
+                if (TabPages[index].ImageKey?.Trim().Length > 0 && ImageList != null)
                 img = ImageList.Images[TabPages[index].ImageKey];
             if (img != null)
             {
@@ -531,7 +532,7 @@ namespace ControlLibrary2015.TabControls
             // "(none)" counts as no image key. The text moves right by one image width (tab height
             // - 2) only when an ImageList is set.
             if (this.TabPages[index].ImageIndex > -1 ||
-                (this.TabPages[index].ImageKey.Trim().Length > 0 && this.TabPages[index].ImageKey.Trim() != "(none)"))
+                (this.TabPages[index].ImageKey?.Trim().Length > 0 && this.TabPages[index].ImageKey.Trim() != "(none)"))
             {
                 if (ImageList != null)
                 {
@@ -694,6 +695,10 @@ namespace ControlLibrary2015.TabControls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // Windows has already selected the clicked tab here; Mono selects it only in the base
+            // handler, which the first-click check below skips, so it is selected first.
+            for (int i = 0; i < TabCount; i++)
+                if (GetTabRect(i).Contains(e.Location)) SelectedIndex = i;
             if (!DesignMode && SelectedIndex >= 0)
             {
                 // After a page is deselected, the first click on the newly selected page only
@@ -802,6 +807,9 @@ namespace ControlLibrary2015.TabControls
             // The page is added before the form is reparented into it, so the form ends up inside
             // a page that is already part of the control.
             TabPages.Add(newTab);
+            // Mono makes the handle of a page that is not selected only when it is shown, and a
+            // form put in a page without one opens as a window of its own.
+            IntPtr pageHandle = newTab.Handle;
             frm.TopLevel = false;
             frm.Parent = newTab;
             frm.FormBorderStyle = FormBorderStyle.None;

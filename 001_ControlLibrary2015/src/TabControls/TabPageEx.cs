@@ -45,6 +45,13 @@ namespace ControlLibrary2015.TabControls
 
         void _tabForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // A hosted form that closes itself takes its menu items and its page with it.
+            TabControl tabControl = Parent as TabControl;
+            if (tabControl == null) return;
+            MenuStrip hostMenu = tabControl.FindForm()?.MainMenuStrip;
+            if (hostMenu != null && _tabForm.MainMenuStrip != null && hostMenu != _tabForm.MainMenuStrip)
+                ToolStripManager.RevertMerge(hostMenu, _tabForm.MainMenuStrip);
+            tabControl.TabPages.Remove(this);
         }
 
         [DefaultValue(typeof(Cursor), "Arrow")]

@@ -755,6 +755,7 @@ namespace ControlLibrary2015.TextBoxes
                 // Failures are logged and not rethrown, so a property setter or event never throws
                 // from here.
                 Functions.AddToLogAsync("Eroare RichTextBoxEx.SetTextAlignment: " + Functions.GetFullErrorMessage(ex, true));
+                _settingTextAlignment = false;
 
             }
         }

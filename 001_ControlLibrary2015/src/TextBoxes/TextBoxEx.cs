@@ -516,7 +516,7 @@ namespace ControlLibrary2015.TextBoxes
             {
                 if (FormatValidator.FormatType == FormatType.Numeric)
                 {
-                    string decimalSeparator = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                    string decimalSeparator = "."; // the mask's fixed separator, as in NumericFormatValidator
                     int indexDecimalSeparator = Text.IndexOf(decimalSeparator);
 
                     if (indexDecimalSeparator > -1 && c.ToString() == decimalSeparator)
@@ -540,7 +540,7 @@ namespace ControlLibrary2015.TextBoxes
 
                 if (FormatValidator.FormatType == FormatType.Numeric)
                 {
-                    string decimalSeparator = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                    string decimalSeparator = "."; // the mask's fixed separator
                     int indexDecimalSeparator = Text.IndexOf(decimalSeparator);
                     // In the decimals a digit overwrites: the character under the caret is removed
                     // and the key press then inserts the digit, keeping the count of decimals
@@ -653,7 +653,7 @@ namespace ControlLibrary2015.TextBoxes
                 string charsAfterRemove = "";
                 if (FormatValidator.FormatType == FormatType.Numeric)
                 {
-                    string decimalSeparator = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                    string decimalSeparator = "."; // the mask's fixed separator
                     int indexDecimalSeparator = Text.IndexOf(decimalSeparator);
 
                     // Only the decimal part is refilled position by position; removals that stay

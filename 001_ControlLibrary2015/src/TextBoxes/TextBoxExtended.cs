@@ -202,7 +202,7 @@ namespace ControlLibrary2015.TextBoxes
                                 //Get current cursor position
                                 int cursor_pos = SelectionStart;
                                 //if cursor to the right of decimal
-                                if (int_pos < cursor_pos && GetRemainderCount(Decimal.Parse(Text)) >= Decimals)
+                                if (int_pos < cursor_pos && GetRemainderCount(Decimal.Parse(Text, nfi)) >= Decimals)
                                 {
                                     //do not accept the keypress;
                                     valid_numeric_key = false;
@@ -255,16 +255,16 @@ namespace ControlLibrary2015.TextBoxes
         protected override void OnTextChanged(System.EventArgs e)
         {
             // An emptied field is refilled with the minimum, formatted to Decimals places; for
-            // example, MinimumValue 0 and Decimals 2 give "0.00" in the current culture.
+            // example, MinimumValue 0 and Decimals 2 give "0.00" (nfi: "." whatever the culture).
             if (this.Text == string.Empty && _useNumericMask)
             {
-                this.Text = _minValue.ToString("N" + this.Decimals.ToString());
+                this.Text = _minValue.ToString("N" + this.Decimals.ToString(), nfi);
             }
             // Any value below the minimum is replaced by the minimum; setting Text here raises
             // this method again, with the corrected text.
-            if (_useNumericMask && decimal.Parse(this.Text) < _minValue)
+            if (_useNumericMask && decimal.Parse(this.Text, nfi) < _minValue)
             {
-                this.Text = _minValue.ToString("N" + this.Decimals.ToString());
+                this.Text = _minValue.ToString("N" + this.Decimals.ToString(), nfi);
             }
             base.OnTextChanged(e);
         }

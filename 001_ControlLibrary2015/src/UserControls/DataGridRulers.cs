@@ -8,7 +8,7 @@ namespace ControlLibrary2015.UserControls {
 	}
 
 	/// <summary>
-	/// Pixel is 2; Centimeters, as 0, is the default.
+	/// Centimeters is 0; a Ruler starts in Pixel (2), as its menu shows.
 	/// </summary>
 	public enum RulerUnits {
 		Centimeters = 0,

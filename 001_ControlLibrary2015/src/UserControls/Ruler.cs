@@ -14,7 +14,7 @@ namespace ControlLibrary2015.UserControls
     public class Ruler : System.Windows.Forms.UserControl
     {
         private RulerOrientation _rulerOrientation;
-        private RulerUnits _units;
+        private RulerUnits _units = RulerUnits.Pixel;
         private Point movePoint;
         private bool isMoving = false, isLeftSizing = false, isRightSizing = false,
             isTopSizing = false, isBottomSizing = false;
@@ -236,6 +236,20 @@ namespace ControlLibrary2015.UserControls
             }
         }
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            // The arrow keys reach Ruler_KeyDown instead of moving the focus.
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.Up:
+                case Keys.Down:
+                    return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
         private void menuItemFlip_Click(object sender, System.EventArgs e)
         {
             this.Orientation = (Orientation == RulerOrientation.Horizontal)
@@ -443,6 +457,10 @@ namespace ControlLibrary2015.UserControls
             this.MinimumSize = new System.Drawing.Size(45, 45);
             this.Name = "Ruler";
             this.Size = new System.Drawing.Size(408, 57);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Ruler_MouseDown);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Ruler_MouseUp);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Ruler_MouseMove);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Ruler_KeyDown);
             this.ResumeLayout(false);
         }
         #endregion

@@ -131,10 +131,31 @@ namespace ControlLibrary2015.WindowsApi
         private static extern int LibcSymlink(string target, string linkPath);
         #endregion
 
+        /// <summary>
+        /// Off Windows a caption press (WM_NCLBUTTONDOWN, HT_CAPTION) moves the form with the mouse
+        /// until the button is released, as the system move loop does.
+        /// </summary>
         public static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
         {
-            if (!IsWindows) return IntPtr.Zero;
-            return NativeSendMessage(hWnd, msg, (IntPtr)wParam, (IntPtr)lParam);
+            if (IsWindows) return NativeSendMessage(hWnd, msg, (IntPtr)wParam, (IntPtr)lParam);
+            if (msg == WM_NCLBUTTONDOWN && wParam == HT_CAPTION) MoveWithMouse(Control.FromHandle(hWnd) as Form);
+            return IntPtr.Zero;
+        }
+
+        private static bool moving;
+
+        private static void MoveWithMouse(Form form)
+        {
+            if (form == null || moving) return;
+            moving = true;
+            Point start = Cursor.Position, location = form.Location;
+            while (Control.MouseButtons == MouseButtons.Left && !form.IsDisposed)
+            {
+                form.Location = location + new Size(Cursor.Position.X - start.X, Cursor.Position.Y - start.Y);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            moving = false;
         }
 
         public static int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
@@ -232,8 +253,9 @@ namespace ControlLibrary2015.WindowsApi
         }
 
         /// <summary>
-        /// Off Windows the key is typed with SendKeys into the focused window of this application,
-        /// with the Shift, Ctrl and Alt keys held through earlier calls.
+        /// Off Windows the key goes to the focused control of this application as WM_KEYDOWN and
+        /// WM_CHAR (Mono's SendKeys needs an active window, which a keyboard that must not take
+        /// focus cannot be), with the Shift, Ctrl and Alt keys held through earlier calls.
         /// </summary>
         public static void keybd_event(byte bVk, byte bScan, int dwFlags, int dwExtraInfo)
         {
@@ -250,38 +272,40 @@ namespace ControlLibrary2015.WindowsApi
                 case VK_MENU: altDown = down; return;
                 case VK_CAPITAL: if (down) capsToggled = !capsToggled; return;
             }
-            string key = SendKeysCode(bVk);
-            if (down && key != null)
+            Control focused = null;
+            foreach (Form form in Application.OpenForms)
             {
-                SendKeys.SendWait((shiftDown ? "+" : "") + (ctrlDown ? "^" : "") + (altDown ? "%" : "") + key);
+                for (Control control = form; control != null && focused == null; )
+                {
+                    if (control.Focused) focused = control;
+                    Control next = null;
+                    foreach (Control child in control.Controls) if (child.ContainsFocus) next = child;
+                    control = next;
+                }
             }
+            if (!down || focused == null) return;
+            Message message = Message.Create(focused.Handle, 0x0100, (IntPtr)bVk, IntPtr.Zero); // WM_KEYDOWN
+            focused.WindowTarget.OnMessage(ref message);
+            char keyChar = KeyChar(bVk);
+            if (keyChar == '\0' || ctrlDown || altDown) return;
+            message = Message.Create(focused.Handle, 0x0102, (IntPtr)keyChar, IntPtr.Zero); // WM_CHAR
+            focused.WindowTarget.OnMessage(ref message);
         }
 
         /// <summary>
-        /// The SendKeys text of a key in <see cref="WindowsApiVirtualKeyboardCodes.keys"/>, or null.
+        /// The character a key in <see cref="WindowsApiVirtualKeyboardCodes.keys"/> types, or '\0'.
         /// </summary>
-        private static string SendKeysCode(byte vk)
+        private static char KeyChar(byte vk)
         {
             if (vk >= 0x41 && vk <= 0x5A)
-            {
-                string letter = ((char)vk).ToString();
-                return GetKeyState(VK_CAPITAL) == 1 ? letter : letter.ToLower();
-            }
-            if (vk >= 0x30 && vk <= 0x39) return ((char)vk).ToString();
+                return (GetKeyState(VK_CAPITAL) == 1) != shiftDown ? (char)vk : char.ToLower((char)vk);
+            if ((vk >= 0x30 && vk <= 0x39) || vk == 0x20 || vk == 0x08) return (char)vk;
             switch (vk)
             {
-                case 0x08: return "{BACKSPACE}";
-                case 0x09: return "{TAB}";
-                case 0x1B: return "{ESC}";
-                case 0x20: return " ";
-                case 0x25: return "{LEFT}";
-                case 0x26: return "{UP}";
-                case 0x27: return "{RIGHT}";
-                case 0x28: return "{DOWN}";
-                case 0xBC: return ",";
-                case 0xBD: return "-";
-                case 0xBE: return ".";
-                default: return null;
+                case 0xBC: return ',';
+                case 0xBD: return shiftDown ? '_' : '-';
+                case 0xBE: return '.';
+                default: return '\0';
             }
         }
 

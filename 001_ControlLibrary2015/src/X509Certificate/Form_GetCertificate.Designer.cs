@@ -46,6 +46,7 @@ namespace ControlLibrary2015.X509Certificate
             // 
             // extendedDataGridView_Certificate
             // 
+            this.extendedDataGridView_Certificate.AllowUserToAddRows = false;
             this.extendedDataGridView_Certificate.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));

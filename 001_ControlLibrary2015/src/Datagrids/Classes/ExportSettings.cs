@@ -99,7 +99,7 @@ namespace ControlLibrary2015.Datagrids.Classes
                             string columnName = string.Empty;
 
                             // An empty list gets one entry per visible, bound, non-image column,
-                            // and duplicates are skipped. Combo columns give their UpdateField
+                            // and duplicates and hidden columns are skipped. Combo columns give their UpdateField
                             // instead. A null grid throws here and ends in the message box.
                             foreach (DataGridViewColumn c in _dataGrid.Columns)
                             {
@@ -111,7 +111,7 @@ namespace ControlLibrary2015.Datagrids.Classes
                                         columnName = ((DataGridViewComboBoxColumnEx)c).UpdateField;
                                     }
 
-                                    if (!_exportColumns.Contains(columnName))
+                                    if (!_exportColumns.Contains(columnName) && !HiddenColumns.Contains(columnName))
                                     {
                                         _exportColumns.Add(columnName);
                                     }

@@ -222,8 +222,10 @@ namespace ControlLibrary2015.TabControls.CustomUserControl
 
             TabPanelButtons.Controls.Add(tabButton);
             TabContainer.Controls.Add(tabPage);
-            // Only the header button is moved to index.
+            // The button and the page both move to index, so SelectedIndex stays paired with the
+            // header order.
             TabPanelButtons.Controls.SetChildIndex(tabButton, index);
+            TabContainer.Controls.SetChildIndex(tabPage, index);
             RefreshInterface();
         }
 

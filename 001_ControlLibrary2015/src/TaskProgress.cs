@@ -11,11 +11,13 @@ using ControlLibrary2015.UserControls;
 
 namespace ControlLibrary2015
 {
+    public delegate void TaskProgressEventHandler(object sender, TaskProgressEventArgs e);
+
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     [ProgId("ControlLibrary2015.TaskProgress")]
     [Guid("8d403183-5467-4b2d-82a3-a4c95d3b76f3")]
-    public class TaskProgress_Copy1
+    public class TaskProgress
     {
         public bool ShowProgress { get; set; } = true;
         public float ProgressValue { get; set; } = 0;
@@ -42,13 +44,23 @@ namespace ControlLibrary2015
         /// The progress window is updated only outside .NET Core; the event always fires, with the
         /// base progress plus this partial step.
         /// </summary>
-        public void OnProgressChanged(TaskResult tResult, float smallProgressValue = 0, Color trueColor = new Color())
+        public void OnProgressChanged(TaskResult tResult, float smallProgressValue = 0, Color logColor = new Color(), object extraData = null)
         {
             if (!Functions.IsNetCore())
             {
-                ReportUCProgress(tResult, smallProgressValue, trueColor);
+                ReportUCProgress(tResult, smallProgressValue, logColor);
             }
             ProgressChanged?.Invoke(this, new TaskProgressEventArgs(tResult) { ProgressValue = this.ProgressValue + smallProgressValue });
+        }
+
+        /// <summary>
+        /// Progresul acestui task se afiseaza in fereastra parintelui, ca pas partial al acestuia.
+        /// </summary>
+        public void AssignSmallProgressChanged(TaskProgress parent)
+        {
+            if (parent == null) return;
+            ShowProgress = false;
+            ProgressChanged += (s, e) => parent.OnProgressChanged(e.Status, e.ProgressValue / MaximumProgress);
         }
 
         public void AddUCProgress(System.Action action)
@@ -265,8 +277,8 @@ namespace ControlLibrary2015
                 // run action            
                 tResultTemp = await lstActions[i].ExecuteAction();
 
-                // set global success flag
-                tResult.Success &= tResultTemp.Success;
+                // set global success flag; a step marked ContinueOnFailure does not fail the run
+                tResult.Success &= tResultTemp.Success || lstActions[i].ContinueOnFailure;
 
                 // check operation status              
                 if (!tResultTemp.Success)
@@ -284,6 +296,8 @@ namespace ControlLibrary2015
 
                     tResultTemp.Message = "Eroare la " + lstActions[i].Title + Environment.NewLine + tResultTemp.Message;
                     this.OnProgressChanged(tResultTemp);
+                    // A step marked ContinueOnFailure only reports its error; the next step runs.
+                    if (lstActions[i].ContinueOnFailure) { i++; continue; }
                     // When the last action is not mandatory, the first failure stops the run.
                     if (!lastActionIsMandatory) break;
 
@@ -292,8 +306,8 @@ namespace ControlLibrary2015
 
                     // in cazul in care o operatie esueaza sare la ultima operatie
                     i = lstActions.Count - 1; // sare la ultimul element
-                    // currentStep then rises to Count for the last step's label.
-                    currentStep = i; // reset currentStep
+                    // currentStep counts from 1, so the last step's label reads Count/Count.
+                    currentStep = i + 1; // reset currentStep
                     continue;
                 }
 

@@ -20,14 +20,19 @@ namespace ControlLibrary2015.ANAF
     using System.Xml;
     using System.Xml.Schema;
 
-    public class SPV_old
+    public class SPV
     {
-        internal const string client_id = "YOUR_CLIENT_ID";
-        internal const string client_secret = "YOUR_CLIENT_SECRET";
-        internal const string redirect_url = "https://www.anaf.ro/";
-        internal const string authorizationURL = "https://logincert.anaf.ro/anaf-oauth2/v1/authorize";
-        internal const string tokenURL = "https://logincert.anaf.ro/anaf-oauth2/v1/token";
-        internal const string tokensSecret = "YOUR_TOKENS_SECRET";
+        internal static string client_id { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_client_id; } }
+        internal static string client_secret { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_client_secret; } }
+        internal static string redirect_url { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_www; } }
+        internal static string authorizationURL { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_logincert_authorize; } }
+        internal static string tokenURL { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_logincert_token; } }
+        internal static string tokensSecret { get { return Properties.Settings.Default.ControlLibrary2015_ro_anaf_tokens_secret; } }
+
+        /// <summary>
+        /// Seconds the OAUTH2 requests wait for an answer.
+        /// </summary>
+        public static int Timeout { get; set; } = 30;
 
         /// <summary>
         /// Blocks the calling thread until the async lookup finishes. If this is called on the UI
@@ -43,7 +48,7 @@ namespace ControlLibrary2015.ANAF
         /// through Form_AccesToken, finds every tax code the new token covers, and saves all rows
         /// to tokens.xml with both tokens encoded.
         /// </summary>
-        public static async Task<OAUTH2.Token> GetAccesTokenAsync(string cui, bool isTest=true, bool regenerateToken = false)
+        public static async Task<OAUTH2.Token> GetAccesTokenAsync(string cui, bool isTest=true, bool regenerateToken = false, bool permanent = false)
         {
             DataTable dtTokens = GetTokensDataTable();
             var row = (DataRow)null;
@@ -271,7 +276,7 @@ namespace ControlLibrary2015.ANAF
         /// </summary>
         public static async Task<TaskResultStareMesaj> UploadFacturaAsync(string standard, string cui, string filePath, bool isTest = true)
         {
-            var accesToken = await GetAccesTokenAsync(cui);
+            var accesToken = await GetAccesTokenAsync(cui, isTest);
 
             var tResultStareMesaj = new TaskResultStareMesaj();
 
@@ -292,10 +297,10 @@ namespace ControlLibrary2015.ANAF
                 return tResultStareMesaj;
             }
 
-            var url = "https://api.anaf.ro/prod/FCTEL/rest/upload";
+            var url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/FCTEL/rest/upload";
 
             if (isTest)
-                url = "https://api.anaf.ro/test/FCTEL/rest/upload";
+                url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/FCTEL/rest/upload";
 
             url += "?standard=" + standard + "&cif=" + cui;
 
@@ -638,7 +643,7 @@ namespace ControlLibrary2015.ANAF
                 return tResultStare;
             }
 
-            var accesToken = await GetAccesTokenAsync(cui);
+            var accesToken = await GetAccesTokenAsync(cui, isTest);
 
             if (!accesToken.IsValid)
             {
@@ -646,10 +651,10 @@ namespace ControlLibrary2015.ANAF
                 return tResultStare;
             }
 
-            var url = "https://api.anaf.ro/prod/FCTEL/rest/stareMesaj";
+            var url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/FCTEL/rest/stareMesaj";
 
             if (isTest)
-                url = "https://api.anaf.ro/test/FCTEL/rest/stareMesaj";
+                url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/FCTEL/rest/stareMesaj";
 
             url += "?id_incarcare=" + id_incarcare;
 
@@ -924,7 +929,7 @@ namespace ControlLibrary2015.ANAF
                 return tResult;
             }
 
-            var accesToken = await GetAccesTokenAsync(cui);
+            var accesToken = await GetAccesTokenAsync(cui, isTest);
 
             if (!accesToken.IsValid)
             {
@@ -932,10 +937,10 @@ namespace ControlLibrary2015.ANAF
                 return tResult;
             }
 
-            var url = "https://api.anaf.ro/prod/FCTEL/rest/descarcare";
+            var url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/FCTEL/rest/descarcare";
 
             if (isTest)
-                url = "https://api.anaf.ro/test/FCTEL/rest/descarcare";
+                url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/FCTEL/rest/descarcare";
 
             url += "?id=" + id_descarcare;
 
@@ -1018,10 +1023,10 @@ namespace ControlLibrary2015.ANAF
                     accesToken = token.AccessToken;
                 }
 
-                var url = "https://api.anaf.ro/prod/FCTEL/rest/listaMesajeFactura";
+                var url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/prod/FCTEL/rest/listaMesajeFactura";
 
                 if (isTest)
-                    url = "https://api.anaf.ro/test/FCTEL/rest/listaMesajeFactura";
+                    url = Properties.Settings.Default.ControlLibrary2015_ro_anaf_api + "/test/FCTEL/rest/listaMesajeFactura";
 
 
                 url += "?zile=" + zile.ToString() + "&cif=" + cui;
@@ -1041,7 +1046,7 @@ namespace ControlLibrary2015.ANAF
         /// Sends a request with the bearer token. It reports Success and Message, and for file
         /// responses it also fills ByteData. A 403 is retried once with a refreshed or new token.
         /// </summary>
-        private static async Task<TaskResult> Navigate(string cui, string accesToken, bool isTest, string url, string postData = null, string content_type = "text/xml", bool retryIfTokenIsInvalid = true)
+        internal static async Task<TaskResult> Navigate(string cui, string acces_token, bool isTest, string url_request, string xmlString = null, string content_type = "text/xml", bool retryIfTokenIsInvalid = true)
         {
             var tResult = new TaskResult { Success = true };
 
@@ -1051,19 +1056,19 @@ namespace ControlLibrary2015.ANAF
 
                 using (var httpclient = new HttpClient(handler))
                 {
-                    httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accesToken);
+                    httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", acces_token);
 
                     HttpResponseMessage result = null;
 
                     // Any non-empty body means POST. A null or empty body means GET.
-                    if (!Functions.IsNullOrEmpty(postData))
+                    if (!Functions.IsNullOrEmpty(xmlString))
                     {
-                        var content = new StringContent(postData, Encoding.UTF8, content_type);
-                        result = await httpclient.PostAsync(url, content);
+                        var content = new StringContent(xmlString, Encoding.UTF8, content_type);
+                        result = await httpclient.PostAsync(url_request, content);
                     }
                     else
                     {
-                        result = await httpclient.GetAsync(url);
+                        result = await httpclient.GetAsync(url_request);
                     }
 
                     var contentDispositionHeader = result.Content.Headers.ContentDisposition;
@@ -1111,7 +1116,7 @@ namespace ControlLibrary2015.ANAF
                                     // The refresh token is found by matching the expired access
                                     // token in the stored table. When none matches, the user is
                                     // asked for a new token.
-                                    var refreshToken = GetTokensDataTable().AsEnumerable().Where(t => t["token"].ToString() == accesToken && !Functions.IsNullOrEmpty(t["refresh_token"])).Select(t => t["refresh_token"].ToString()).FirstOrDefault();
+                                    var refreshToken = GetTokensDataTable().AsEnumerable().Where(t => t["token"].ToString() == acces_token && !Functions.IsNullOrEmpty(t["refresh_token"])).Select(t => t["refresh_token"].ToString()).FirstOrDefault();
 
                                     OAUTH2.Token token;
 
@@ -1121,7 +1126,7 @@ namespace ControlLibrary2015.ANAF
                                     }
                                     else
                                     {
-                                        token = await OAUTH2.RefreshAccesToken(client_id, client_secret, refreshToken, tokenURL);
+                                        token = await OAUTH2.RefreshAccesTokenAsync(client_id, client_secret, refreshToken, tokenURL);
 
                                         if (!token.IsValid)
                                         {
@@ -1138,7 +1143,7 @@ namespace ControlLibrary2015.ANAF
 
                                     // Passing false stops a second 403 from starting another
                                     // refresh, so there is at most one retry per call.
-                                    tResult = await Navigate(cui, token.AccessToken, isTest, url, postData, content_type, false);
+                                    tResult = await Navigate(cui, token.AccessToken, isTest, url_request, xmlString, content_type, false);
                                 }
 
                                 break;

@@ -1,0 +1,108 @@
+// Stand-in for the Visual Studio Windows Forms designer host. Mono's DesignSurface gives the site,
+// IDesignerHost, IComponentChangeService and ISelectionService; this adds names for new components,
+// an IWindowsFormsEditorService whose drop-downs and dialogs do not block (the test acts on what is
+// shown, as a user would, then it returns) and the property grid's ITypeDescriptorContext.
+// DesignerActionUIService is not served: Mono's throws NotImplementedException.
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+
+namespace Stubs
+{
+    public class DesignerHost : IDisposable, IWindowsFormsEditorService, INameCreationService
+    {
+        public readonly DesignSurface Surface;
+        public readonly IDesignerHost Host;
+        /// <summary>Acts on the control an editor drops down or the form it shows.</summary>
+        public Action<Control> OnDropDown;
+        public Func<Form, DialogResult> OnDialog;
+
+        public DesignerHost()
+        {
+            var services = new ServiceContainer();
+            services.AddService(typeof(IWindowsFormsEditorService), this);
+            services.AddService(typeof(INameCreationService), this);
+            Surface = new DesignSurface(services);
+            Surface.BeginLoad(typeof(Form));
+            Host = (IDesignerHost)Surface.GetService(typeof(IDesignerHost));
+        }
+
+        public Form Root { get { return (Form)Host.RootComponent; } }
+
+        /// <summary>Drops a new component on the root form, as from the toolbox.</summary>
+        public T Add<T>(Control parent = null) where T : IComponent
+        {
+            var component = (T)Host.CreateComponent(typeof(T));
+            if (component is Control)
+                (parent ?? Root).Controls.Add(component as Control);
+            return component;
+        }
+
+        public ComponentDesigner Designer(IComponent component)
+        {
+            return (ComponentDesigner)Host.GetDesigner(component);
+        }
+
+        /// <summary>Opens a property's editor the way the property grid does.</summary>
+        public object Edit(object instance, string property, object value)
+        {
+            var descriptor = TypeDescriptor.GetProperties(instance)[property];
+            var editor = (UITypeEditor)descriptor.GetEditor(typeof(UITypeEditor));
+            var context = new Context(this, instance, descriptor);
+            return editor.EditValue(context, context, value);
+        }
+
+        public void DropDownControl(Control control)
+        {
+            OnDropDown?.Invoke(control);
+        }
+
+        public void CloseDropDown() { }
+
+        public DialogResult ShowDialog(Form dialog)
+        {
+            return OnDialog == null ? DialogResult.Cancel : OnDialog(dialog);
+        }
+
+        public string CreateName(IContainer container, Type dataType)
+        {
+            string prefix = char.ToLower(dataType.Name[0]) + dataType.Name.Substring(1);
+            int i = 1;
+            while (container != null && container.Components[prefix + i] != null)
+                i++;
+            return prefix + i;
+        }
+
+        public bool IsValidName(string name) { return !string.IsNullOrEmpty(name); }
+
+        public void ValidateName(string name) { }
+
+        public void Dispose()
+        {
+            Surface.Dispose();
+        }
+
+        public class Context : ITypeDescriptorContext
+        {
+            private readonly DesignerHost _host;
+
+            public Context(DesignerHost host, object instance, PropertyDescriptor descriptor)
+            {
+                _host = host;
+                Instance = instance;
+                PropertyDescriptor = descriptor;
+            }
+
+            public object Instance { get; }
+            public PropertyDescriptor PropertyDescriptor { get; }
+            public IContainer Container { get { return _host.Host.Container; } }
+            public object GetService(Type serviceType) { return _host.Surface.GetService(serviceType); }
+            public bool OnComponentChanging() { return true; }
+            public void OnComponentChanged() { }
+        }
+    }
+}

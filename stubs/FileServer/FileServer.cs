@@ -1,0 +1,65 @@
+// Stand-in for the download host of ControlLibrary2015.Common.FileDownload (the files FirebirdServerHelper
+// fetches from downloads.example/programe/Utils/). A plain HTTP file server on 127.0.0.1 only: GET /<name>
+// answers the file of that name from one folder, with its Content-Length; anything else is 404.
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace Stubs
+{
+    public class FileServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly string _folder;
+
+        public FileServer(int port, string folder)
+        {
+            _folder = folder;
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            _listener.Prefixes.Add(BaseUrl);
+            _listener.Start();
+            new Thread(Listen) { IsBackground = true }.Start();
+        }
+
+        public string BaseUrl { get; }
+
+        private void Listen()
+        {
+            try
+            {
+                while (_listener.IsListening)
+                {
+                    HttpListenerContext context = _listener.GetContext();
+                    try { Serve(context); }
+                    catch (Exception) { }
+                }
+            }
+            catch (HttpListenerException) { }
+            catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            string path = Path.Combine(_folder, Path.GetFileName(Uri.UnescapeDataString(context.Request.Url.AbsolutePath)));
+            using (HttpListenerResponse response = context.Response)
+            {
+                if (context.Request.HttpMethod != "GET" || !File.Exists(path))
+                {
+                    response.StatusCode = 404;
+                    return;
+                }
+                byte[] data = File.ReadAllBytes(path);
+                response.ContentType = "application/octet-stream";
+                response.ContentLength64 = data.Length;
+                response.OutputStream.Write(data, 0, data.Length);
+            }
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+    }
+}

@@ -1,0 +1,508 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using ControlLibrary2015.Buttons;
+using ControlLibrary2015.ComboBoxes;
+using ControlLibrary2015.Datagrids;
+using ControlLibrary2015.DESIGN;
+using ControlLibrary2015.Forms;
+using ControlLibrary2015.Helpers;
+using ControlLibrary2015.UserControls;
+using ControlLibrary2015.UserControlsOld;
+using ControlLibrary2015.Xml;
+using Xunit;
+using BoxButtons = ControlLibrary2015.Forms.Form_MessageBox.MessageBoxButtons;
+using DefaultButton = ControlLibrary2015.Forms.Form_MessageBox.MessageBoxDefaultButton;
+
+namespace ControlLibrary2015.Tests
+{
+    /// <summary>
+    /// Issue F: the forms' jobs (forms.md D1-D3, D5-D14, D17-D19, D21) through the library's own classes.
+    /// </summary>
+    [Collection("UI")]
+    public class FormsTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static T F<T>(object owner, string field) => (T)owner.GetType().GetField(field, Any).GetValue(owner);
+
+        private static object Call(object owner, Type type, string method, params object[] args) =>
+            type.GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(owner, args);
+
+        /// <summary>Runs body on a shown form named name; an exception raised in the message loop fails the test.</summary>
+        private static void OnForm(string name, Action<Form> body)
+        {
+            Ui.Run(() =>
+            {
+                Exception loopError = null;
+                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
+                Application.ThreadException += handler;
+                try
+                {
+                    using (var form = new Form { Name = name, Size = new Size(600, 400) })
+                    {
+                        Ui.Show(form);
+                        body(form);
+                        Ui.Pump();
+                    }
+                }
+                finally { Application.ThreadException -= handler; }
+                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
+            });
+        }
+
+        /// <summary>Once a modal T is open, act on it (the user's click or key).</summary>
+        private static void WhenOpen<T>(Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Dispose();
+                try { act(dialog); }
+                catch { dialog.Close(); throw; }
+            };
+            timer.Start();
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++) Ui.Pump();
+        }
+
+        /// <summary>A grid as the designer builds it: named columns between BeginInit and EndInit, on the form.</summary>
+        private static DataGridViewEx Grid(Form form, DataTable table, bool settingsButton = false)
+        {
+            var grid = new DataGridViewEx();
+            ((System.ComponentModel.ISupportInitialize)grid).BeginInit();
+            grid.Name = "g";
+            grid.Dock = DockStyle.Fill;
+            grid.AutoGenerateColumns = false;
+            foreach (DataColumn column in table.Columns)
+                grid.Columns.Add(new DataGridViewTextBoxColumn { Name = column.ColumnName, HeaderText = column.ColumnName, DataPropertyName = column.ColumnName });
+            grid.Settings.GridSettings.ShowSettingsButton = settingsButton;
+            form.Controls.Add(grid);
+            ((System.ComponentModel.ISupportInitialize)grid).EndInit();
+            grid.DataSource = table;
+            return grid;
+        }
+
+        private static DataTable Fruits()
+        {
+            var table = new DataTable("Fructe");
+            table.Columns.Add("c1", typeof(int));
+            table.Columns.Add("c2", typeof(string));
+            table.PrimaryKey = new[] { table.Columns[0] };
+            table.Rows.Add(1, "Banana");
+            table.Rows.Add(2, "Apple");
+            table.AcceptChanges();
+            return table;
+        }
+
+        // D1 and C.2: the default button gets the focus (Enter) and Escape answers as Renunt/Nu.
+        [Theory]
+        [InlineData(BoxButtons.DaNu, DefaultButton.NotSet, "btn_No", DialogResult.No, DialogResult.No)]
+        [InlineData(BoxButtons.DaNuRenunt, DefaultButton.NotSet, "btn_No", DialogResult.No, DialogResult.Cancel)]
+        [InlineData(BoxButtons.AcceptRenunt, DefaultButton.Renunt, "btn_No", DialogResult.No, DialogResult.No)]
+        [InlineData(BoxButtons.Accept, DefaultButton.Accept, "btn_Yes", DialogResult.Yes, DialogResult.Yes)]
+        public void MessageBox_default_button_and_escape(BoxButtons buttons, DefaultButton defaultButton, string focused, DialogResult enter, DialogResult escape)
+        {
+            OnForm("F", form =>
+            {
+                string active = null;
+                WhenOpen<Form_MessageBox>(box => { active = box.ActiveControl.Name; ((IButtonControl)box.ActiveControl).PerformClick(); });
+                Assert.Equal(enter, Form_MessageBox.Show(form, "Salvati?", "T", buttons, defaultButton, ESVGImage.Question));
+                Assert.Equal(focused, active);
+
+                WhenOpen<Form_MessageBox>(box => Call(box, typeof(Form), "ProcessDialogKey", Keys.Escape));
+                Assert.Equal(escape, Form_MessageBox.Show(form, "Salvati?", "T", buttons, defaultButton, ESVGImage.Question));
+            });
+        }
+
+        [Fact]
+        public void MessageBox_grows_to_a_long_text()
+        {
+            Ui.Run(() =>
+            {
+                using (var small = new Form_MessageBox("Da?", "T", BoxButtons.Accept))
+                using (var big = new Form_MessageBox(string.Join("\n", Enumerable.Repeat("Un rand de text destul de lung pentru caseta", 12)), "T", BoxButtons.Accept))
+                {
+                    Assert.True(big.ClientSize.Height > small.ClientSize.Height);
+                    Assert.True(big.ClientSize.Width > small.ClientSize.Width);
+                }
+            });
+        }
+
+        // D2: own title bar, hidden maximize button, Escape closes.
+        [Fact]
+        public void BaseEx_title_maximize_box_and_escape()
+        {
+            Ui.Run(() =>
+            {
+                var form = new Form_BaseEx { Text = "Titlu", MaximizeBox = false };
+                Ui.Show(form);
+                Assert.Equal("Titlu", F<Label>(form, "lbl_Title").Text);
+                Assert.False(F<VistaButton>(form, "btn_Maximize").Visible);
+                Call(form, typeof(Form_BaseEx), "OnKeyUp", new KeyEventArgs(Keys.Escape));
+                Ui.Pump();
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        // D3 and C.1: the MDI client takes the form's colour, and Escape closes by default.
+        [Fact]
+        public void Base_mdi_colour_and_escape()
+        {
+            Ui.Run(() =>
+            {
+                var form = new Form_Base { IsMdiContainer = true, BackColor = Color.Red };
+                Ui.Show(form);
+                Assert.Equal(Color.Red, form.Controls.OfType<MdiClient>().Single().BackColor);
+                Assert.True(form.CloseOnEscape);
+                Call(form, typeof(Form_Base), "OnKeyUp", new KeyEventArgs(Keys.Escape));
+                Ui.Pump();
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        // D5: the keyboard opens under the field without taking its focus, and its keys type into it.
+        [Fact]
+        public void VirtualKeyboard_shows_under_the_field_and_types()
+        {
+            OnForm("F", form =>
+            {
+                var field = new TextBox { Location = new Point(100, 200), Width = 150 };
+                form.Controls.Add(field);
+                field.Focus();
+                Form_VirtualKeyboard.ShowKeyboard(field, Form_VirtualKeyboard.KeyboardFormat.FullKeyboard, Form_VirtualKeyboard.KeyboardPreferredPosition.BottomLeft, null, true);
+                Ui.Pump();
+                var keyboard = Application.OpenForms.OfType<Form_VirtualKeyboard>().Single();
+                Rectangle bounds = form.RectangleToScreen(field.Bounds);
+                Assert.Equal(new Point(bounds.Left, bounds.Bottom), keyboard.Location);
+                Assert.True(keyboard.Visible);
+                Assert.True(field.Focused);
+
+                foreach (string key in new[] { "vistaButton_Digit_5", "vistaButton_Letter_Q", "vistaButton_Shift", "vistaButton_Digit_Minus", "vistaButton_BackSpace", "vistaButton_Digit_Minus" })
+                    F<VistaButton>(keyboard, key).PerformClick();
+                Assert.Equal("5q-", field.Text);
+
+                Form_VirtualKeyboard.HideKeyboard(true);
+                Assert.False(keyboard.Visible);
+            });
+        }
+
+        // D6 and C (CellPainting on the grid's new row): uncheck a column, Accept, and the grid hides it.
+        [Fact]
+        public void GridSettings_hides_an_unchecked_column()
+        {
+            string formName = "FS" + Guid.NewGuid().ToString("N");
+            OnForm(formName, form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits(), true);
+                WhenOpen<Form_GridSettings>(dialog =>
+                {
+                    var list = F<DataGridViewEx>(dialog, "extendedDataGridView_SetariColoane");
+                    using (var bitmap = new Bitmap(list.Width, list.Height))
+                        list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
+                    Call(list, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(list.Columns["Column_Ok"].Index, 1));
+                    F<VistaButton>(dialog, "vistaButton_Salvez").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, new Form_GridSettings(grid).ShowDialog(form));
+                Assert.Equal("False", new XmlSettings("ColumnSettings.xml").GetSetting(formName + "/g/ColumnSettings/c2/Visible", ""));
+                grid.Settings.GridSettings.LoadColumnSettings();
+                Assert.False(grid.Columns["c2"].Visible);
+            });
+        }
+
+        // D7 and C.6: each format writes the grid's rows; TAB is a tab; a missing file viewer does not fail the export.
+        [Theory]
+        [InlineData("CSV", ",", "c1,c2|\"1\",\"Banana\"|\"2\",\"Apple\"")]
+        [InlineData("TXT", "TAB", "c1\tc2|\"1\"\t\"Banana\"|\"2\"\t\"Apple\"")]
+        [InlineData("XML", null, "<c2>Apple</c2>")]
+        [InlineData("XLS", null, "Apple")]
+        public void Export_writes_each_format(string format, string delimiter, string expected)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + "." + format.ToLower());
+            OnForm("FE" + Guid.NewGuid().ToString("N"), form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits());
+                WhenOpen<Form_Export>(dialog =>
+                {
+                    var formats = F<ComboBoxMultiColumn>(dialog, "multiColumnComboboxEx_Format");
+                    formats.SelectedValue = format;
+                    Call(formats, typeof(ComboBox), "OnSelectionChangeCommitted", EventArgs.Empty);
+                    if (delimiter != null) F<ComboBoxMultiColumn>(dialog, "multiColumnComboboxEx_DelimitatorColoane").SelectedValue = delimiter;
+                    F<Control>(dialog, "txt_Fisier").Text = file;
+                    F<VistaButton>(dialog, "vistaButton_Accept").PerformClick();
+                });
+                grid.ExportData();
+            });
+            string text;
+            if (format == "XLS")
+                using (var stream = File.OpenRead(file))
+                    text = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0).GetRow(2).GetCell(1).StringCellValue;
+            else
+                text = string.Join("|", File.ReadAllLines(file));
+            File.Delete(file);
+            Assert.Contains(expected, text);
+        }
+
+        // D8: search text in the grid; exact mode needs the whole value.
+        [Theory]
+        [InlineData(false, 1)]
+        [InlineData(true, 0)]
+        public void Cautare_finds_text_in_the_grid(bool exact, int hits)
+        {
+            OnForm("F", form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits());
+                grid.BS.Position = 1;
+                using (var search = new Form_Cautare(grid))
+                {
+                    search.Show(form);
+                    Ui.Pump();
+                    F<CheckBox>(search, "checkBox_CautareExacta").Checked = exact;
+                    F<ComboBox>(search, "comboBox_TextToSearch").Text = "ana";
+                    F<Button>(search, "btn_Cauta").PerformClick();
+                    PumpUntil(() => F<Label>(search, "label_Info").Text != "");
+                    Assert.Equal(hits, F<ListView>(search, "listView_Rezultate").Items.Count);
+                    Assert.Equal(exact ? 1 : 0, grid.BS.Position);
+                }
+            });
+        }
+
+        // D9: the record count and the data errors of a shown source.
+        [Fact]
+        public void DataSourceView_counts_rows_and_keeps_data_errors()
+        {
+            OnForm("F", form =>
+            {
+                using (var view = new Form_DataSourceView(Fruits(), "Sursa"))
+                {
+                    view.Show(form);
+                    Ui.Pump();
+                    Assert.Equal("2 inregistrari", F<ToolStripItem>(view, "lbl_Info").Text);
+                    var grid = F<DataGridViewEx>(view, "dataGridViewEx_SourceView");
+                    grid.CurrentCell = grid[0, 0];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "abc";
+                    grid.EndEdit();
+                    Assert.NotEmpty(F<List<string>>(view, "errors"));
+                }
+            });
+        }
+
+        // D10: ExtraInfo beside the table, the column filter, DBNull shown in red.
+        [Fact]
+        public void CollectionVisualizer_extra_info_filter_and_dbnull()
+        {
+            var data = new DataSet();
+            DataTable table = data.Tables.Add("T");
+            table.Columns.Add("nume");
+            table.Columns.Add("varsta", typeof(int));
+            table.Rows.Add("Ana", DBNull.Value);
+            data.Tables.Add("ExtraInfo").Columns.Add("property");
+            OnForm("F", form =>
+            {
+                using (var view = new Form_CustomCollectionVisualizer(data))
+                {
+                    view.Show(form);
+                    Ui.Pump();
+                    var grid = F<DataGridViewEx>(view, "dataGridViewEx_Data");
+                    Assert.True(F<Panel>(view, "panel_ExtraInfo").Visible);
+                    Assert.Same(table, grid.DataTable);
+                    Assert.Equal("DBNull", grid[1, 0].FormattedValue);
+                    F<Control>(view, "txt_FiltreazaColoane").Text = "num";
+                    Assert.False(grid.Columns["varsta"].Visible);
+                    Assert.True(grid.Columns["nume"].Visible);
+                }
+            });
+        }
+
+        // D11: the debug window and debug.log; DEBUG.Log feeds one shared window.
+        [Fact]
+        public void Debug_logs_to_window_and_file()
+        {
+            Ui.Run(() =>
+            {
+                long before = File.Exists("debug.log") ? new FileInfo("debug.log").Length : 0;
+                using (var debug = new Form_Debug())
+                {
+                    debug.Log("mesaj", "Clasa", "Metoda", false, true);
+                    Assert.Contains("ORIGIN: Clasa.Metoda", F<RichTextBox>(debug, "richTextBox1").Text);
+                }
+                Assert.True(new FileInfo("debug.log").Length > before);
+
+                DEBUG.Log("din test");
+                Form_Debug shared = Application.OpenForms.OfType<Form_Debug>().Single();
+                Assert.Contains("ORIGIN: FormsTests.Debug_logs_to_window_and_file", F<RichTextBox>(shared, "richTextBox1").Text);
+                shared.Close();
+            });
+        }
+
+        // D12 and D13: the error dialogs.
+        [Theory]
+        [InlineData("", false)]
+        [InlineData("System.Exception: detalii", true)]
+        public void ShowError_details_expand(string details, bool hasDetails)
+        {
+            Ui.Run(() =>
+            {
+                using (var dialog = new Form_ShowError("Nu s-a salvat", details, "Eroare", SystemIcons.Error))
+                {
+                    Ui.Show(dialog);
+                    Assert.Equal("Nu s-a salvat", F<Label>(dialog, "label_Message").Text);
+                    var button = F<VistaButton>(dialog, "vistaButton_Details");
+                    Assert.Equal(hasDetails, button.Visible);
+                    button.PerformClick();
+                    Assert.Equal(hasDetails, dialog.Height == 450);
+                }
+            });
+        }
+
+        [Fact]
+        public void Exception_dialog_closes_with_accept()
+        {
+            OnForm("F", form =>
+            {
+                WhenOpen<Form_Exception>(dialog => F<VistaButton>(dialog, "btn_Accept").PerformClick());
+                Assert.Equal(DialogResult.Cancel, new Form_Exception().ShowDialog(form));
+            });
+        }
+
+        // D14: add/save, modify/cancel, delete with confirmation on a bound grid.
+        [Fact]
+        public void Draderex_add_save_cancel_and_delete()
+        {
+            OnForm("F", form =>
+            {
+                DataTable table = Fruits();
+                var control = new DRADEREXControlEx { Dock = DockStyle.Fill };
+                form.Controls.Add(control);
+                control.DataGridView.DataSource = table;
+                DRADEREXControl toolbar = control.DRADEREXControl;
+                var saved = new List<string>();
+                toolbar.SaveData += e => saved.Add(e.Operatie + ":" + e.Data["c2"]);
+                Ui.Pump();
+
+                toolbar.ButtonAdd.PerformClick();
+                Assert.True(toolbar.InEditMode);
+                Assert.Equal("&Salvez", toolbar.ButtonEdit.Text);
+                var row = (DataRowView)control.DataGridView.BS.Current;
+                row["c1"] = 3;
+                row["c2"] = "Cherry";
+                toolbar.ButtonEdit.PerformClick();
+                Assert.False(toolbar.InEditMode);
+                Assert.Equal(3, table.Rows.Count);
+
+                control.DataGridView.BS.Position = 0;
+                toolbar.ButtonEdit.PerformClick();
+                ((DataRowView)control.DataGridView.BS.Current)["c2"] = "Mango";
+                toolbar.ButtonDelete.PerformClick();
+                Assert.Equal("Banana", table.Rows.Find(1)["c2"]);
+
+                control.DataGridView.BS.Position = 1;
+                WhenOpen<Form_MessageBox>(box => F<VistaButton>(box, "btn_Yes").PerformClick());
+                toolbar.ButtonDelete.PerformClick();
+                Assert.Equal(new[] { "Salvare:Cherry", "Stergere:Apple" }, saved);
+                Assert.Equal(DataRowState.Deleted, table.Rows[1].RowState);
+            });
+        }
+
+        // D17: the shared default looks.
+        [Fact]
+        public void Default_values_give_the_shared_looks()
+        {
+            Ui.Run(() =>
+            {
+                Assert.Equal("DEFAULT_DATAGRIDVIEW", DEFAULT_VALUES.DefaultDataGridViewLook.Name);
+                Assert.Equal(EDrawBorder.NotSet, DEFAULT_VALUES.DefaultButtonLook.LookAndFeel.DrawBorder);
+                using (var form = new Form_Base())
+                    Assert.Equal(new Font("Arial", 8f), form.Font);
+            });
+        }
+
+        // D18: keys move the selection, the mouse drags it, the menu aligns it.
+        [Fact]
+        public void DragHelper_moves_drags_and_aligns()
+        {
+            OnForm("F", form =>
+            {
+                var a = new Button { Location = new Point(10, 10) };
+                var c = new Button { Location = new Point(150, 100) };
+                form.Controls.AddRange(new Control[] { a, c });
+                var helper = new DragHelper();
+                helper.SetEnableMove(a, true);
+                helper.SetEnableMove(c, true);
+                var ended = new List<string>();
+                helper.DragEnded += (s, e) => ended.Add(e.DragMethod + " " + e.DragOperation);
+
+                helper.AddControlToSelection(a);
+                Call(a, typeof(Control), "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
+                Assert.Equal(11, a.Left);
+
+                Call(a, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Call(a, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 25, 15, 0));
+                Call(a, typeof(Control), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 15, 0));
+                Assert.Equal(new Point(31, 20), a.Location);
+                Assert.Equal(new[] { "Keyboard Move", "Mouse Move" }, ended);
+
+                helper.AddControlToSelection(c);
+                helper.CurrentControl = c;
+                F<ToolStripMenuItem>(helper, "toolStripMenuItem3").PerformClick();
+                Assert.Equal(150, a.Left);
+            });
+        }
+
+        // D19 and C.5: the ruler starts in pixels as its menu shows; it flips, drags and moves with the arrow keys.
+        [Fact]
+        public void Ruler_flips_drags_and_moves_with_keys()
+        {
+            OnForm("F", form =>
+            {
+                var ruler = new Ruler { Location = new Point(50, 50) };
+                form.Controls.Add(ruler);
+                Ui.Pump();
+                Assert.Equal(RulerUnits.Pixel, ruler.Units);
+                Size size = ruler.Size;
+                ruler.Orientation = RulerOrientation.Vertical;
+                Assert.Equal(new Size(size.Height, size.Width), ruler.Size);
+
+                Call(ruler, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 100, 0));
+                Call(ruler, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 30, 120, 0));
+                Call(ruler, typeof(Control), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 30, 120, 0));
+                Assert.Equal(new Point(60, 70), ruler.Location);
+
+                ruler.Focus();
+                var key = Message.Create(ruler.Handle, 0x0100, (IntPtr)Keys.Right, IntPtr.Zero); // WM_KEYDOWN
+                if (!ruler.PreProcessMessage(ref key)) ruler.WindowTarget.OnMessage(ref key);
+                Assert.Equal(61, ruler.Left);
+            });
+        }
+
+        // D21: the touch keypad's keys.
+        [Fact]
+        public void NumericKeypad_has_the_digit_keys()
+        {
+            OnForm("F", form =>
+            {
+                var keypad = new UserControl_NumericKeyboard();
+                form.Controls.Add(keypad);
+                var keys = new List<string>();
+                var pending = new Stack<Control>(new[] { keypad });
+                while (pending.Count > 0)
+                    foreach (Control child in pending.Pop().Controls) { pending.Push(child); if (child is VistaButton) keys.Add(child.Text); }
+                Assert.Equal(15, keys.Count);
+                Assert.Equal(new[] { "-", ".", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9" }, keys.Where(k => k != "").OrderBy(k => k));
+            });
+        }
+    }
+}
