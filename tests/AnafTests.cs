@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -64,6 +65,9 @@ namespace ControlLibrary2015.Tests
         {
             X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
+            // certmgr put the key in Mono's key store: drop it with the certificate.
+            foreach (X509Certificate2 stored in store.Certificates.Find(X509FindType.FindByThumbprint, Certificate.Thumbprint, false))
+                if (stored.PrivateKey is RSACryptoServiceProvider key) { key.PersistKeyInCsp = false; key.Clear(); }
             store.Remove(Certificate);
             store.Close();
             Login.Dispose();

@@ -43,7 +43,9 @@ namespace ControlLibrary2015.Tests
         public void Dispose()
         {
             FbConnection.ClearAllPools();
-            try { Directory.Delete(_dir, true); } catch { }
+            // the server may still be dropping a file it made (a failed restore's target)
+            for (int i = 0; i < 3 && Directory.Exists(_dir); i++)
+                try { Directory.Delete(_dir, true); } catch { System.Threading.Thread.Sleep(300); }
         }
 
         private static FirebirdServer Server(string dataSource = "127.0.0.1") => new FirebirdServer(dataSource, 3050, Pwd, false);

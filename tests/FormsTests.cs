@@ -234,6 +234,7 @@ namespace ControlLibrary2015.Tests
             OnForm("FE" + Guid.NewGuid().ToString("N"), form =>
             {
                 DataGridViewEx grid = Grid(form, Fruits());
+                grid.Settings.ExportSettings.ExportColumns.AddRange(new[] { "c1", "c2" });
                 WhenOpen<Form_Export>(dialog =>
                 {
                     var formats = F<ComboBoxMultiColumn>(dialog, "multiColumnComboboxEx_Format");

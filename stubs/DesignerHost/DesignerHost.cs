@@ -13,7 +13,7 @@ using System.Windows.Forms.Design;
 
 namespace Stubs
 {
-    public class DesignerHost : IDisposable, IWindowsFormsEditorService, INameCreationService
+    public class DesignerHost : IDisposable, IWindowsFormsEditorService, INameCreationService, ITypeResolutionService
     {
         public readonly DesignSurface Surface;
         public readonly IDesignerHost Host;
@@ -26,14 +26,20 @@ namespace Stubs
             var services = new ServiceContainer();
             services.AddService(typeof(IWindowsFormsEditorService), this);
             services.AddService(typeof(INameCreationService), this);
+            services.AddService(typeof(ITypeResolutionService), this);
             Surface = new DesignSurface(services);
             Surface.BeginLoad(typeof(Form));
             Host = (IDesignerHost)Surface.GetService(typeof(IDesignerHost));
+            // .NET's Control.Name falls back to the site's name; Mono's does not.
+            var changes = (IComponentChangeService)Host;
+            changes.ComponentAdded += (s, e) => { if (e.Component is Control) ((Control)e.Component).Name = e.Component.Site.Name; };
+            changes.ComponentRename += (s, e) => { if (e.Component is Control) ((Control)e.Component).Name = e.NewName; };
         }
 
         public Form Root { get { return (Form)Host.RootComponent; } }
 
-        /// <summary>Drops a new component on the root form, as from the toolbox.</summary>
+        /// <summary>Puts a new component on a control of the form. Not through a ToolboxItem: Mono's
+        /// ControlDesigner.InitializeNewComponent throws NotImplementedException.</summary>
         public T Add<T>(Control parent = null) where T : IComponent
         {
             var component = (T)Host.CreateComponent(typeof(T));
@@ -80,6 +86,24 @@ namespace Stubs
         public bool IsValidName(string name) { return !string.IsNullOrEmpty(name); }
 
         public void ValidateName(string name) { }
+
+        // The project's types are the loaded assemblies' (UITypeEditor_SVGImage).
+        public Type GetType(string name) { return GetType(name, false, false); }
+        public Type GetType(string name, bool throwOnError) { return GetType(name, throwOnError, false); }
+        public Type GetType(string name, bool throwOnError, bool ignoreCase)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var type = assembly.GetType(name, false, ignoreCase);
+                if (type != null)
+                    return type;
+            }
+            return throwOnError ? throw new TypeLoadException(name) : (Type)null;
+        }
+        public System.Reflection.Assembly GetAssembly(System.Reflection.AssemblyName name) { return System.Reflection.Assembly.Load(name); }
+        public System.Reflection.Assembly GetAssembly(System.Reflection.AssemblyName name, bool throwOnError) { return System.Reflection.Assembly.Load(name); }
+        public string GetPathOfAssembly(System.Reflection.AssemblyName name) { return System.Reflection.Assembly.Load(name).Location; }
+        public void ReferenceAssembly(System.Reflection.AssemblyName name) { }
 
         public void Dispose()
         {

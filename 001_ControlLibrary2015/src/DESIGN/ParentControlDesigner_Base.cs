@@ -101,7 +101,7 @@ namespace ControlLibrary2015.DESIGN
         {
             get
             {
-                IList snapLines = base.SnapLines;
+                IList snapLines = new ArrayList(base.SnapLines);
                 // Only direct children contribute lines, and their positions are in this control's
                 // client coordinates. Grandchildren are not included.
                 foreach (Control control in Control.Controls)

@@ -106,7 +106,6 @@ namespace ControlLibrary2015.UserControls.DESIGN
             // 
             this.dataGridViewsBindingSource.DataMember = "DataGridViews";
             this.dataGridViewsBindingSource.DataSource = this.ds_Tables;
-            this.dataGridViewsBindingSource.Sort = "Name asc";
             // 
             // lbl_Title
             // 
@@ -131,6 +130,8 @@ namespace ControlLibrary2015.UserControls.DESIGN
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewEx1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ds_Tables)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewsBindingSource)).EndInit();
+            // After EndInit: Mono binds the DataSource only then and refuses a Sort before.
+            this.dataGridViewsBindingSource.Sort = "Name asc";
             this.ResumeLayout(false);
 
         }

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Windows.Forms.Design.Behavior;
+using ControlLibrary2015.Buttons;
+using ControlLibrary2015.Datagrids;
+using ControlLibrary2015.Datagrids.Classes;
+using ControlLibrary2015.Datagrids.DESIGN;
+using ControlLibrary2015.TabControls;
+using ControlLibrary2015.TextBoxes;
+using ControlLibrary2015.UserControls;
+using Stubs;
+using Xunit;
+
+namespace ControlLibrary2015.Tests
+{
+    /// <summary>Design-time jobs: the library's designers and editors on a control sited in stubs/DesignerHost.</summary>
+    [Collection("UI")]
+    public class DesignTests
+    {
+        static DataGridViewEx Grid(DesignerHost h)
+        {
+            var g = h.Add<DataGridViewEx>();
+            g.AutoGenerateColumns = false;
+            foreach (var n in new[] { "A", "B", "C" })
+                g.Columns.Add(new DataGridViewTextBoxColumn { Name = "col" + n, DataPropertyName = n, HeaderText = n });
+            return g;
+        }
+
+        static string[] Items(ComponentDesigner d)
+        {
+            return d.ActionLists.Cast<DesignerActionList>().SelectMany(l => l.GetSortedActionItems().Cast<DesignerActionItem>()).Select(i => i.DisplayName).ToArray();
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void GridSmartTag_ListsItemsAndSetsThroughTheChangeService()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var g = Grid(h);
+                    var d = h.Designer(g);
+                    Assert.IsType<ControlDesigner_DataGridViewEx>(d);
+                    Assert.Contains("Edit Columns...", Items(d));
+                    Assert.Contains("Edit FooterRows...", Items(d));
+                    int changes = 0;
+                    ((IComponentChangeService)h.Host).ComponentChanged += (s, e) => changes++;
+                    ((DesignerActionList_DataGridViewEx)d.ActionLists[0]).DrawColor = Color.Red;
+                    Assert.Equal(Color.Red, g.LookAndFeel.DrawColor);
+                    Assert.True(changes > 0);
+                }
+            });
+        }
+
+        [Fact]
+        public void FooterRowsEditor_AddsARowAndMakesRoomUnderTheGrid()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var g = Grid(h);
+                    var list = h.Designer(g).ActionLists[0];
+                    // The collection dialog is modal: a timer clicks Add, then OK.
+                    var timer = new Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal);
+                        if (form == null) return;
+                        timer.Stop();
+                        var buttons = Descendants(form).OfType<Button>().ToList();
+                        buttons.First(b => b.Text.Contains("Add")).PerformClick();
+                        buttons.First(b => b.Text.Contains("OK")).PerformClick();
+                    };
+                    timer.Start();
+                    list.GetType().GetMethod("EditFooterRows", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null);
+                    timer.Dispose();
+                    Assert.Equal(1, g.FooterRows.Count);
+                    Assert.Equal(21, g.Margin.Bottom);
+                }
+            });
+        }
+
+        static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+        }
+
+        [Theory]
+        [InlineData("B", "", "B")]      // left as it was
+        [InlineData("B", "A", "A,B")]   // one more ticked
+        [InlineData("", "", "")]        // empty opens all ticked and stays "all"
+        [InlineData("A", "B,C", "")]    // every row ticked collapses to "all"
+        public void SearchColumnsPicker_ReturnsTheTickedFields(string start, string tick, string expected)
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var g = Grid(h);
+                    h.OnDropDown = c =>
+                    {
+                        foreach (DataRowView row in ((UserControl_ColumnsUIEditor)c).extendedDataGridView_DataGridColumns.BS)
+                            if (tick.Split(',').Contains(row["DataPropertyName"].ToString()))
+                                row["use"] = true;
+                    };
+                    var value = start.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                    var result = (List<string>)h.Edit(g.Settings.SearchSettings, "SearchColumns", value);
+                    Assert.Equal(expected, string.Join(",", result));
+                }
+            });
+        }
+
+        [Theory]
+        [InlineData(2, "dataGridViewEx2")]
+        [InlineData(0, null)]   // "(none)" clears the link
+        public void GridPicker_OffersTheFormsGridsAndReturnsTheChosenOne(int position, string expected)
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    Grid(h);
+                    Grid(h);
+                    var search = h.Add<TextBoxDataGridViewSearch>();
+                    string offered = null;
+                    h.OnDropDown = c =>
+                    {
+                        var bs = (BindingSource)Field(c, "dataGridViewsBindingSource");
+                        offered = string.Join(",", bs.Cast<DataRowView>().Select(r => r["Name"]));
+                        bs.Position = position;
+                    };
+                    var result = (Control)h.Edit(search, "DataGridView", null);
+                    Assert.Equal("(none),dataGridViewEx1,dataGridViewEx2", offered);
+                    Assert.Equal(expected, result?.Name);
+                }
+            });
+        }
+
+        [Fact]
+        public void ControlPickers_ReturnTheChosenSiblingAndTheCheckedControls()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var g = Grid(h);
+                    var button = h.Add<Button>();
+                    var footer = new FooterRow();
+                    g.FooterRows.Add(footer);
+                    var column = new ComputedColumn();
+                    footer.Columns.Add(column);
+                    h.OnDropDown = c =>
+                    {
+                        var bs = ((DataGridViewEx)Field(c, "dataGridViewEx_ControlList")).BS;
+                        bs.Position = bs.Find("name", "button1");
+                    };
+                    Assert.Same(button, h.Edit(column, "CustomControl", null));
+
+                    h.OnDropDown = c => ((CheckedListBox)Field(c, "checkedListBox1")).SetItemChecked(0, true);
+                    var context = new DesignerHost.Context(h, g, null);
+                    var checkedControls = (List<Control>)new UITypeEditor_ValidationControls().EditValue(context, context, null);
+                    Assert.Equal(new Control[] { button }, checkedControls);
+                }
+            });
+        }
+
+        [Fact]
+        public void SelectionColorSwatch_IsAVerticalGradient()
+        {
+            using (var bmp = new Bitmap(20, 20))
+            {
+                using (var gr = Graphics.FromImage(bmp))
+                    new UITypeEditor_SelectionColor().PaintValue(new PaintValueEventArgs(null, new SelectionColor { Color1 = Color.Red, Color2 = Color.Blue }, gr, new Rectangle(0, 0, 20, 20)));
+                Assert.True(bmp.GetPixel(10, 0).R > 200 && bmp.GetPixel(10, 0).B < 50);
+                Assert.True(bmp.GetPixel(10, 19).B > 200 && bmp.GetPixel(10, 19).R < 50);
+            }
+        }
+
+        [Fact]
+        public void TabControlSmartTag_ColoursBothEndsAndAddsASelectedPage()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var tabs = h.Add<TabControlEx>();
+                    var list = (DesignerActionList_TabControlEx)h.Designer(tabs).ActionLists[0];
+                    list.TabColor = Color.Green;
+                    Assert.Equal(Color.Green, tabs.LookAndFeel.TabColor.Color1);
+                    Assert.Equal(Color.Green, tabs.LookAndFeel.TabColor.Color2);
+                    // AddTab ends with DesignerActionUIService.Refresh, a service Mono's host lacks.
+                    Record.Exception(() => list.GetType().GetMethod("AddTab", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null));
+                    Assert.Equal(1, tabs.TabPages.Count);
+                    Assert.Same(tabs.TabPages[0], tabs.SelectedTab);
+                    Assert.Equal("tabPageEx1", tabs.SelectedTab.Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void BorderStylePicker_ReturnsTheTickedSides()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var button = h.Add<VistaButton>();
+                    h.OnDropDown = c =>
+                    {
+                        foreach (var side in new[] { "Left", "Top", "Right", "Bottom" })
+                            ((CheckBox)Field(c, "checkBox_" + side)).Checked = side == "Left" || side == "Bottom";
+                    };
+                    var result = h.Edit(button.LookAndFeel, "BorderStyle", button.LookAndFeel.BorderStyle);
+                    Assert.Equal(BorderStyles.Left | BorderStyles.Bottom, result);
+                }
+            });
+        }
+
+        [Theory]
+        [InlineData(typeof(ControlLibrary2015.ComboBoxes.ComboBoxMultiColumn), "Edit Columns...")]
+        [InlineData(typeof(ControlLibrary2015.ComboBoxes.ComboBoxTextEditor), "Show editor")]
+        [InlineData(typeof(TextBoxNumeric), "Format")]
+        [InlineData(typeof(TextBoxDateTime), "DaysToClosestMonth")]
+        [InlineData(typeof(TextBoxDataGridViewSearch), "DataGridView")]
+        [InlineData(typeof(DRADEREXControl), "EnableAddButton")]
+        [InlineData(typeof(ControlLibrary2015.ProgressBars.ProgressBarEx), "ShowPercent")]
+        public void SmartTags_OfferTheirItems(Type type, string item)
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var control = (Control)h.Host.CreateComponent(type);
+                    h.Root.Controls.Add(control);
+                    var items = Items(h.Designer(control));
+                    Assert.Contains("Name", items);
+                    Assert.Contains(item, items);
+                }
+            });
+        }
+
+        [Fact]
+        public void CompositeControl_ChildrenAreDesignableAndGiveSixSnapLinesEach()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var composite = h.Add<DRADEREXControlEx>();
+                    var designer = (ControlDesigner)h.Designer(composite);
+                    Assert.All(composite.Controls.Cast<Control>(), c => Assert.NotNull(c.Site));
+                    var lines = designer.SnapLines.Cast<SnapLine>().ToList();
+                    var last = composite.Controls[composite.Controls.Count - 1];
+                    Assert.True(lines.Count >= 6 * composite.Controls.Count);
+                    Assert.Equal(new[] { last.Top, last.Left, last.Right, last.Bottom }, lines.Skip(lines.Count - 6).Take(4).Select(l => l.Offset));
+                }
+            });
+        }
+
+        [Fact]
+        public void LookAndFeelConverter_ExpandsIntoSubProperties()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var button = h.Add<VistaButton>();
+                    var property = TypeDescriptor.GetProperties(button)["LookAndFeel"];
+                    var context = new DesignerHost.Context(h, button, property);
+                    Assert.True(property.Converter.GetPropertiesSupported(context));
+                    Assert.Contains("BorderStyle", property.Converter.GetProperties(context, button.LookAndFeel).Cast<PropertyDescriptor>().Select(p => p.Name));
+                }
+            });
+        }
+    }
+}
