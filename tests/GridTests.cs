@@ -96,12 +96,6 @@ namespace ControlLibrary2015.Tests
             Application.DoEvents();
         }
 
-        private static void Key(Control c, Keys key)
-        {
-            Send(c, WM_KEYDOWN, (int)key);
-            Send(c, 0x101, (int)key);
-        }
-
         private static Color Pixel(Control c, int x, int y)
         {
             using (var bmp = new Bitmap(c.Width, c.Height))
@@ -390,7 +384,7 @@ namespace ControlLibrary2015.Tests
                 var combo = Assert.IsType<DataGridViewComboBoxExEditingControl>(grid.EditingControl);
                 combo.ShowPopup();
                 combo.DataGridViewComboBox.BS.Position = 1;
-                Key(combo, Keys.Return);
+                Send(combo, WM_KEYDOWN, (int)Keys.Return);
                 Assert.True(grid.EndEdit());
                 Assert.Equal("3", dt.Rows[2]["cod"]);
                 Assert.Equal("Cristi", dt.Rows[2]["den"]);
@@ -447,7 +441,7 @@ namespace ControlLibrary2015.Tests
                 var grid = Grid(form, Table(), g => { g.ScrollBarButtons.Add(top); g.ScrollBarButtons.Add(bottom); });
                 int clicks = 0;
                 top.Click += (s, e) => clicks++;
-                int width = grid.ClientSize.Width, bar = grid.VerticalScrollBarWidth();
+                int width = grid.ClientSize.Width, bar = grid.Controls.OfType<VScrollBar>().First().Width;
                 Assert.Equal(new Rectangle(width - bar - 1, 0, bar + 1, bar + 4), top.Bounds);
                 Assert.Equal(new Rectangle(width - bar - 1, grid.ClientSize.Height - bar - 4, bar + 1, bar + 4), bottom.Bounds);
                 top.PerformClick();
@@ -537,12 +531,5 @@ namespace ControlLibrary2015.Tests
             Assert.Equal("Red;Blue", converter.ConvertTo(null, CultureInfo.InvariantCulture, color, typeof(string)));
             Assert.Throws<IndexOutOfRangeException>(() => converter.ConvertFrom(null, CultureInfo.InvariantCulture, "Red"));
         }
-    }
-
-    internal static class GridTestsExtensions
-    {
-        /// <summary>The width the grid sizes its scrollbar buttons from.</summary>
-        public static int VerticalScrollBarWidth(this DataGridView grid) =>
-            ((ScrollBar)typeof(DataGridView).GetProperty("VerticalScrollBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid)).Width;
     }
 }

@@ -131,7 +131,7 @@ namespace ControlLibrary2015.Forms
             if (e.ColumnIndex == Column_Ok.Index && e.RowIndex > -1)
             {
                 DataRowView rowView = extendedDataGridView_SetariColoane.Rows[e.RowIndex].DataBoundItem as DataRowView;
-                if (rowView != null && Functions.ParseBoolObject(rowView["read_only"]))
+                if (Functions.ParseBoolObject(rowView["read_only"]))
                 {
                     // Handled without painting leaves the checkbox cell blank for locked rows.
                     e.Handled = true;

@@ -99,8 +99,9 @@ namespace ControlLibrary2015.Datagrids.Classes
                             string columnName = string.Empty;
 
                             // An empty list gets one entry per visible, bound, non-image column,
-                            // and duplicates and hidden columns are skipped. Combo columns give their UpdateField
-                            // instead. A null grid throws here and ends in the message box.
+                            // and duplicates and hidden columns are skipped. Combo columns give
+                            // their UpdateField instead. A null grid throws here and ends in the
+                            // message box.
                             foreach (DataGridViewColumn c in _dataGrid.Columns)
                             {
                                 if (c.DataPropertyName != string.Empty && c.Visible && (!(c is DataGridViewImageColumn)))
