@@ -79,7 +79,7 @@ namespace ControlLibrary2015.Tests
                     var timer = new Timer { Interval = 200 };
                     timer.Tick += (s, e) =>
                     {
-                        var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal);
+                        var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.EndsWith("CollectionForm"));
                         if (form == null) return;
                         timer.Stop();
                         var buttons = Descendants(form).OfType<Button>().ToList();
