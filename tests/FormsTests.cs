@@ -15,7 +15,6 @@ using ControlLibrary2015.DESIGN;
 using ControlLibrary2015.Forms;
 using ControlLibrary2015.Helpers;
 using ControlLibrary2015.UserControls;
-using ControlLibrary2015.UserControlsOld;
 using ControlLibrary2015.Xml;
 using Xunit;
 using BoxButtons = ControlLibrary2015.Forms.Form_MessageBox.MessageBoxButtons;
@@ -36,7 +35,7 @@ namespace ControlLibrary2015.Tests
         private static object Call(object owner, Type type, string method, params object[] args) =>
             type.GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(owner, args);
 
-        /// <summary>Runs body on a shown form named name; an exception raised in the message loop fails the test.</summary>
+        /// <summary>Runs body on a shown form; an exception raised in the message loop fails the test.</summary>
         private static void OnForm(string name, Action<Form> body)
         {
             Ui.Run(() =>
@@ -78,7 +77,7 @@ namespace ControlLibrary2015.Tests
             for (int i = 0; i < 100 && !done(); i++) Ui.Pump();
         }
 
-        /// <summary>A grid as the designer builds it: named columns between BeginInit and EndInit, on the form.</summary>
+        /// <summary>A grid as the designer builds it (columns between BeginInit and EndInit).</summary>
         private static DataGridViewEx Grid(Form form, DataTable table, bool settingsButton = false)
         {
             var grid = new DataGridViewEx();
@@ -196,6 +195,7 @@ namespace ControlLibrary2015.Tests
 
                 Form_VirtualKeyboard.HideKeyboard(true);
                 Assert.False(keyboard.Visible);
+                keyboard.Dispose(); // the shared keyboard belongs to this test's thread
             });
         }
 
@@ -353,7 +353,7 @@ namespace ControlLibrary2015.Tests
         [Theory]
         [InlineData("", false)]
         [InlineData("System.Exception: detalii", true)]
-        public void ShowError_details_expand(string details, bool hasDetails)
+        public void Error_dialogs_details_and_accept(string details, bool hasDetails)
         {
             Ui.Run(() =>
             {
@@ -366,16 +366,12 @@ namespace ControlLibrary2015.Tests
                     button.PerformClick();
                     Assert.Equal(hasDetails, dialog.Height == 450);
                 }
-            });
-        }
-
-        [Fact]
-        public void Exception_dialog_closes_with_accept()
-        {
-            OnForm("F", form =>
-            {
-                WhenOpen<Form_Exception>(dialog => F<VistaButton>(dialog, "btn_Accept").PerformClick());
-                Assert.Equal(DialogResult.Cancel, new Form_Exception().ShowDialog(form));
+                using (var host = new Form())
+                {
+                    Ui.Show(host);
+                    WhenOpen<Form_Exception>(box => F<VistaButton>(box, "btn_Accept").PerformClick());
+                    Assert.Equal(DialogResult.Cancel, new Form_Exception().ShowDialog(host));
+                }
             });
         }
 

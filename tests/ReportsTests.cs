@@ -128,16 +128,13 @@ namespace ControlLibrary2015.Tests
             Assert.True(report.PageCount > 1);
             Assert.Equal(previewPages, report.PageCount);
             Assert.Same(Brushes.Red, report.FieldSettings["valoare"].Brush);
-            // cups-pdf writes the job to ~/PDF a moment later.
-            string pdf = null;
-            for (int i = 0; i < 100 && pdf == null; i++, Thread.Sleep(300))
-                pdf = Directory.Exists(folder) ? new DirectoryInfo(folder).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start)
-                    .OrderByDescending(f => f.LastWriteTime).Select(f => f.FullName).FirstOrDefault() : null;
-            Assert.NotNull(pdf);
-            Thread.Sleep(500);
-            string content = File.ReadAllText(pdf);
-            Assert.StartsWith("%PDF", content);
-            Assert.Equal(report.PageCount, Regex.Matches(content, @"/Type\s*/Page[^s]").Count);
+            // cups-pdf writes the job to ~/PDF a moment later: the page counts of the finished PDFs since the start.
+            int[] pages = new int[0];
+            for (int i = 0; i < 100 && !pages.Contains(report.PageCount); i++, Thread.Sleep(300))
+                pages = !Directory.Exists(folder) ? pages : new DirectoryInfo(folder).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start)
+                    .Select(f => File.ReadAllText(f.FullName)).Where(c => c.StartsWith("%PDF") && c.TrimEnd().EndsWith("%%EOF"))
+                    .Select(c => Regex.Matches(c, @"/Type\s*/Page[^s]").Count).ToArray();
+            Assert.Contains(report.PageCount, pages);
         }
 
         [Theory]

@@ -1,9 +1,13 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+
+// WinForms under Mono keeps per-process state (the await target, the pointer grab), so no test runs beside a UI test.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ControlLibrary2015.Tests
 {
@@ -28,6 +32,13 @@ namespace ControlLibrary2015.Tests
                     action();
                 }
                 catch (Exception ex) { error = ex; }
+                finally
+                {
+                    // A form left open (a hidden singleton such as the virtual keyboard) would belong to a
+                    // thread that ends here; disposed, the library makes a new one on the next test's thread.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                        form.Dispose();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
