@@ -272,6 +272,7 @@ namespace ControlLibrary2015.WindowsApi
                 case VK_MENU: altDown = down; return;
                 case VK_CAPITAL: if (down) capsToggled = !capsToggled; return;
             }
+            if (!down) return;
             Control focused = null;
             foreach (Form form in Application.OpenForms)
             {
@@ -283,7 +284,7 @@ namespace ControlLibrary2015.WindowsApi
                     control = next;
                 }
             }
-            if (!down || focused == null) return;
+            if (focused == null) return;
             Message message = Message.Create(focused.Handle, 0x0100, (IntPtr)bVk, IntPtr.Zero); // WM_KEYDOWN
             focused.WindowTarget.OnMessage(ref message);
             char keyChar = KeyChar(bVk);
