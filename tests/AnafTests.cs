@@ -67,10 +67,11 @@ namespace ControlLibrary2015.Tests
         {
             X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
-            // certmgr put the key in Mono's key store: drop it with the certificate.
-            foreach (X509Certificate2 stored in store.Certificates.Find(X509FindType.FindByThumbprint, Certificate.Thumbprint, false))
-                if (stored.PrivateKey is RSACryptoServiceProvider key) { key.PersistKeyInCsp = false; key.Clear(); }
             store.Remove(Certificate);
+            // certmgr put the key in Mono's key pair folder: drop it with the certificate.
+            string modulus = "<Modulus>" + Convert.ToBase64String(((RSA)Certificate.PublicKey.Key).ExportParameters(false).Modulus) + "</Modulus>";
+            foreach (string file in Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "keypairs")))
+                if (File.ReadAllText(file).Contains(modulus)) File.Delete(file);
             store.Close();
             Login.Dispose();
             Api.Dispose();

@@ -180,6 +180,27 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void ReperPicker_LinksTheCheckedMarkersAndKeepsTheirOffset()
+        {
+            Ui.Run(() =>
+            {
+                using (var h = new DesignerHost())
+                {
+                    var parent = h.Add<ControlLibrary2015.CrystalReports.Reper>();
+                    var child = h.Add<ControlLibrary2015.CrystalReports.Reper>();
+                    parent.SetBounds(10, 10, 50, 20);
+                    child.Location = new Point(80, 30);
+                    h.OnDropDown = c => ((CheckedListBox)Field(c, "checkedListBox1")).SetItemChecked(0, true);
+                    Assert.Equal(new[] { child }, (List<ControlLibrary2015.CrystalReports.Reper>)h.Edit(parent, "Repere", parent.Repere));
+                    Assert.Same(parent, child.ParentReper);
+                    Assert.Equal(new Point(20, 20), child.DeltaPoint);
+                    child.Left = 90;
+                    Assert.Equal(new Point(30, 20), child.DeltaPoint);
+                }
+            });
+        }
+
+        [Fact]
         public void SelectionColorSwatch_IsAVerticalGradient()
         {
             using (var bmp = new Bitmap(20, 20))
@@ -239,6 +260,7 @@ namespace ControlLibrary2015.Tests
         [InlineData(typeof(TextBoxDataGridViewSearch), "DataGridView")]
         [InlineData(typeof(DRADEREXControl), "EnableAddButton")]
         [InlineData(typeof(ControlLibrary2015.ProgressBars.ProgressBarEx), "ShowPercent")]
+        [InlineData(typeof(ControlLibrary2015.CrystalReports.CrystalReportViewerEx), "ZoomLevel")]
         public void SmartTags_OfferTheirItems(Type type, string item)
         {
             Ui.Run(() =>

@@ -274,6 +274,7 @@ namespace ControlLibrary2015.Tests
                     F<ComboBox>(search, "comboBox_TextToSearch").Text = "ana";
                     F<Button>(search, "btn_Cauta").PerformClick();
                     PumpUntil(() => F<Label>(search, "label_Info").Text != "");
+                    Assert.Equal(hits == 0 ? "Nici un rezultat" : hits + " elemente", F<Label>(search, "label_Info").Text);
                     Assert.Equal(hits, F<ListView>(search, "listView_Rezultate").Items.Count);
                     Assert.Equal(exact ? 1 : 0, grid.BS.Position);
                 }

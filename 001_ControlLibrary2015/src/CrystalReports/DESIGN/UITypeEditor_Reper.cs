@@ -66,7 +66,7 @@ namespace ControlLibrary2015.CrystalReports.DESIGN
             {
                 return;
             }
-            reper.DeltaPoint = new System.Drawing.Point(reper.Location.X - reper.ParentReper.Location.X - reper.Width, reper.Location.Y - reper.ParentReper.Location.Y);
+            reper.DeltaPoint = new System.Drawing.Point(reper.Location.X - reper.ParentReper.Location.X - reper.ParentReper.Width, reper.Location.Y - reper.ParentReper.Location.Y);
         }
 
         public override UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
