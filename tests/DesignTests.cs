@@ -200,6 +200,47 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        public class DesignedForm : Form { }
+
+        // svg D2: the chooser lists the project's Resources\SVG files; OK sets the path, then adding the file to the
+        // project goes through Visual Studio's DTE, which Mono lacks (ole32): its message is shown and closed.
+        [Fact]
+        public void SvgChooser_SetsThePathOfTheChosenProjectImage()
+        {
+            Ui.Run(() =>
+            {
+                string projects = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "svg-projects");
+                string folder = System.IO.Path.Combine(projects, typeof(DesignedForm).Assembly.GetName().Name, "Resources\\SVG");
+                System.IO.Directory.CreateDirectory(folder);
+                System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "arrow.svg"), "<svg xmlns='http://www.w3.org/2000/svg' viewBox='0 0 8 8'/>");
+                using (var h = new DesignerHost(typeof(DesignedForm)) { ProjectsFolder = projects })
+                {
+                    var button = h.Add<VistaButton>();
+                    string message = null;
+                    var timer = new Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        var chooser = Application.OpenForms.OfType<ControlLibrary2015.SVG.DESIGN.Form_ChooseSVGImage>().FirstOrDefault(f => f.Visible);
+                        if (box != null) { message = (string)Field(box, "msgbox_text"); box.Close(); }
+                        else if (chooser != null && message == null)
+                        {
+                            var grid = (DataGridViewEx)Field(chooser, "dataGridViewEx_SvgResources");
+                            grid.BS.Position = grid.BS.Find("name", "arrow");
+                            // Clicked after the tick returns: Mono ticks no timer again while its handler runs.
+                            chooser.BeginInvoke((Action)((VistaButton)Field(chooser, "vistaButton_OK")).PerformClick);
+                        }
+                    };
+                    timer.Start();
+                    h.Edit(button, "SVGImage", button.SVGImage);
+                    timer.Dispose();
+                    Assert.Equal("ControlLibrary2015.Tests.Resources.SVG.arrow.svg", button.SVGImage.SVGPath);
+                    Assert.Contains("ole32", message);
+                }
+                System.IO.Directory.Delete(projects, true);
+            });
+        }
+
         [Fact]
         public void SelectionColorSwatch_IsAVerticalGradient()
         {

@@ -20,15 +20,18 @@ namespace Stubs
         /// <summary>Acts on the control an editor drops down or the form it shows.</summary>
         public Action<Control> OnDropDown;
         public Func<Form, DialogResult> OnDialog;
+        /// <summary>Where the designed projects lie, each in a folder named as its assembly; null: the loaded files.</summary>
+        public string ProjectsFolder;
 
-        public DesignerHost()
+        /// <summary>Designs a Form, or the given Form class as a built project's root.</summary>
+        public DesignerHost(Type root = null)
         {
             var services = new ServiceContainer();
             services.AddService(typeof(IWindowsFormsEditorService), this);
             services.AddService(typeof(INameCreationService), this);
             services.AddService(typeof(ITypeResolutionService), this);
             Surface = new DesignSurface(services);
-            Surface.BeginLoad(typeof(Form));
+            Surface.BeginLoad(root ?? typeof(Form));
             Host = (IDesignerHost)Surface.GetService(typeof(IDesignerHost));
             // .NET's Control.Name falls back to the site's name; Mono's does not.
             var changes = (IComponentChangeService)Host;
@@ -92,6 +95,9 @@ namespace Stubs
         public Type GetType(string name, bool throwOnError) { return GetType(name, throwOnError, false); }
         public Type GetType(string name, bool throwOnError, bool ignoreCase)
         {
+            // Mono's host names its root class with the assembly; Visual Studio's without.
+            if (name.Contains(","))
+                return Type.GetType(name, throwOnError, ignoreCase);
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 var type = assembly.GetType(name, false, ignoreCase);
@@ -102,7 +108,11 @@ namespace Stubs
         }
         public System.Reflection.Assembly GetAssembly(System.Reflection.AssemblyName name) { return System.Reflection.Assembly.Load(name); }
         public System.Reflection.Assembly GetAssembly(System.Reflection.AssemblyName name, bool throwOnError) { return System.Reflection.Assembly.Load(name); }
-        public string GetPathOfAssembly(System.Reflection.AssemblyName name) { return System.Reflection.Assembly.Load(name).Location; }
+        // Visual Studio answers with the project's build output.
+        public string GetPathOfAssembly(System.Reflection.AssemblyName name)
+        {
+            return ProjectsFolder == null ? System.Reflection.Assembly.Load(name).Location : System.IO.Path.Combine(ProjectsFolder, name.Name, "bin", "Debug", name.Name + ".dll");
+        }
         public void ReferenceAssembly(System.Reflection.AssemblyName name) { }
 
         public void Dispose()
