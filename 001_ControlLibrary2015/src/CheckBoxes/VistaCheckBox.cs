@@ -116,21 +116,7 @@ namespace ControlLibrary2015.CheckBoxes
         /// </summary>
         internal override Color GetButtonColor(Color buttonColor, Color disabledColor)
         {
-            if (Checked)
-            {
-                if (LookAndFeel.CheckColor != Color.Empty)
-                {
-                    if (LookAndFeel.CheckColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.CheckColor)
-                        return base.GetButtonColor(LookAndFeel.CheckColor, disabledColor);
-                    else if (buttonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
-                        return base.GetButtonColor(ControlPaint.Dark(buttonColor, 0.2f), disabledColor);
-                    else
-                        return base.GetButtonColor(LookAndFeel.CheckColor, disabledColor);
-                }
-                else
-                    return base.GetButtonColor(ControlPaint.Dark(buttonColor, 0.2f), disabledColor);
-            }
-            return base.GetButtonColor(buttonColor, disabledColor);
+            return base.GetButtonColor(Checked ? RadioButtons.VistaRadioButton.CheckedButtonColor(LookAndFeel.CheckColor, buttonColor) : buttonColor, disabledColor);
         }
         protected override void OnClick(EventArgs e)
         {

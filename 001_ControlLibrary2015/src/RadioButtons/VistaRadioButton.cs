@@ -73,21 +73,22 @@ namespace ControlLibrary2015.RadioButtons
         /// </summary>
         internal override Color GetButtonColor(Color buttonColor, Color disabledColor)
         {
-            if (Checked)
+            return base.GetButtonColor(Checked ? CheckedButtonColor(LookAndFeel.CheckColor, buttonColor) : buttonColor, disabledColor);
+        }
+        /// <summary>The colour a checked button is drawn in (also VistaCheckBox's rule).</summary>
+        internal static Color CheckedButtonColor(Color checkColor, Color buttonColor)
+        {
+            if (checkColor != Color.Empty)
             {
-                if (LookAndFeel.CheckColor != Color.Empty)
-                {
-                    if (LookAndFeel.CheckColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.CheckColor)
-                        return base.GetButtonColor(LookAndFeel.CheckColor, disabledColor);
-                    else if (buttonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
-                        return base.GetButtonColor(ControlPaint.Dark(buttonColor, 0.2f), disabledColor);
-                    else
-                        return base.GetButtonColor(LookAndFeel.CheckColor, disabledColor);
-                }
+                if (checkColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.CheckColor)
+                    return checkColor;
+                else if (buttonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
+                    return ControlPaint.Dark(buttonColor, 0.2f);
                 else
-                    return base.GetButtonColor(ControlPaint.Dark(buttonColor, 0.2f), disabledColor);
+                    return checkColor;
             }
-            return base.GetButtonColor(buttonColor, disabledColor);
+            else
+                return ControlPaint.Dark(buttonColor, 0.2f);
         }
         internal override int GetAlpha()
         {
