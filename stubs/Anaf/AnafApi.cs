@@ -20,7 +20,7 @@ using System.Xml;
 
 namespace Stubs
 {
-    public class AnafApi : IDisposable
+    public class AnafApi : HttpStub
     {
         public class Request
         {
@@ -43,7 +43,6 @@ namespace Stubs
             public XmlDocument Xml;
         }
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly AnafLogin _login;
         private readonly List<Request> _requests = new List<Request>();
         private readonly List<Upload> _uploads = new List<Upload>();
@@ -52,9 +51,7 @@ namespace Stubs
         public AnafApi(int port, AnafLogin login)
         {
             _login = login;
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start("http://127.0.0.1:" + port + "/");
         }
 
         public List<Request> Requests
@@ -62,22 +59,7 @@ namespace Stubs
             get { lock (_requests) return new List<Request>(_requests); }
         }
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception ex) { AnafLogin.Reply(context, 500, "text/plain", ex.Message); }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             Request request = new Request
             {
@@ -194,7 +176,7 @@ namespace Stubs
                 zip = stream.ToArray();
             }
             context.Response.AddHeader("Content-Disposition", "attachment; filename=" + id + ".zip");
-            AnafLogin.Reply(context, 200, "application/zip", zip);
+            Reply(context, 200, "application/zip", zip);
         }
 
         private string FacturaLista(string env, string zile, string cif, string[] cuis)
@@ -323,17 +305,12 @@ namespace Stubs
 
         private static void Json(HttpListenerContext context, int status, string json)
         {
-            AnafLogin.Reply(context, status, "application/json", json);
+            Reply(context, status, "application/json", json);
         }
 
         private static void Xml(HttpListenerContext context, string xml)
         {
-            AnafLogin.Reply(context, 200, "application/xml", xml);
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
+            Reply(context, 200, "application/xml", xml);
         }
     }
 }

@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace Stubs
 {
-    public class AnafLogin : IDisposable
+    public class AnafLogin : HttpStub
     {
         private class Grant
         {
@@ -22,7 +22,6 @@ namespace Stubs
             public bool Jwt;
         }
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly string _clientId;
         private readonly string _clientSecret;
         private readonly string _redirectUri;
@@ -37,9 +36,7 @@ namespace Stubs
             _clientSecret = clientSecret;
             _redirectUri = redirectUri;
             _cuis = cuis;
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start("http://127.0.0.1:" + port + "/");
         }
 
         /// <summary>
@@ -66,22 +63,7 @@ namespace Stubs
                 _grants.ForEach(g => { if (g.AccessToken == accessToken) g.AccessToken = null; });
         }
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception ex) { Reply(context, 500, "text/plain", ex.Message); }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath;
@@ -195,25 +177,6 @@ namespace Stubs
         private static void Error(HttpListenerContext context, int status, string error, string description)
         {
             Reply(context, status, "application/json", "{\"error\":\"" + error + "\",\"error_description\":\"" + description + "\"}");
-        }
-
-        internal static void Reply(HttpListenerContext context, int status, string contentType, string text)
-        {
-            Reply(context, status, contentType + "; charset=utf-8", Encoding.UTF8.GetBytes(text));
-        }
-
-        internal static void Reply(HttpListenerContext context, int status, string contentType, byte[] bytes)
-        {
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType;
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 }

@@ -8,39 +8,20 @@ using System.Threading;
 
 namespace Stubs
 {
-    public class FileServer : IDisposable
+    public class FileServer : HttpStub
     {
-        private readonly HttpListener _listener = new HttpListener();
         private readonly string _folder;
 
         public FileServer(int port, string folder)
         {
             _folder = folder;
             BaseUrl = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(BaseUrl);
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start(BaseUrl);
         }
 
         public string BaseUrl { get; }
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception) { }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-            catch (InvalidOperationException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             string path = Path.Combine(_folder, Path.GetFileName(Uri.UnescapeDataString(context.Request.Url.AbsolutePath)));
             using (HttpListenerResponse response = context.Response)
@@ -55,11 +36,6 @@ namespace Stubs
                 response.ContentLength64 = data.Length;
                 response.OutputStream.Write(data, 0, data.Length);
             }
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 }

@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace Stubs
 {
-    public class IxmeRenCloud : IDisposable
+    public class IxmeRenCloud : HttpStub
     {
         public class Upload
         {
@@ -22,7 +22,6 @@ namespace Stubs
         }
 
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
-        private readonly HttpListener _listener = new HttpListener();
         private readonly List<Upload> _uploads = new List<Upload>();
 
         /// <summary>Time the reply waits after the upload is read (to cancel during an upload).</summary>
@@ -30,9 +29,7 @@ namespace Stubs
 
         public IxmeRenCloud(int port)
         {
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start("http://127.0.0.1:" + port + "/");
         }
 
         public List<Upload> Uploads
@@ -40,21 +37,13 @@ namespace Stubs
             get { lock (_uploads) return new List<Upload>(_uploads); }
         }
 
-        private void Listen()
+        protected override void Serve(HttpListenerContext context)
         {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    new Thread(() => Serve(context)) { IsBackground = true }.Start();
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
+            // Each upload on its own thread, so one that waits does not hold the next.
+            new Thread(() => Receive(context)) { IsBackground = true }.Start();
         }
 
-        private void Serve(HttpListenerContext context)
+        private void Receive(HttpListenerContext context)
         {
             try
             {
@@ -115,17 +104,7 @@ namespace Stubs
 
         private static void Reply(HttpListenerContext context, int status, string json)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(json);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = status == 404 ? "text/plain" : "application/json";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
+            Reply(context, status, status == 404 ? "text/plain" : "application/json", Encoding.UTF8.GetBytes(json));
         }
     }
 }

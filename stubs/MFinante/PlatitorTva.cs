@@ -13,9 +13,8 @@ using System.Threading;
 
 namespace Stubs
 {
-    public class PlatitorTva : IDisposable
+    public class PlatitorTva : HttpStub
     {
-        private readonly HttpListener _listener = new HttpListener();
         private readonly string _serviceUrl;
         private readonly string[] _terti;
 
@@ -23,9 +22,7 @@ namespace Stubs
         {
             _serviceUrl = "http://127.0.0.1:" + port + "/PlatitorTvaRest/api/v6/ws/tva";
             _terti = File.ReadAllLines(dataFile);
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start("http://127.0.0.1:" + port + "/");
         }
 
         /// <summary>
@@ -33,33 +30,18 @@ namespace Stubs
         /// </summary>
         public string LastBody { get; private set; } = "";
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception ex) { Reply(context, 500, ex.Message); }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             if (path.EndsWith("/infoTert_URL.txt"))
             {
                 // Plain http: MFinante takes an override only over https, so it keeps its setting.
-                Reply(context, 200, _serviceUrl);
+                Reply(context, 200, "application/json", _serviceUrl);
                 return;
             }
             if (path != new Uri(_serviceUrl).AbsolutePath || context.Request.HttpMethod != "POST")
             {
-                Reply(context, 404, "Not found");
+                Reply(context, 404, "application/json", "Not found");
                 return;
             }
             using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
@@ -75,22 +57,7 @@ namespace Stubs
                 else
                     notFound.Add("{\"cui\":" + cui.Groups[1].Value + "}");
             }
-            Reply(context, 200, "{\"cod\":200,\"message\":\"SUCCESS\",\"found\":[" + string.Join(",", found) + "],\"notfound\":[" + string.Join(",", notFound) + "]}");
-        }
-
-        private static void Reply(HttpListenerContext context, int status, string text)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
+            Reply(context, 200, "application/json", "{\"cod\":200,\"message\":\"SUCCESS\",\"found\":[" + string.Join(",", found) + "],\"notfound\":[" + string.Join(",", notFound) + "]}");
         }
     }
 }

@@ -14,7 +14,7 @@ using System.Xml;
 
 namespace Stubs
 {
-    public class PaymentGateway : IDisposable
+    public class PaymentGateway : HttpStub
     {
         public class Request
         {
@@ -23,7 +23,6 @@ namespace Stubs
             public string Body = "";
         }
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly List<Request> _requests = new List<Request>();
         private readonly string _baseUrl;
         private readonly List<string> _activeMerchants;
@@ -35,9 +34,7 @@ namespace Stubs
         {
             _baseUrl = "http://127.0.0.1:" + port + "/";
             _activeMerchants = new List<string>(activeMerchants);
-            _listener.Prefixes.Add(_baseUrl);
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start(_baseUrl);
         }
 
         public Request LastRequest
@@ -45,22 +42,7 @@ namespace Stubs
             get { lock (_requests) return _requests.Count == 0 ? null : _requests[_requests.Count - 1]; }
         }
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception ex) { Reply(context, 500, "text/plain", ex.Message); }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             Request request = new Request { Path = context.Request.Url.AbsolutePath, ContentType = context.Request.ContentType ?? "" };
             using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
@@ -120,21 +102,6 @@ namespace Stubs
                 form[key] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
             }
             return form;
-        }
-
-        private static void Reply(HttpListenerContext context, int status, string contentType, string text)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType + "; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 }

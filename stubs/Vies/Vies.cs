@@ -15,7 +15,7 @@ using System.Xml;
 
 namespace Stubs
 {
-    public class Vies : IDisposable
+    public class Vies : HttpStub
     {
         private const string RestPath = "/taxation_customs/vies/rest-api/ms/";
         private const string SoapPath = "/taxation_customs/vies/services/checkVatService";
@@ -23,7 +23,6 @@ namespace Stubs
         private static readonly string[] MemberStates = { "AT", "BE", "BG", "CY", "CZ", "DE", "DK", "EE", "EL", "ES", "FI", "FR", "HR", "HU", "IE",
             "IT", "LT", "LU", "LV", "MT", "NL", "PL", "PT", "RO", "SE", "SI", "SK", "XI" };
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, string[]> _register = new Dictionary<string, string[]>();
 
         /// <param name="register">entries "CC|number|name|address"</param>
@@ -34,9 +33,7 @@ namespace Stubs
                 string[] parts = entry.Split('|');
                 _register[parts[0] + parts[1]] = new[] { parts[2], parts[3] };
             }
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            Start("http://127.0.0.1:" + port + "/");
         }
 
         public bool RestUnavailable { get; set; }
@@ -45,22 +42,7 @@ namespace Stubs
 
         public int SoapRequests { get; private set; }
 
-        private void Listen()
-        {
-            try
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    try { Serve(context); }
-                    catch (Exception ex) { Reply(context, 500, "text/plain", ex.Message); }
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             Thread.Sleep(Delay);
@@ -123,21 +105,6 @@ namespace Stubs
         private static string Json(string text)
         {
             return text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n");
-        }
-
-        private static void Reply(HttpListenerContext context, int status, string contentType, string text)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = contentType + "; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 }

@@ -140,16 +140,7 @@ namespace ControlLibrary2015.CheckBoxes
         }
         protected override Color GetHoverColor()
         {
-            var alpha = BackgroundImage != null ? 150 : 240;
-            if (LookAndFeel.ButtonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
-            {
-                if (LookAndFeel.HoverColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.HoverColor)
-                    return Color.FromArgb(alpha, LookAndFeel.HoverColor);
-                else
-                    return Color.FromArgb(alpha, LookAndFeel.ButtonColor);
-            }
-            else
-                return Color.FromArgb(alpha, LookAndFeel.HoverColor);
+            return RadioButtons.VistaRadioButton.HoverColor(LookAndFeel, BackgroundImage != null ? 150 : 240);
         }
         internal override Color? GetSVGImageFillColor()
         {

@@ -201,18 +201,22 @@ namespace ControlLibrary2015.RadioButtons
         protected override Color GetHoverColor()
         {
             // Hover is more transparent over a background image (150) than over a plain one (240).
-            var alpha = BackgroundImage != null ? 150 : 240;
+            return HoverColor(LookAndFeel, BackgroundImage != null ? 150 : 240);
+        }
+        /// <summary>The hover colour of a checkable button (also VistaCheckBox's rule).</summary>
+        internal static Color HoverColor(LookAndFeelCheckBox lookAndFeel, int alpha)
+        {
             // A custom button color without a custom hover color hovers in the button color, so
             // the hover matches the customised look.
-            if (LookAndFeel.ButtonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
+            if (lookAndFeel.ButtonColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.ButtonColor)
             {
-                if (LookAndFeel.HoverColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.HoverColor)
-                    return Color.FromArgb(alpha, LookAndFeel.HoverColor);
+                if (lookAndFeel.HoverColor != DEFAULT_VALUES.DefaultCheckBoxLook.LookAndFeel.HoverColor)
+                    return Color.FromArgb(alpha, lookAndFeel.HoverColor);
                 else
-                    return Color.FromArgb(alpha, LookAndFeel.ButtonColor);
+                    return Color.FromArgb(alpha, lookAndFeel.ButtonColor);
             }
             else
-                return Color.FromArgb(alpha, LookAndFeel.HoverColor);
+                return Color.FromArgb(alpha, lookAndFeel.HoverColor);
         }
         internal override Color? GetSVGImageFillColor()
         {
