@@ -30,32 +30,15 @@ namespace ControlLibrary2015.Tests
         /// <summary>Runs body on a shown form under culture; popups go with the form (the controls keep them).</summary>
         private static void OnForm(Action<Form> body, string culture = "ro-RO")
         {
-            Ui.Run(() =>
+            Ui.OnForm(new Size(700, 500), form =>
             {
-                CultureInfo before = Thread.CurrentThread.CurrentCulture;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
-                Exception loopError = null;
-                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
-                Application.ThreadException += handler;
-                try
-                {
-                    using (var form = new Form { Size = new Size(700, 500) })
-                    {
-                        Ui.Show(form);
-                        try { body(form); Ui.Pump(); }
-                        finally
-                        {
-                            foreach (Control c in All(form).ToList())
-                                (Get(c, "_popup") as Popup)?.Dispose();
-                        }
-                    }
-                }
+                try { body(form); Ui.Pump(); }
                 finally
                 {
-                    Application.ThreadException -= handler;
-                    Thread.CurrentThread.CurrentCulture = before;
+                    foreach (Control c in All(form).ToList())
+                        (Get(c, "_popup") as Popup)?.Dispose();
                 }
-                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
             });
         }
 

@@ -36,26 +36,7 @@ namespace ControlLibrary2015.Tests
         /// <summary>Runs body on a shown form; an exception raised inside the message loop fails the test.</summary>
         private static void OnForm(Action<Form> body, int width = 600, int height = 400)
         {
-            Ui.Run(() =>
-            {
-                Exception loopError = null;
-                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
-                Application.ThreadException += handler;
-                try
-                {
-                    using (var form = new Form { Size = new Size(width, height) })
-                    {
-                        Ui.Show(form);
-                        body(form);
-                        Ui.Pump();
-                    }
-                }
-                finally
-                {
-                    Application.ThreadException -= handler;
-                }
-                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
-            });
+            Ui.OnForm(new Size(width, height), body);
         }
 
         /// <summary>Calls a protected handler of Control as the message loop would (virtual dispatch).</summary>

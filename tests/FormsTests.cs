@@ -38,23 +38,7 @@ namespace ControlLibrary2015.Tests
         /// <summary>Runs body on a shown form; an exception raised in the message loop fails the test.</summary>
         private static void OnForm(string name, Action<Form> body)
         {
-            Ui.Run(() =>
-            {
-                Exception loopError = null;
-                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
-                Application.ThreadException += handler;
-                try
-                {
-                    using (var form = new Form { Name = name, Size = new Size(600, 400) })
-                    {
-                        Ui.Show(form);
-                        body(form);
-                        Ui.Pump();
-                    }
-                }
-                finally { Application.ThreadException -= handler; }
-                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
-            });
+            Ui.OnForm(new Size(600, 400), body, name);
         }
 
         /// <summary>Once a modal T is open, act on it (the user's click or key).</summary>

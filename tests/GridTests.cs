@@ -32,27 +32,11 @@ namespace ControlLibrary2015.Tests
 
         private static void OnForm(Action<Form> body)
         {
-            Ui.Run(() =>
+            Ui.OnForm(new Size(700, 500), form =>
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("ro-RO");
-                Exception loopError = null;
-                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
-                Application.ThreadException += handler;
-                try
-                {
-                    using (var form = new Form { Name = "GridTestsForm", Size = new Size(700, 500) })
-                    {
-                        Ui.Show(form);
-                        body(form);
-                        Ui.Pump();
-                    }
-                }
-                finally
-                {
-                    Application.ThreadException -= handler;
-                }
-                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
-            });
+                body(form);
+            }, "GridTestsForm");
         }
 
         private static DataTable Table()

@@ -48,6 +48,28 @@ namespace ControlLibrary2015.Tests
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        /// <summary>Runs body on a shown form of that size; an exception raised in the message loop fails the test.</summary>
+        public static void OnForm(System.Drawing.Size size, Action<Form> body, string name = null)
+        {
+            Run(() =>
+            {
+                Exception loopError = null;
+                ThreadExceptionEventHandler handler = (s, e) => loopError = loopError ?? e.Exception;
+                Application.ThreadException += handler;
+                try
+                {
+                    using (var form = new Form { Name = name ?? "", Size = size })
+                    {
+                        Show(form);
+                        body(form);
+                        Pump();
+                    }
+                }
+                finally { Application.ThreadException -= handler; }
+                if (loopError != null) ExceptionDispatchInfo.Capture(loopError).Throw();
+            });
+        }
+
         /// <summary>Shows the form and lets its pending messages run.</summary>
         public static void Show(Form form)
         {
