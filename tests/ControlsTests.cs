@@ -253,6 +253,14 @@ namespace ControlLibrary2015.Tests
                 Assert.True(clienti.IsDisposed);
                 Assert.Empty(tabs.TabPages);
                 Assert.Equal(new[] { "Fisier" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+
+                // Selecting a disabled page that is the only one closes its form and removes it.
+                var blocat = new Form { Text = "Blocat" };
+                TabPageEx locked = tabs.AddTabForm(blocat);
+                locked.Enabled = false;
+                typeof(TabControl).GetMethod("OnSelecting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new TabControlCancelEventArgs(locked, 0, false, TabControlAction.Selecting) });
+                Assert.True(blocat.IsDisposed);
+                Assert.Empty(tabs.TabPages);
             }, 600, 420);
         }
 

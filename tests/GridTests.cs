@@ -121,6 +121,7 @@ namespace ControlLibrary2015.Tests
                 grid.LookAndFeel.HoverEffect.HoverColor = Color.Orange;
                 grid.LookAndFeel.HoverEffect.ShowHoverEffect = true;
                 grid.RequestCustomColor += e => { if ((int)e.RowView["id"] == 2) { e.DrawMode = DrawingMode.Custom; e.DrawColor = Color.Pink; } };
+                grid.CellFormatting += (s, e) => { if (e.RowIndex == 1 && e.ColumnIndex == grid.Columns["id"].Index) e.CellStyle.BackColor = Color.Red; };
                 grid.BS.Position = 0;
                 Raise(grid, "OnCellMouseEnter", new DataGridViewCellEventArgs(0, 2));
                 Ui.Pump();
@@ -128,6 +129,7 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal(Color.LightGreen.ToArgb(), Pixel(grid, Cell(grid, "name", 0).X, Cell(grid, "name", 0).Y).ToArgb());
                 Assert.Equal(Color.Green.ToArgb(), Pixel(grid, Cell(grid, "id", 0).X + 15, Cell(grid, "id", 0).Y).ToArgb());
                 Assert.Equal(Color.Pink.ToArgb(), Pixel(grid, Cell(grid, "name", 1).X, Cell(grid, "name", 1).Y).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), Pixel(grid, Cell(grid, "id", 1).X + 15, Cell(grid, "id", 1).Y).ToArgb());
                 Assert.Equal(Color.Orange.ToArgb(), Pixel(grid, Cell(grid, "name", 2).X, Cell(grid, "name", 2).Y).ToArgb());
 
                 Raise(grid, "OnMouseLeave", EventArgs.Empty);

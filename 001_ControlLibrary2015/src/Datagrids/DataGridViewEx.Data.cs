@@ -184,6 +184,7 @@ namespace ControlLibrary2015.Datagrids
             // CHAR fields come padded with spaces.
             if (EliminateEmptySpaces && e.Value is string)
                 e.Value = ((string)e.Value).Trim();
+            FormatRowColours(e);
             base.OnCellFormatting(e);
         }
 

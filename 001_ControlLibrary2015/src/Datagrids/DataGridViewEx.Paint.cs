@@ -65,7 +65,10 @@ namespace ControlLibrary2015.Datagrids
             base.OnRowPrePaint(e);
         }
 
-        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        /// <summary>
+        /// The row colours go in before the CellFormatting handlers, so a colour they give a cell wins.
+        /// </summary>
+        private void FormatRowColours(DataGridViewCellFormattingEventArgs e)
         {
             if (e.RowIndex >= 0 && e.RowIndex == _paintRowIndex)
             {
@@ -74,7 +77,10 @@ namespace ControlLibrary2015.Datagrids
                 // The selection colours are light, so selected text keeps its own colour.
                 e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
             }
+        }
 
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
             base.OnCellPainting(e);
 
             // Without DrawFocus the cell is painted without the focus frame.

@@ -618,8 +618,8 @@ namespace ControlLibrary2015.TabControls
                             frm.Close();
                         }
                     }
-                    // Close tabpage
-                    this.TabPages.RemoveAt(0);
+                    // Close tabpage (a hosted form that closed has already taken it)
+                    this.TabPages.Remove(tabpage);
                 }
             }
             base.OnSelecting(e);

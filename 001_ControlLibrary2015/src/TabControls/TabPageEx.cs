@@ -30,8 +30,7 @@ namespace ControlLibrary2015.TabControls
             Cursor = Cursors.Arrow;
             _tabForm = tabForm;
             // The form's handlers are attached here so the page can react when its hosted form
-            // closes; the TabForm setter detaches only FormClosing, so FormClosed stays attached
-            // after the form is replaced.
+            // closes; the TabForm setter moves both to a new form.
             _tabForm.FormClosing += _tabForm_FormClosing;
             _tabForm.FormClosed += _tabForm_FormClosed;
             // The page takes the form's title once here; later title changes on the form are not
@@ -141,13 +140,15 @@ namespace ControlLibrary2015.TabControls
                 if (_tabForm != null)
                 {
                     _tabForm.FormClosing -= _tabForm_FormClosing;
+                    _tabForm.FormClosed -= _tabForm_FormClosed;
                 }
-                // The old form's FormClosing handler is removed first so a replaced form no longer
-                // reaches this page.
+                // The old form's handlers are removed first so a replaced form no longer reaches
+                // this page.
                 _tabForm = value;
                 if (_tabForm != null)
                 {
                     _tabForm.FormClosing += _tabForm_FormClosing;
+                    _tabForm.FormClosed += _tabForm_FormClosed;
                 }
 
             }
