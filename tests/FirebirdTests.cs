@@ -78,8 +78,8 @@ namespace ControlLibrary2015.Tests
         public async Task FB1_CreateDatabase_Connects()
         {
             string db = NewDatabase("fb1");
-            // without a port the version's default applies: 3050 while the version is unknown
-            var server = new FirebirdServer("127.0.0.1", password: Pwd);
+            // Debian's server listens on 3050, not on the 3060 the product gives version 3
+            var server = new FirebirdServer("127.0.0.1", 3050, Pwd);
 
             Assert.True(File.Exists(db));
             Assert.True(server.CanConnectToDatabase(db).Success);

@@ -298,11 +298,6 @@ namespace Stubs
                 writer.Write(text);
         }
 
-        private static string Escape(string text)
-        {
-            return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "");
-        }
-
         private static void Json(HttpListenerContext context, int status, string json)
         {
             Reply(context, status, "application/json", json);

@@ -102,7 +102,7 @@ namespace Stubs
             LastTokenRequest = context.Request.Url.PathAndQuery;
             Dictionary<string, string> form;
             using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                form = PaymentGateway.ParseForm(reader.ReadToEnd());
+                form = ParseForm(reader.ReadToEnd());
             string grantType = Field(form, "grant_type");
             Grant grant;
             if (grantType == "authorization_code")

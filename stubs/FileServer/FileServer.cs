@@ -24,18 +24,10 @@ namespace Stubs
         protected override void Serve(HttpListenerContext context)
         {
             string path = Path.Combine(_folder, Path.GetFileName(Uri.UnescapeDataString(context.Request.Url.AbsolutePath)));
-            using (HttpListenerResponse response = context.Response)
-            {
-                if (context.Request.HttpMethod != "GET" || !File.Exists(path))
-                {
-                    response.StatusCode = 404;
-                    return;
-                }
-                byte[] data = File.ReadAllBytes(path);
-                response.ContentType = "application/octet-stream";
-                response.ContentLength64 = data.Length;
-                response.OutputStream.Write(data, 0, data.Length);
-            }
+            if (context.Request.HttpMethod != "GET" || !File.Exists(path))
+                Reply(context, 404, "text/plain", "Not found");
+            else
+                Reply(context, 200, "application/octet-stream", File.ReadAllBytes(path));
         }
     }
 }

@@ -2,6 +2,7 @@
 // HttpListener on 127.0.0.1 that hands each request to Serve on one background thread; a request whose Serve
 // fails is answered 500 with the error's message.
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -53,6 +54,24 @@ namespace Stubs
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        internal static Dictionary<string, string> ParseForm(string body)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (string pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int eq = pair.IndexOf('=');
+                string key = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+                form[key] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
+            }
+            return form;
+        }
+
+        /// <summary>Text put inside a JSON string.</summary>
+        internal static string Escape(string text)
+        {
+            return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "");
         }
 
         public void Dispose()

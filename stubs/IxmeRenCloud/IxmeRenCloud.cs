@@ -61,11 +61,11 @@ namespace Stubs
                 lock (_uploads) _uploads.Add(upload);
 
                 Thread.Sleep(DelayMs);
-                Reply(context, 200, "{\"Success\":true,\"Message\":\"" + Json("Baza de date " + upload.FileName + " a firmei " + upload.Fields["nume"] + " a fost primita (" + upload.File.Length + " octeti)") + "\"}");
+                Reply(context, 200, "{\"Success\":true,\"Message\":\"" + Escape("Baza de date " + upload.FileName + " a firmei " + upload.Fields["nume"] + " a fost primita (" + upload.File.Length + " octeti)") + "\"}");
             }
             catch (Exception ex)
             {
-                try { Reply(context, 500, "{\"Success\":false,\"Message\":\"" + Json(ex.Message) + "\"}"); }
+                try { Reply(context, 500, "{\"Success\":false,\"Message\":\"" + Escape(ex.Message) + "\"}"); }
                 catch (Exception) { }
             }
         }
@@ -95,11 +95,6 @@ namespace Stubs
                     upload.Fields[name] = Encoding.UTF8.GetString(Latin1.GetBytes(content));
             }
             return upload;
-        }
-
-        private static string Json(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         private static void Reply(HttpListenerContext context, int status, string json)

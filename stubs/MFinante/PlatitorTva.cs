@@ -49,11 +49,11 @@ namespace Stubs
 
             List<string> found = new List<string>();
             List<string> notFound = new List<string>();
-            foreach (Match cui in Regex.Matches(LastBody, "\"cui\"\\s*:\\s*(\\d+)"))
+            foreach (Match cui in Regex.Matches(LastBody, "\"cui\"\\s*:\\s*(\\d+)\\s*,\\s*\"data\"\\s*:\\s*\"([^\"]*)\""))
             {
                 string tert = Array.Find(_terti, t => Regex.IsMatch(t, "\"cui\"\\s*:\\s*" + cui.Groups[1].Value + "\\b"));
                 if (tert != null)
-                    found.Add(tert.Trim());
+                    found.Add(Regex.Replace(tert.Trim(), "\"data\":\"[^\"]*\"", "\"data\":\"" + cui.Groups[2].Value + "\""));
                 else
                     notFound.Add("{\"cui\":" + cui.Groups[1].Value + "}");
             }

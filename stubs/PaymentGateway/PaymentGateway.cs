@@ -91,17 +91,5 @@ namespace Stubs
                 "<SOAP-ENV:Body><ns1:doPayResponse><doPayResult><errors><code>" + (details == "" ? "0" : "16") + "</code><details>" + details + "</details></errors>" +
                 "<transaction><paymentUrl>" + SecurityElement.Escape(url) + "</paymentUrl></transaction></doPayResult></ns1:doPayResponse></SOAP-ENV:Body></SOAP-ENV:Envelope>";
         }
-
-        public static Dictionary<string, string> ParseForm(string body)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            foreach (string pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int eq = pair.IndexOf('=');
-                string key = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
-                form[key] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
-            }
-            return form;
-        }
     }
 }

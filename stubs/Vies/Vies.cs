@@ -69,8 +69,8 @@ namespace Stubs
             string[] found;
             bool valid = _register.TryGetValue(parts[0] + parts[2], out found);
             Reply(context, 200, "application/json", "{\"isValid\":" + (valid ? "true" : "false") + ",\"requestDate\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'") +
-                "\",\"userError\":\"" + (valid ? "VALID" : "INVALID") + "\",\"name\":\"" + Json(valid ? found[0] : "---") + "\",\"address\":\"" + Json(valid ? found[1] : "---") +
-                "\",\"requestIdentifier\":\"\",\"vatNumber\":\"" + Json(parts[2]) + "\",\"viesApproximate\":{\"name\":\"---\",\"street\":\"---\",\"postalCode\":\"---\",\"city\":\"---\"," +
+                "\",\"userError\":\"" + (valid ? "VALID" : "INVALID") + "\",\"name\":\"" + Escape(valid ? found[0] : "---") + "\",\"address\":\"" + Escape(valid ? found[1] : "---") +
+                "\",\"requestIdentifier\":\"\",\"vatNumber\":\"" + Escape(parts[2]) + "\",\"viesApproximate\":{\"name\":\"---\",\"street\":\"---\",\"postalCode\":\"---\",\"city\":\"---\"," +
                 "\"companyType\":\"---\",\"matchName\":3,\"matchStreet\":3,\"matchPostalCode\":3,\"matchCity\":3,\"matchCompanyType\":3}}");
         }
 
@@ -100,11 +100,6 @@ namespace Stubs
         {
             XmlNode node = doc.SelectSingleNode("//*[local-name()='" + localName + "']");
             return node == null ? "" : node.InnerText;
-        }
-
-        private static string Json(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n");
         }
     }
 }

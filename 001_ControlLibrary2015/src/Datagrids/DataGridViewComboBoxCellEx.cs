@@ -543,7 +543,7 @@ namespace ControlLibrary2015.Datagrids
         #region IDataGridViewEditingControl
 
         /// <summary>
-        /// Returns the text displayed in the dropdown control.
+        /// Returns the selected value as text.
         /// </summary>
         public Object EditingControlFormattedValue
         {

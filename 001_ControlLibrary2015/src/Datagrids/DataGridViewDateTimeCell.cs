@@ -13,8 +13,8 @@ namespace ControlLibrary2015.Datagrids
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            // The base call must run first, because it makes the grid's EditingControl available
-            // for the cast below. Mono's text box cell would put its own text box there instead.
+            // On .NET the base call applies the cell style to the grid's EditingControl; Mono's text
+            // box cell would put its own text box there instead.
             if (Type.GetType("Mono.Runtime") == null)
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 

@@ -63,8 +63,8 @@ namespace ControlLibrary2015.Datagrids
 
         public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
         {
-            // Left, Right, Home and End move inside the text; other keys go to the grid when it
-            // wants them.
+            // Left, Right, Home, End and Delete stay inside the text; other keys go to the grid
+            // when it wants them.
             switch (keyData & Keys.KeyCode)
             {
                 case Keys.Left:

@@ -165,7 +165,7 @@ namespace ControlLibrary2015.Datagrids
             // Mono starts a new item in BS whenever the grid lands on the new row, and it moves
             // there when BS is empty or changed before the grid has its rows (e.g. a search that
             // finds nothing, then is cleared): blank rows nobody typed.
-            if (!_settingCurrentCell && !throughMouseClick && _bs != null && rowIndex >= 0 && rowIndex == NewRowIndex && (_bs.Count == 0 || _bs.Count > _rowsListCount))
+            if (Type.GetType("Mono.Runtime") != null && !_settingCurrentCell && !throughMouseClick && _bs != null && rowIndex >= 0 && rowIndex == NewRowIndex && (_bs.Count == 0 || _bs.Count > _rowsListCount))
                 return false;
             bool nested = _settingCurrentCell;
             _settingCurrentCell = true;

@@ -177,7 +177,7 @@ namespace ControlLibrary2015.Firebird
             {
 
                 await fbCommand.Connection.OpenConnectionAsync();
-                // This is a float so that i divided by Maximum gives a fraction from 0 to below 1
+                // This is a float so that i divided by the table count gives a fraction from 0 to below 1
                 // rather than integer division. With 4 tables the values are 0, 0.25, 0.5 and
                 // 0.75.
                 float i = 0;

@@ -52,9 +52,10 @@ namespace ControlLibrary2015.Firebird
         }
 
         /// <summary>
-        /// Without a port, the version's default port applies (see Port).
+        /// The default port of 3060 is the version 3 port and is stored explicitly. It therefore
+        /// overrides the version-based default.
         /// </summary>
-        public FirebirdServer(string dataSource, int port = -1, string password = null)
+        public FirebirdServer(string dataSource, int port = 3060, string password = null)
             : this(dataSource, port, password, true)
         {
         }
