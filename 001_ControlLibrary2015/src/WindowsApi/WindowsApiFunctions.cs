@@ -271,6 +271,7 @@ namespace ControlLibrary2015.WindowsApi
                 case VK_CONTROL: ctrlDown = down; return;
                 case VK_MENU: altDown = down; return;
                 case VK_CAPITAL: if (down) capsToggled = !capsToggled; return;
+                case 0x90: return; // Num Lock
             }
             if (!down) return;
             Control focused = null;
