@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using ControlLibrary2015.WindowsApi;
 
 namespace ControlLibrary2015.PopupControl
 {
@@ -13,10 +14,8 @@ namespace ControlLibrary2015.PopupControl
     [System.ComponentModel.ToolboxItem(false)]
     public class Popup : ToolStripDropDown
     {
-        private const int WM_NCHITTEST = 0x0084;
         private const int WM_GETMINMAXINFO = 0x0024;
         private const int HTTRANSPARENT = -1;
-        private const int HTBOTTOMRIGHT = 17;
         private const int GRIP_SIZE = 16;
         private const int ANIMATION_DURATION = 150;
         private const int SW_HIDE = 0;
@@ -112,7 +111,7 @@ namespace ControlLibrary2015.PopupControl
             {
                 return false;
             }
-            if (m.Msg == WM_NCHITTEST)
+            if (m.Msg == WindowsApiFunctions.WM_NCHITTEST)
             {
                 int lParam = unchecked((int)m.LParam.ToInt64());
                 Point p = PointToClient(new Point((short)(lParam & 0xFFFF), (short)((lParam >> 16) & 0xFFFF)));
@@ -121,7 +120,7 @@ namespace ControlLibrary2015.PopupControl
                     return false;
                 }
                 // A child lets the hit test through to the popup, which answers with the corner.
-                m.Result = (IntPtr)(m.HWnd == Handle ? HTBOTTOMRIGHT : HTTRANSPARENT);
+                m.Result = (IntPtr)(m.HWnd == Handle ? WindowsApiFunctions.HTBOTTOMRIGHT : HTTRANSPARENT);
                 return true;
             }
             if (m.Msg == WM_GETMINMAXINFO && m.HWnd == Handle && m.LParam != IntPtr.Zero)
