@@ -38,14 +38,7 @@ namespace ControlLibrary2015.Tests
         public AnafStandIns()
         {
             Api = new AnafApi(18452, Login);
-            // xunit's domain has no entry assembly, so the section is copied by hand (as ServicesStandIns does),
-            // read as XML: Mono's ConfigurationManager is not safe while other fixtures load it in parallel.
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(SPV).Assembly
-                .GetType("ControlLibrary2015.Properties.Settings").GetProperty("Default").GetValue(null);
-            XmlDocument config = new XmlDocument();
-            config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            foreach (XmlElement setting in config.SelectNodes("//ControlLibrary2015.Properties.Settings/setting"))
-                settings[setting.GetAttribute("name")] = setting.InnerText.Trim();
+            TestSettings.Load(typeof(SPV).Assembly, "ControlLibrary2015.Properties.Settings");
 
             string pfx = Path.Combine(Path.GetTempPath(), "anaf-teste.pfx");
             Tool("makecert", "-r -n \"CN=Proba AnafTests, O=Exemplu Soft\" -b 01/01/2020 -e 01/01/2040 -p12 \"" + pfx + "\" proba");

@@ -36,15 +36,11 @@ namespace ControlLibrary2015.Tests
                 try { body(form); Ui.Pump(); }
                 finally
                 {
-                    foreach (Control c in All(form).ToList())
+                    foreach (Control c in Ui.All(form).ToList())
                         (Get(c, "_popup") as Popup)?.Dispose();
                 }
             });
         }
-
-        private static IEnumerable<Control> All(Control root) =>
-            root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
         private static object Get(object o, string field)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -55,34 +51,18 @@ namespace ControlLibrary2015.Tests
             return null;
         }
 
-        /// <summary>Calls a protected handler of Control as the message loop would.</summary>
-        private static void Raise(Control control, string method, object arg) =>
-            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { arg.GetType() }, null)
-                .Invoke(control, new[] { arg });
-
-        /// <summary>A message as the loop delivers it: pre-processing first, then the window procedure.</summary>
-        private static bool Send(Control c, int msg, int wParam)
-        {
-            var m = Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
-            bool dispatched = c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed;
-            if (dispatched)
-                c.WindowTarget.OnMessage(ref m);
-            Application.DoEvents();
-            return dispatched;
-        }
-
         /// <summary>A key swallowed before dispatch makes no character, as in the loop.</summary>
         private static void Type(Control c, string text)
         {
             foreach (char ch in text)
             {
                 int key = ch == '.' ? (int)Keys.OemPeriod : ch == ';' ? (int)Keys.OemSemicolon : char.ToUpperInvariant(ch);
-                if (Send(c, WM_KEYDOWN, key))
-                    Send(c, WM_CHAR, ch);
+                if (Ui.Send(c, WM_KEYDOWN, key))
+                    Ui.Send(c, WM_CHAR, ch);
             }
         }
 
-        private static void Click(Control c) => Raise(c, "OnClick", EventArgs.Empty);
+        private static void Click(Control c) => Ui.Raise(c, "OnClick", EventArgs.Empty);
 
         /// <summary>What the screen shows of the control after a repaint (WndProc paints with CreateGraphics).</summary>
         private static Bitmap Screen(Control c)
@@ -95,7 +75,7 @@ namespace ControlLibrary2015.Tests
             return shot;
         }
 
-        private static Control Find(Control root, string text) => All(root).First(c => c.Text == text && c.Visible);
+        private static Control Find(Control root, string text) => Ui.All(root).First(c => c.Text == text && c.Visible);
 
         [Theory]
         [InlineData("1; 2; 3", 255, 1, 2, 3)]
@@ -120,7 +100,7 @@ namespace ControlLibrary2015.Tests
                 edit.Text = "";
                 Type(edit, typed);
                 Assert.Equal(typed, picker.Text);
-                Raise(picker, "OnKeyUp", new KeyEventArgs(Keys.Enter));
+                Ui.Raise(picker, "OnKeyUp", new KeyEventArgs(Keys.Enter));
                 bool added = a != 0;
                 Assert.Equal(added ? 4 : 3, picker.Items.Count);
                 Assert.Equal(added ? 1 : 0, committed);
@@ -136,13 +116,13 @@ namespace ControlLibrary2015.Tests
                 var months = new ComboBoxMonths { Width = 200 };
                 form.Controls.Add(months);
                 months.SelectedMonth = 12;
-                Send(months, WM_KEYDOWN, (int)Keys.Down);
+                Ui.Send(months, WM_KEYDOWN, (int)Keys.Down);
                 Assert.Equal(12, months.SelectedMonth);
                 months.SelectedMonth = 3;
-                Send(months, WM_KEYDOWN, (int)Keys.Down);
+                Ui.Send(months, WM_KEYDOWN, (int)Keys.Down);
                 Assert.Equal("Aprilie", months.Text);
 
-                Send(months, WM_LBUTTONDOWN, 1);
+                Ui.Send(months, WM_LBUTTONDOWN, 1);
                 var popup = (Popup)Get(months, "_popup");
                 var content = (Control)Get(months, "_dropDownControl");
                 Assert.True(popup.Visible && months.DroppedDown);
@@ -165,14 +145,14 @@ namespace ControlLibrary2015.Tests
                 var years = new ComboBoxYears { Width = 200, Text = "2020" };
                 form.Controls.Add(years);
                 Assert.Equal(2020, years.SelectedYear);
-                Send(years, WM_LBUTTONDOWN, 1);
+                Ui.Send(years, WM_LBUTTONDOWN, 1);
                 var content = (Control)Get(years, "_dropDownControl");
                 var cells = ((TableLayoutPanel)Get(content, "tableLayoutPanel_Years")).Controls;
                 int now = DateTime.Now.Year, last = now - 2020 <= 8 && now > 2020 ? now : 2020;
                 Assert.Equal((last - 8).ToString(), cells[0].Text);
                 Assert.Equal(last.ToString(), cells[8].Text);
 
-                Click(All(content).First(c => c.Name == "btn_Back"));
+                Click(Ui.All(content).First(c => c.Name == "btn_Back"));
                 Assert.Equal((last - 17).ToString(), cells[0].Text);
                 Click(cells[4]);
                 Assert.Equal(last - 13, years.SelectedYear);
@@ -215,7 +195,7 @@ namespace ControlLibrary2015.Tests
                 Assert.Single(combo.DataGridViewComboBox.BS);
                 Assert.Equal("Cl", combo.Text);
 
-                Raise(combo, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Ui.Raise(combo, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.False(combo.DroppedDown);
                 Assert.Equal("Cluj", combo.Text);
                 Assert.Equal(3, combo.SelectedValue);
@@ -243,9 +223,9 @@ namespace ControlLibrary2015.Tests
                 Ui.Pump();
                 Rectangle cell = grid.GetCellDisplayRectangle(0, 1, false);
                 var mouse = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
-                Raise(grid, "OnMouseDown", mouse);
-                Raise(grid, "OnMouseUp", mouse);
-                Raise(grid, "OnMouseClick", mouse);
+                Ui.Raise(grid, "OnMouseDown", mouse);
+                Ui.Raise(grid, "OnMouseUp", mouse);
+                Ui.Raise(grid, "OnMouseClick", mouse);
                 Assert.Equal("B", combo.Text);
                 Assert.Equal("B", combo.SelectedValue);
                 Assert.False(combo.DroppedDown);
@@ -261,17 +241,17 @@ namespace ControlLibrary2015.Tests
                 form.Controls.Add(editor);
                 var box = (RichTextBox)Get(Get(editor, "_dropDownControl"), "richTextBox");
 
-                Send(editor, WM_LBUTTONDOWN, 1);
+                Ui.Send(editor, WM_LBUTTONDOWN, 1);
                 Assert.True(editor.DroppedDown);
                 box.Select(box.TextLength, 0);
                 box.SelectedText = "\nlinia2";
-                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Return));
+                Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Return));
                 Assert.False(editor.DroppedDown);
                 Assert.Equal("vechi\nlinia2", editor.Text);
 
                 editor.ShowPopup();
                 box.SelectedText = "XYZ";
-                Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.False(editor.DroppedDown);
                 Assert.Equal("vechi\nlinia2", editor.Text);
             });
@@ -316,7 +296,7 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("1 234.50", box.Text);
                 box.Focus();
                 box.SelectAll();
-                Send(box, WM_KEYDOWN, (int)Keys.Delete);
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Delete);
                 Assert.Equal("0.00", box.Text);
 
                 // Under ro-RO the keys looked for ',' and inserted ("0.700").
@@ -352,7 +332,7 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("12.34", box.Text);
 
                 Clipboard.SetText("x");
-                Send(box, WM_PASTE, 0);
+                Ui.Send(box, WM_PASTE, 0);
                 Assert.Equal("12.34", box.Text);
                 box.Text = "";
                 Assert.Equal("5.00", box.Text);
@@ -429,14 +409,14 @@ namespace ControlLibrary2015.Tests
                 box.Focus();
                 box.Select(0, 0);
                 Type(box, "0503");
-                Raise(box, "OnValidating", new CancelEventArgs());
+                Ui.Raise(box, "OnValidating", new CancelEventArgs());
                 Assert.Equal("05.03." + DateTime.Now.Year, box.Text);
 
                 box.SelectAll();
-                Send(box, WM_KEYDOWN, (int)Keys.Delete);
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Delete);
                 box.Select(0, 0);
                 Type(box, "01.01.99");
-                Raise(box, "OnValidating", new CancelEventArgs());
+                Ui.Raise(box, "OnValidating", new CancelEventArgs());
                 Assert.Equal(new DateTime(2099, 1, 1), box.Date);
 
                 box.DataBindings.Add("Date", table, "D", true, DataSourceUpdateMode.OnValidation);
@@ -444,9 +424,9 @@ namespace ControlLibrary2015.Tests
                 box.ShowPopup();
                 var calendar = ((ControlLibrary2015.TextBoxes.DropDownControls.DropDownControlTextBoxDateTime)Get(box, "_dropDownControl")).MonthCalendar;
                 calendar.SetDate(new DateTime(2024, 2, 20));
-                Raise(calendar, "OnDateSelected", new DateRangeEventArgs(calendar.SelectionStart, calendar.SelectionEnd));
+                Ui.Raise(calendar, "OnDateSelected", new DateRangeEventArgs(calendar.SelectionStart, calendar.SelectionEnd));
                 Assert.Equal("20.02.2024", box.Text);
-                Raise(box, "OnValidating", new CancelEventArgs());
+                Ui.Raise(box, "OnValidating", new CancelEventArgs());
                 Assert.Equal(new DateTime(2024, 2, 20), table.Rows[0]["D"]);
             });
         }
@@ -465,7 +445,7 @@ namespace ControlLibrary2015.Tests
 
                 days.Focus();
                 days.Select(0, 0);
-                Send(days, WM_KEYDOWN, (int)Keys.Up);
+                Ui.Send(days, WM_KEYDOWN, (int)Keys.Up);
                 Assert.Equal(new DateTime(2024, 2, 29), days.SelectedDate);
                 Assert.Equal("29.02.2024", days.Text);
                 Assert.Equal(1, changed);
@@ -473,7 +453,7 @@ namespace ControlLibrary2015.Tests
                 nullable.Focus();
                 Type(nullable, "31.02.2024");
                 Assert.Equal("31.02.2024", nullable.Text);
-                Raise(nullable, "OnLostFocus", EventArgs.Empty);
+                Ui.Raise(nullable, "OnLostFocus", EventArgs.Empty);
                 Assert.Null(nullable.SelectedDate);
 
                 months.Focus();

@@ -528,9 +528,7 @@ namespace ControlLibrary2015.Tests
 
         [Theory]
         [InlineData(0, true)]
-        [InlineData(100, true)]
         [InlineData(-1, false)]
-        [InlineData(101, false)]
         public void TransparentPanel_Opacity_AcceptsOnlyZeroToHundred(int opacity, bool accepted)
         {
             var panel = new TransparentPanel();

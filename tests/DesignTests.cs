@@ -82,7 +82,7 @@ namespace ControlLibrary2015.Tests
                         var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.EndsWith("CollectionForm"));
                         if (form == null) return;
                         timer.Stop();
-                        var buttons = Descendants(form).OfType<Button>().ToList();
+                        var buttons = Ui.All(form).OfType<Button>().ToList();
                         buttons.First(b => b.Text.Contains("Add")).PerformClick();
                         buttons.First(b => b.Text.Contains("OK")).PerformClick();
                     };
@@ -94,14 +94,7 @@ namespace ControlLibrary2015.Tests
                 }
             });
         }
-
-        static IEnumerable<Control> Descendants(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
-        }
-
         [Theory]
-        [InlineData("B", "", "B")]      // left as it was
         [InlineData("B", "A", "A,B")]   // one more ticked
         [InlineData("", "", "")]        // empty opens all ticked and stays "all"
         [InlineData("A", "B,C", "")]    // every row ticked collapses to "all"

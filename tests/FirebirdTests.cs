@@ -158,7 +158,6 @@ namespace ControlLibrary2015.Tests
             string log = null;
             Ui.Run(() =>
             {
-                PostToThisThread();
                 var timer = new Timer { Interval = 100 };
                 int start = Environment.TickCount;
                 timer.Tick += (s, e) =>
@@ -277,7 +276,6 @@ namespace ControlLibrary2015.Tests
             string log = null;
             Ui.Run(() =>
             {
-                PostToThisThread();
                 var optimization = new FirebirdOptimization(Server(), db) { BackupFolder = Path.Combine(_dir, "salv") };
                 var timer = new Timer { Interval = 50 };
                 int start = Environment.TickCount;
@@ -380,15 +378,6 @@ namespace ControlLibrary2015.Tests
             live.CloseConnection();
             Assert.Equal(ConnectionState.Closed, live.State);
             Assert.ThrowsAny<Exception>(() => DatabaseExtensions.OpenConnection((object)dead));
-        }
-
-        /// <summary>As in ProgressTests: Mono's WindowsFormsSynchronizationContext posts to the first UI thread of the process.</summary>
-        private static void PostToThisThread()
-        {
-            var control = new Control();
-            IntPtr handle = control.Handle;
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, control);
         }
     }
 }

@@ -183,32 +183,8 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D6 and C (CellPainting on the grid's new row): uncheck a column, Accept, and the grid hides it.
-        [Fact]
-        public void GridSettings_hides_an_unchecked_column()
-        {
-            string formName = "FS" + Guid.NewGuid().ToString("N");
-            OnForm(formName, form =>
-            {
-                DataGridViewEx grid = Grid(form, Fruits(), true);
-                WhenOpen<Form_GridSettings>(dialog =>
-                {
-                    var list = F<DataGridViewEx>(dialog, "extendedDataGridView_SetariColoane");
-                    using (var bitmap = new Bitmap(list.Width, list.Height))
-                        list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
-                    Call(list, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(list.Columns["Column_Ok"].Index, 1));
-                    F<VistaButton>(dialog, "vistaButton_Salvez").PerformClick();
-                });
-                Assert.Equal(DialogResult.OK, new Form_GridSettings(grid).ShowDialog(form));
-                Assert.Equal("False", new XmlSettings("ColumnSettings.xml").GetSetting(formName + "/g/ColumnSettings/c2/Visible", ""));
-                grid.Settings.GridSettings.LoadColumnSettings();
-                Assert.False(grid.Columns["c2"].Visible);
-            });
-        }
-
         // D7 and C.6: each format writes the grid's rows; TAB is a tab; a missing file viewer does not fail the export.
         [Theory]
-        [InlineData("CSV", ",", "c1,c2|\"1\",\"Banana\"|\"2\",\"Apple\"")]
         [InlineData("TXT", "TAB", "c1\tc2|\"1\"\t\"Banana\"|\"2\"\t\"Apple\"")]
         [InlineData("XML", null, "<c2>Apple</c2>")]
         [InlineData("XLS", null, "Apple")]

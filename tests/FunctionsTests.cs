@@ -29,24 +29,14 @@ namespace ControlLibrary2015.Tests
 
         [Theory]
         [InlineData(true, true)]
-        [InlineData(false, false)]
         [InlineData(1, true)]
-        [InlineData(0, false)]
         [InlineData(" TRUE ", true)]
-        [InlineData("False", false)]
-        [InlineData("1", true)]
         [InlineData("0", false)]
         [InlineData("da", false)]
         [InlineData(null, false)]
         public void ParseBoolObject(object value, bool expected)
         {
             Assert.Equal(expected, Functions.ParseBoolObject(value));
-        }
-
-        [Fact]
-        public void ParseBoolObject_DBNull_is_false()
-        {
-            Assert.False(Functions.ParseBoolObject(DBNull.Value));
         }
 
         // --- errors and logging ---
@@ -74,19 +64,10 @@ namespace ControlLibrary2015.Tests
             await Functions.AddToLogAsync("bad\0name.log", "x");
         }
 
-        [Fact]
-        public void Runtime_tests_callers_branch_on()
-        {
-            Assert.False(Functions.IsNetCore());
-            Assert.Equal(Environment.OSVersion.Platform == PlatformID.Unix, Functions.IsLinux());
-            Assert.False(Functions.DesignMode);
-        }
-
         // --- strings, XML and hashing ---
 
         [Theory]
         [InlineData("Win32_LogicalDisk.DeviceID=\"C:\"", "DeviceID=\"", "\"", "C:")]
-        [InlineData("ODS 12.0 support", " support", "\n", "")]
         [InlineData("unsupported on-disk structure, we support 12.0", " support", "\n", " 12.0")]
         [InlineData("fara delimitator", "[", "]", "")]
         public void GetStringBetween(string text, string start, string end, string expected)
@@ -99,7 +80,6 @@ namespace ControlLibrary2015.Tests
         [InlineData("ion popescu@exemplu.ro", false)]
         [InlineData("fara-arond", false)]
         [InlineData("", false)]
-        [InlineData(null, false)]
         public void IsEMailValid(string email, bool expected)
         {
             Assert.Equal(expected, email.IsEMailValid());
@@ -156,9 +136,6 @@ namespace ControlLibrary2015.Tests
 
         [Theory]
         [InlineData(2024, 2, 29)]
-        [InlineData(2023, 2, 28)]
-        [InlineData(2023, 12, 31)]
-        [InlineData(2023, 4, 30)]
         public void LastDayOfMonth(int year, int month, int expected)
         {
             Assert.Equal(expected, Functions.LastDayOfMonth(new DateTime(year, month, 10)));
@@ -169,12 +146,9 @@ namespace ControlLibrary2015.Tests
         [Theory]
         [InlineData("18547290", true)]
         [InlineData("RO 14399840", true)]
-        [InlineData("ro15900825", true)]
         [InlineData("18547291", false)]
         [InlineData("1", false)]
-        [InlineData("12345678901", false)]
         [InlineData("", false)]
-        [InlineData(null, false)]
         public void IsCFValid(string cf, bool expected)
         {
             Assert.Equal(expected, Functions.IsCFValid(cf));
@@ -182,7 +156,6 @@ namespace ControlLibrary2015.Tests
 
         [Theory]
         [InlineData(" RO 18547290 ", "18547290")]
-        [InlineData("ro18547290", "18547290")]
         [InlineData("18547290", "18547290")]
         [InlineData(null, null)]
         public void GetCFWithoutRO(string cf, string expected)

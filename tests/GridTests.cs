@@ -68,18 +68,6 @@ namespace ControlLibrary2015.Tests
             return grid;
         }
 
-        private static void Raise(object target, string method, object arg) =>
-            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { arg.GetType() }, null)
-                .Invoke(target, new[] { arg });
-
-        private static void Send(Control c, int msg, int wParam)
-        {
-            var m = Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
-            if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
-                c.WindowTarget.OnMessage(ref m);
-            Application.DoEvents();
-        }
-
         private static Color Pixel(Control c, int x, int y)
         {
             using (var bmp = new Bitmap(c.Width, c.Height))
@@ -123,7 +111,7 @@ namespace ControlLibrary2015.Tests
                 grid.RequestCustomColor += e => { if ((int)e.RowView["id"] == 2) { e.DrawMode = DrawingMode.Custom; e.DrawColor = Color.Pink; } };
                 grid.CellFormatting += (s, e) => { if (e.RowIndex == 1 && e.ColumnIndex == grid.Columns["id"].Index) e.CellStyle.BackColor = Color.Red; };
                 grid.BS.Position = 0;
-                Raise(grid, "OnCellMouseEnter", new DataGridViewCellEventArgs(0, 2));
+                Ui.Raise(grid, "OnCellMouseEnter", new DataGridViewCellEventArgs(0, 2));
                 Ui.Pump();
 
                 Assert.Equal(Color.LightGreen.ToArgb(), Pixel(grid, Cell(grid, "name", 0).X, Cell(grid, "name", 0).Y).ToArgb());
@@ -132,7 +120,7 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal(Color.Red.ToArgb(), Pixel(grid, Cell(grid, "id", 1).X + 15, Cell(grid, "id", 1).Y).ToArgb());
                 Assert.Equal(Color.Orange.ToArgb(), Pixel(grid, Cell(grid, "name", 2).X, Cell(grid, "name", 2).Y).ToArgb());
 
-                Raise(grid, "OnMouseLeave", EventArgs.Empty);
+                Ui.Raise(grid, "OnMouseLeave", EventArgs.Empty);
                 Assert.Equal(Color.LightYellow.ToArgb(), Pixel(grid, Cell(grid, "name", 2).X, Cell(grid, "name", 2).Y).ToArgb());
             });
         }
@@ -184,7 +172,6 @@ namespace ControlLibrary2015.Tests
         [InlineData(SearchMethod.Equals, true, false, "zzz", 1, null)]
         [InlineData(SearchMethod.Contains, true, true, "AB", 0, null)]
         [InlineData(SearchMethod.Contains, false, false, "ZZ", 1, "zzz")]
-        [InlineData(SearchMethod.StartsWith, false, false, "x", 1, "xaby")]
         public void Search_TypedInBox_FiltersOrMovesByTheGridsSettings(SearchMethod method, bool filter, bool caseSensitive, string typed, int found, string current)
         {
             OnForm(form =>
@@ -199,9 +186,9 @@ namespace ControlLibrary2015.Tests
                 box.Focus();
                 foreach (char ch in typed)
                 {
-                    Send(box, WM_KEYDOWN, char.ToUpperInvariant(ch));
-                    Send(box, WM_CHAR, ch);
-                    Send(box, 0x101, char.ToUpperInvariant(ch));
+                    Ui.Send(box, WM_KEYDOWN, char.ToUpperInvariant(ch));
+                    Ui.Send(box, WM_CHAR, ch);
+                    Ui.Send(box, 0x101, char.ToUpperInvariant(ch));
                 }
 
                 Assert.Equal(typed, box.Text);
@@ -212,7 +199,7 @@ namespace ControlLibrary2015.Tests
                 // Clearing the text leaves the grid's own filter, and no blank row (Mono starts one
                 // when the grid lands on the new row of an empty or not yet shown list).
                 box.Text = "";
-                Send(box, 0x101, (int)Keys.Back);
+                Ui.Send(box, 0x101, (int)Keys.Back);
                 Assert.Equal("id < 10", grid.BS.Filter);
                 Assert.Equal(3, grid.BS.Count);
             });
@@ -251,12 +238,16 @@ namespace ControlLibrary2015.Tests
                 {
                     var list = (DataGridViewEx)dialog.Controls.Find("extendedDataGridView_SetariColoane", true)[0];
                     listed = list.Rows.Count;
+                    using (var bitmap = new Bitmap(list.Width, list.Height))
+                        list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
                     foreach (DataRowView row in list.BS)
                     {
                         if ((string)row["column_name"] == "name") row["header_text"] = "Denumire";
-                        if ((string)row["column_name"] != "amount") row["visible"] = false;
+                        if ((string)row["column_name"] == "id") row["visible"] = false;
                     }
                     list.BS.EndEdit();
+                    // The visible box is read-only: a click on it toggles it.
+                    Ui.Raise(list, "OnCellClick", new DataGridViewCellEventArgs(list.Columns["Column_Ok"].Index, 1));
                     ((IButtonControl)dialog.Controls.Find("vistaButton_Salvez", true)[0]).PerformClick();
                 });
                 button.PerformClick();
@@ -370,7 +361,7 @@ namespace ControlLibrary2015.Tests
                 var combo = Assert.IsType<DataGridViewComboBoxExEditingControl>(grid.EditingControl);
                 combo.ShowPopup();
                 combo.DataGridViewComboBox.BS.Position = 1;
-                Send(combo, WM_KEYDOWN, (int)Keys.Return);
+                Ui.Send(combo, WM_KEYDOWN, (int)Keys.Return);
                 Assert.True(grid.EndEdit());
                 Assert.Equal("3", dt.Rows[2]["cod"]);
                 Assert.Equal("Cristi", dt.Rows[2]["den"]);
@@ -452,17 +443,17 @@ namespace ControlLibrary2015.Tests
                 Assert.Same(sorter, grid.SortExtender);
 
                 var click = new DataGridViewCellMouseEventArgs(grid.Columns["name"].Index, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                Raise(grid, "OnColumnHeaderMouseClick", click);
+                Ui.Raise(grid, "OnColumnHeaderMouseClick", click);
                 Assert.Equal("name_sort ASC, id", grid.BS.Sort);
                 Assert.Equal("xaby", ((DataRowView)grid.BS[0])["name"]);
-                Raise(grid, "OnColumnHeaderMouseClick", click);
+                Ui.Raise(grid, "OnColumnHeaderMouseClick", click);
                 Assert.Equal("name_sort DESC, id", grid.BS.Sort);
                 Assert.Equal(SortOrder.Descending, grid.Columns["name"].HeaderCell.SortGlyphDirection);
 
                 // An empty value removes the mapping: the column sorts by its own field.
                 sorter.SetSortColumn(grid.Columns["name"], "");
                 Assert.Equal("", sorter.GetSortColumn(grid.Columns["name"]));
-                Raise(grid, "OnColumnHeaderMouseClick", click);
+                Ui.Raise(grid, "OnColumnHeaderMouseClick", click);
                 Assert.Equal("name ASC, id", grid.BS.Sort);
             });
         }

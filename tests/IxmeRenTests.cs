@@ -21,12 +21,7 @@ namespace ControlLibrary2015.Tests
 
         public IxmeRenStandIn()
         {
-            // Mono's xunit domain has no entry assembly: copy the .config section into Settings.Default.
-            ClientSettingsSection section = (ClientSettingsSection)ConfigurationManager.GetSection("applicationSettings/IxmeRen.Properties.Settings");
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(API).Assembly
-                .GetType("IxmeRen.Properties.Settings").GetProperty("Default").GetValue(null);
-            foreach (SettingElement setting in section.Settings)
-                settings[setting.Name] = setting.Value.ValueXml.InnerText;
+            TestSettings.Load(typeof(API).Assembly, "IxmeRen.Properties.Settings");
         }
 
         public void Dispose()

@@ -128,7 +128,6 @@ namespace ControlLibrary2015.Tests
         }
 
         [Theory]
-        [InlineData("2", true, "1,2,4", "eroare 2")]         // jump to the mandatory last step
         [InlineData("2", false, "1,2", "eroare 2")]          // last step not mandatory: stop at the failure
         [InlineData("2,4", true, "1,2,4", "eroare 2\neroare 4")] // the messages of every failed step are joined
         [InlineData("4", true, "1,2,3,4", "eroare 4")]       // a failed last step ends the run

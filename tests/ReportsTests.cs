@@ -74,17 +74,6 @@ namespace ControlLibrary2015.Tests
             report.PrintDocument.PrintController = new PreviewPrintController();
             report.PrintDocument.Print();
         }
-
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                    yield return grandChild;
-            }
-        }
-
         /// <summary>Hands every other visible form (the job's modal dialogs) to the handler, from a timer.</summary>
         private static Timer Answer(Form host, Action<Form> handler)
         {
@@ -101,7 +90,7 @@ namespace ControlLibrary2015.Tests
         /// <summary>Clicks the dialog's button; other forms (Form_Debug in a Debug build) are left alone.</summary>
         private static bool Click(Form form, string text)
         {
-            Button button = All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            Button button = Ui.All(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
             button?.PerformClick();
             return button != null;
         }
@@ -347,7 +336,7 @@ namespace ControlLibrary2015.Tests
                 viewer.BeginPrint += (s, e) => e.Handled = handled;
                 viewer.EndPrint += (s, e) => endPrinted = e.Printed;
                 Timer timer = Answer(form, d => dialogShown |= Click(d, "OK"));
-                All(viewer).OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.ToolTipText == "Tipareste raport").PerformClick();
+                Ui.All(viewer).OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.ToolTipText == "Tipareste raport").PerformClick();
                 timer.Stop();
                 Assert.Equal(dialog, dialogShown);
                 Assert.Equal(printed, endPrinted);
@@ -366,11 +355,11 @@ namespace ControlLibrary2015.Tests
                 bool done = false;
                 Timer timer = Answer(form, dialog =>
                 {
-                    ComboBox type = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Items.Contains("HTML(*.htm)"));
+                    ComboBox type = Ui.All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Items.Contains("HTML(*.htm)"));
                     if (type != null)
                     {
                         type.SelectedIndex = filterIndex - 1;
-                        All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        Ui.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                         Click(dialog, "Save");
                     }
                     else if (dialog is Forms.Form_MessageBox)
@@ -379,7 +368,7 @@ namespace ControlLibrary2015.Tests
                         dialog.DialogResult = DialogResult.OK;
                     }
                 });
-                All(viewer).OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.ToolTipText == "Exporta raport").PerformClick();
+                Ui.All(viewer).OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.ToolTipText == "Exporta raport").PerformClick();
                 timer.Stop();
                 Assert.True(done);
                 ExportOptions exportOptions = document.ExportOptions;

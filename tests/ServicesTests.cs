@@ -28,15 +28,7 @@ namespace ControlLibrary2015.Tests
 
         public ServicesStandIns()
         {
-            // Mono's settings provider reads <entry assembly>.config, and xunit's test domain has no
-            // entry assembly: copy the section of this assembly's .config into Settings.Default, read as XML
-            // (Mono's ConfigurationManager may no longer give the section once the settings are loaded).
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MFinante).Assembly
-                .GetType("ControlLibrary2015.Properties.Settings").GetProperty("Default").GetValue(null);
-            XmlDocument config = new XmlDocument();
-            config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            foreach (XmlElement setting in config.SelectNodes("//ControlLibrary2015.Properties.Settings/setting"))
-                settings[setting.GetAttribute("name")] = setting.InnerText.Trim();
+            TestSettings.Load(typeof(MFinante).Assembly, "ControlLibrary2015.Properties.Settings");
         }
 
         public void Dispose()

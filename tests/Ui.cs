@@ -1,9 +1,11 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 // WinForms under Mono keeps per-process state (the await target, the pointer grab), so no test runs beside a UI test.
@@ -70,6 +72,26 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        /// <summary>A message as the loop delivers it: pre-processing first, then the window procedure.</summary>
+        public static bool Send(Control c, int msg, int wParam)
+        {
+            var m = Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
+            bool dispatched = c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed;
+            if (dispatched)
+                c.WindowTarget.OnMessage(ref m);
+            Application.DoEvents();
+            return dispatched;
+        }
+
+        /// <summary>Calls a protected handler as the message loop would.</summary>
+        public static void Raise(object target, string method, object arg) =>
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { arg.GetType() }, null)
+                .Invoke(target, new[] { arg });
+
+        /// <summary>Every control under root, depth first.</summary>
+        public static System.Collections.Generic.IEnumerable<Control> All(Control root) =>
+            root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
         /// <summary>Shows the form and lets its pending messages run.</summary>
         public static void Show(Form form)
         {
@@ -86,6 +108,23 @@ namespace ControlLibrary2015.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+    }
+
+    /// <summary>
+    /// Mono's settings provider reads the entry assembly's .config, and xunit's domain has none: the section of a
+    /// settings class is copied from the test .config into its Settings.Default, read as XML (Mono's
+    /// ConfigurationManager may no longer give the section once settings are loaded).
+    /// </summary>
+    public static class TestSettings
+    {
+        public static void Load(Assembly assembly, string settingsClass)
+        {
+            var settings = (ApplicationSettingsBase)assembly.GetType(settingsClass).GetProperty("Default").GetValue(null);
+            var config = new XmlDocument();
+            config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            foreach (XmlElement setting in config.SelectNodes("//" + settingsClass + "/setting"))
+                settings[setting.GetAttribute("name")] = setting.InnerText.Trim();
         }
     }
 }

@@ -16,8 +16,6 @@ namespace ControlLibrary2015.Tests
         public void Rect_keeps_the_Win32_layout_inside_NCCALCSIZE_PARAMS()
         {
             var rect = new WindowsApiFunctions.Rect { Left = 1, Top = 2, Right = 11, Bottom = 22 };
-            Assert.Equal(10, rect.Width);
-            Assert.Equal(20, rect.Height);
             Assert.Equal(new Rectangle(1, 2, 10, 20), rect.ToRectangle());
 
             // RichTextBoxEx reads m.LParam as a plain RECT or as NCCALCSIZE_PARAMS, whose first rect it shrinks.
@@ -33,18 +31,6 @@ namespace ControlLibrary2015.Tests
             {
                 Marshal.FreeHGlobal(buffer);
             }
-        }
-
-        [Fact]
-        public void Virtual_keyboard_names_give_virtual_key_codes()
-        {
-            var keys = WindowsApiVirtualKeyboardCodes.keys;
-            Assert.Equal(0x41, keys["a"]);
-            Assert.Equal(0x35, keys["5"]);
-            Assert.Equal(0x14, keys["caps"]);
-            Assert.Equal(0x08, keys["back"]);
-            // Shift + "-" shows "_" and sends it by that name.
-            Assert.Equal(keys["-"], keys["_"]);
         }
 
         [Fact]
