@@ -237,6 +237,21 @@ namespace ControlLibrary2015.Tests
             Assert.True(unzipOverwrite.Success, unzipOverwrite.Message);
         }
 
+        [Fact]
+        public async Task Zip_FolderThenUnzip_KeepsRomanianNames()
+        {
+            string src = Path.Combine(_dir, "ro"), zipPath = Path.Combine(_dir, "ro.zip"), dest = Path.Combine(_dir, "unz");
+            string[] names = { "Chitan\u021b\u0103_nr_5.txt", "Factur\u0103_\u0163ar\u0103.txt" };
+            Directory.CreateDirectory(src);
+            foreach (string name in names)
+                File.WriteAllText(Path.Combine(src, name), name);
+
+            await new ZipFileEx { ShowProgress = false }.CreateZipAsync(src, zipPath);
+            await new ZipFileEx { ShowProgress = false }.UnZipAsync(zipPath, dest);
+
+            Assert.Equal(names, Directory.GetFiles(dest).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+        }
+
         private static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -276,6 +291,35 @@ namespace ControlLibrary2015.Tests
                 Assert.Contains("404", result.Message);
                 Assert.False(File.Exists(Path.Combine(_dir, "lipsa.bin")));
             }
+        }
+
+        [Fact]
+        public void Download_Renunt_StopsIt_LeavesNoFile()
+        {
+            string served = Path.Combine(_dir, "src");
+            File.WriteAllBytes(Path.Combine(served, "mare.bin"), new byte[16 * 1024 * 1024]);
+            using (var server = new FileServer(FreePort(), served))
+                Ui.Run(() =>
+                {
+                    var download = new FileDownload();
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        // Renunt as soon as the download has started; Inchide once the window offers it.
+                        var form = OpenProgressForm();
+                        var renunt = (Button)form?.Controls.Find("btn_Renunt", true).Single();
+                        var close = (Button)form?.Controls.Find("btn_Inchide", true).Single();
+                        if (renunt != null && renunt.Visible && download.ProgressValue > 0) renunt.PerformClick();
+                        else if (close != null && close.Visible) close.PerformClick();
+                    };
+                    timer.Start();
+
+                    TaskResult result = download.DownloadFileAsync(server.BaseUrl + "mare.bin", _dir).Result;
+                    timer.Dispose();
+
+                    Assert.Equal((false, "Operatia a fost anulata!"), (result.Success, result.Message));
+                    Assert.False(File.Exists(Path.Combine(_dir, "mare.bin")));
+                });
         }
     }
 }

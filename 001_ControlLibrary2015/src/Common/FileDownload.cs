@@ -104,15 +104,7 @@ namespace ControlLibrary2015.Common
                     using (var client = new WebClient())
 
                     {
-                        // Registering per file adds one callback per loop pass; cancelling marks
-                        // the result failed, but the read loop below is synchronous and does not
-                        // check the token.
-                        token.Register(() =>
-                        {
-                            client.CancelAsync();
-                            tResult.Success = false;
-                            tResult.Message = "Operatia a fost anulata!";
-                        });
+                        // Renunt cancels the token; the read loop below stops at it.
                         using (var stream = client.OpenRead(url))
                         {
                             // FileMode.Create overwrites an existing file of the same name.
@@ -121,7 +113,7 @@ namespace ControlLibrary2015.Common
                                 bytesRead = 0;
                                 byte[] buffer = new byte[81920];
 
-                                while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
+                                while (!token.IsCancellationRequested && (bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
                                 {
                                     target.Write(buffer, 0, bytesRead);
 
@@ -149,6 +141,13 @@ namespace ControlLibrary2015.Common
                             stream.Close();
                         }
                     }
+                    if (token.IsCancellationRequested)
+                    {
+                        File.Delete(downloadFilePath);
+                        tResult = new TaskResult("Operatia a fost anulata!");
+                        this.OnProgressChanged(tResult, 0, default(Color), null);
+                        return tResult;
+                    }
 
                     this.AddUCProgress(() =>
                     {
@@ -158,9 +157,6 @@ namespace ControlLibrary2015.Common
 
             }
 
-            // Success is reset to true here, so a cancellation flag set during the run is not
-            // returned.
-            tResult.Success = true;
             return tResult;
         }
     }

@@ -109,7 +109,7 @@ namespace ControlLibrary2015.ZIP
                 long totalRead = 0;
                 long tempRead = 0;
                 //Creare Zip
-                using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+                using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(System.Text.Encoding.UTF8))
                 {
                     zip.CompressionLevel = Ionic.Zlib.CompressionLevel.BestCompression;
                     // These buffer sizes are 1,000,000 bytes each, set as plain byte counts.
