@@ -145,6 +145,17 @@ namespace ControlLibrary2015.Tests
             Assert.False(IOExtensions.MergeFiles(input, output, "<!--here-->", "<start>", "<end>").Success);
         }
 
+        [Fact]
+        public void IOExtensions_DirectoryExists_and_FileExists_find_what_exists()
+        {
+            string folder = TempFolder(), file = Path.Combine(folder, "a.txt");
+            File.WriteAllText(file, "a");
+            Assert.True(IOExtensions.DirectoryExists(folder));
+            Assert.True(IOExtensions.FileExists(file));
+            Assert.False(IOExtensions.DirectoryExists(Path.Combine(folder, "lipsa")));
+            Assert.False(IOExtensions.FileExists(Path.Combine(folder, "lipsa.txt")));
+        }
+
         public class Person
         {
             public int Id { get; set; }
@@ -208,6 +219,17 @@ namespace ControlLibrary2015.Tests
             Assert.False(json.Add("", "x"));
             Assert.True(json.Remove("b"));
             Assert.Equal("{\"a\":\"3\"}", json.GetJson());
+        }
+
+        [Fact]
+        public void JsonObject_escapes_backslashes_and_quotes()
+        {
+            var json = new JsonObject();
+            json.Add("cale", @"C:\Date\firma");
+            json.Add("nume \"x\"", "Firma \"Test\" SRL");
+            var parsed = Newtonsoft.Json.Linq.JObject.Parse(json.GetJson());
+            Assert.Equal(@"C:\Date\firma", (string)parsed["cale"]);
+            Assert.Equal("Firma \"Test\" SRL", (string)parsed["nume \"x\""]);
         }
 
         [Fact]

@@ -189,10 +189,11 @@ namespace ControlLibrary2015.Tests
 
         [Theory]
         [InlineData("mm", 10, 567)]
+        [InlineData("mm", 2.5, 142)]
         [InlineData("px>twips", 100, 1440)]
         [InlineData("twips>px", 1440, 100)]
         [InlineData("px>mm", 100, 26)]
-        public void CRFunctions_ConvertsUnits(string conversion, int value, int expected)
+        public void CRFunctions_ConvertsUnits(string conversion, object value, int expected)
         {
             Func<object, int> convert = conversion == "mm" ? CRFunctions.GetTwipFromMilimeters
                 : conversion == "px>twips" ? CRFunctions.PixelsToTwips

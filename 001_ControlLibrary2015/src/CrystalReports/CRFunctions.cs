@@ -25,9 +25,8 @@ namespace ControlLibrary2015.CrystalReports
             if (milimeters == null || !milimeters.GetType().IsValueType)
                 return 0;
 
-            // Only integral values work, because int.Parse reads the ToString text; 2.5 throws
-            // FormatException. At 56.7 twips per mm, 10 mm gives 567 twips.
-            return Convert.ToInt32(int.Parse(milimeters.ToString()) * 56.7);
+            // At 56.7 twips per mm, 10 mm gives 567 twips and 2.5 mm gives 142.
+            return Convert.ToInt32(Convert.ToDouble(milimeters) * 56.7);
         }
 
         /// <summary>

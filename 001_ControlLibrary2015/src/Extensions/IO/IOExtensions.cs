@@ -197,8 +197,8 @@ namespace ControlLibrary2015.Extensions.IO
 
 
         /// <summary>
-        /// Existence check that also counts folders the user cannot read as existing. Any other
-        /// error means it is treated as missing.
+        /// Existence check that also counts folders the user cannot read as existing. Where access
+        /// control is not supported (Mono) the plain check answers; any other error means missing.
         /// </summary>
         public static bool DirectoryExists(string directory)
         {
@@ -206,6 +206,10 @@ namespace ControlLibrary2015.Extensions.IO
             {
                 Directory.GetAccessControl(directory);
                 return true;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return Directory.Exists(directory);
             }
             catch (UnauthorizedAccessException)
             {
@@ -224,6 +228,10 @@ namespace ControlLibrary2015.Extensions.IO
             {
                 File.GetAccessControl(directory);
                 return true;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return File.Exists(directory);
             }
             catch (UnauthorizedAccessException)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace ControlLibrary2015.Extensions.JSON
 {
@@ -59,8 +60,8 @@ namespace ControlLibrary2015.Extensions.JSON
             List<string> strKeys = new List<string>();
             foreach (var keyPair in _keys)
             {
-                // Keys and values are written unescaped and always as strings, e.g. {"a":"1"}.
-                strKeys.Add(@"""" + keyPair.Key + @""":""" + keyPair.Value + @"""");
+                // Keys and values are written escaped and always as strings, e.g. {"a":"1"}.
+                strKeys.Add(JsonConvert.ToString(keyPair.Key) + ":" + JsonConvert.ToString(keyPair.Value));
             }
             return "{" + string.Join(",", strKeys) + "}";
         }
