@@ -106,10 +106,6 @@ namespace ControlLibrary2015.Tests
                     Assert.True(watch.ElapsedMilliseconds < 4000, watch.ElapsedMilliseconds + " ms");
                     Assert.False(result.Success);
                     Assert.Empty(Application.OpenForms.OfType<Form_Progress>());
-                    // The dialog is gone before the request's cancel handler runs; it sets the message once
-                    // the thread's messages run.
-                    while (result.Message == "" && watch.ElapsedMilliseconds < 4000)
-                        Ui.Pump();
                 });
             }
             finally

@@ -55,6 +55,8 @@ namespace IxmeRen.Cloud
             requestMessage.Content = multiForm;
 
             var tokenSource = new CancellationTokenSource();
+            // Renunt closes the dialog before the request's cancel handler runs: the caller's message is set here.
+            tokenSource.Token.Register(() => tResult.Message = "Operatia a fost anulata!");
             Form_Progress frmProgress = new Form_Progress();
             frmProgress.Text = "";
             UserControl_SimpleWait uc_progress = new UserControl_SimpleWait(tokenSource, "Upload baza de date in web!");
