@@ -216,6 +216,27 @@ namespace ControlLibrary2015.Tests
             Assert.Contains(expected, text);
         }
 
+        // O.1: a blank file name gets the dialog's own message and the dialog stays open.
+        [Fact]
+        public void Export_with_a_blank_file_name_asks_for_one()
+        {
+            string message = null;
+            OnForm("FE" + Guid.NewGuid().ToString("N"), form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits());
+                WhenOpen<Form_Export>(dialog =>
+                {
+                    WhenOpen<Form_MessageBox>(box => { message = F<Label>(box, "lbl_Message").Text; F<VistaButton>(box, "btn_Yes").PerformClick(); });
+                    F<Control>(dialog, "txt_Fisier").Text = " ";
+                    F<VistaButton>(dialog, "vistaButton_Accept").PerformClick();
+                    Assert.True(dialog.Visible);
+                    dialog.Close();
+                });
+                grid.ExportData();
+            });
+            Assert.Equal("Completati numele fisierului!", message);
+        }
+
         // D8: search text in the grid; exact mode needs the whole value.
         [Theory]
         [InlineData(false, 1)]

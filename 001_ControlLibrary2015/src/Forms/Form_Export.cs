@@ -483,7 +483,8 @@ namespace ControlLibrary2015.Forms
 
         public string GetFolderFromFilePath()
         {
-            return Path.GetDirectoryName(txt_Fisier.Text);
+            // A blank name has no folder: SaveSettings then keeps the saved one and ExportData asks for a name.
+            return txt_Fisier.Text.Trim() == string.Empty ? string.Empty : Path.GetDirectoryName(txt_Fisier.Text);
         }
 
         /// <summary>
