@@ -187,6 +187,18 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        // O.2a: the print button's icon is one of the library's own, so no Debug window opens over the preview.
+        [Fact]
+        public void PrintPreviewControlEx_OpensNoDebugWindow()
+        {
+            Ui.OnForm(new Size(500, 700), form =>
+            {
+                form.Controls.Add(new PrintPreviewControlEx { Dock = DockStyle.Fill, Raport = Report() });
+                Ui.Pump();
+                Assert.Empty(Application.OpenForms.OfType<Forms.Form_Debug>());
+            });
+        }
+
         [Theory]
         [InlineData("mm", 10, 567)]
         [InlineData("px>twips", 100, 1440)]

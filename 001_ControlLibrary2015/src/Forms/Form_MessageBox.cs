@@ -608,7 +608,7 @@ namespace ControlLibrary2015.Forms
 			this.label_Icon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			this.label_Icon.SVGImage.FillColor = System.Drawing.Color.FromArgb(((int)(((byte)(3)))), ((int)(((byte)(115)))), ((int)(((byte)(160)))));
 			this.label_Icon.SVGImage.ImageSize = new System.Drawing.Size(48, 48);
-			this.label_Icon.SVGImage.SVGPath = "BaseLine.Resources.SVG.warning.svg";
+			this.label_Icon.SVGImage.SVGPath = "ControlLibrary2015.Resources.SVG.warning.svg";
 			this.label_Icon.TabIndex = 2;
 			this.label_Icon.TabStop = false;
 			// 

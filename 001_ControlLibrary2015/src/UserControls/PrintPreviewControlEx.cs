@@ -152,7 +152,7 @@ namespace ControlLibrary2015.UserControls {
       this.vistaButton_Tipareste.Padding = new System.Windows.Forms.Padding(4);
       this.vistaButton_Tipareste.Size = new System.Drawing.Size(212, 40);
       this.vistaButton_Tipareste.SVGImage.ImageSize = new System.Drawing.Size(24, 24);
-      this.vistaButton_Tipareste.SVGImage.SVGPath = "BaseLine.Resources.SVG.print.svg";
+      this.vistaButton_Tipareste.SVGImage.SVGPath = "ControlLibrary2015.Resources.SVG.print.svg";
       this.vistaButton_Tipareste.TabIndex = 0;
       this.vistaButton_Tipareste.TabStop = false;
       this.vistaButton_Tipareste.Text = "Alege imprimanta si tipareste";
