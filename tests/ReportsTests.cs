@@ -98,7 +98,6 @@ namespace ControlLibrary2015.Tests
         [Fact]
         public void CustomReport_PrintsHeaderAnd100RowsOverSeveralPagesToThePdfPrinter()
         {
-            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             CustomReport report = Report();
             int rows = 0, values = 0;
@@ -117,13 +116,19 @@ namespace ControlLibrary2015.Tests
             Assert.True(report.PageCount > 1);
             Assert.Equal(previewPages, report.PageCount);
             Assert.Same(Brushes.Red, report.FieldSettings["valoare"].Brush);
-            // cups-pdf writes the job to ~/PDF a moment later: the page counts of the finished PDFs since the start.
+            AssertPrinted(start, report.PageCount);
+        }
+
+        /// <summary>cups-pdf writes the job to ~/PDF a moment later: the page counts of the finished PDFs since the start.</summary>
+        private static void AssertPrinted(DateTime start, int pageCount)
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             int[] pages = new int[0];
-            for (int i = 0; i < 100 && !pages.Contains(report.PageCount); i++, Thread.Sleep(300))
+            for (int i = 0; i < 100 && !pages.Contains(pageCount); i++, Thread.Sleep(300))
                 pages = !Directory.Exists(folder) ? pages : new DirectoryInfo(folder).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start)
                     .Select(f => File.ReadAllText(f.FullName)).Where(c => c.StartsWith("%PDF") && c.TrimEnd().EndsWith("%%EOF"))
                     .Select(c => Regex.Matches(c, @"/Type\s*/Page[^s]").Count).ToArray();
-            Assert.Contains(report.PageCount, pages);
+            Assert.Contains(pageCount, pages);
         }
 
         [Theory]
@@ -185,6 +190,29 @@ namespace ControlLibrary2015.Tests
                     Assert.Equal(1, passes);
                 }
             });
+        }
+
+        // O.2b: the preview's print button, answered OK, puts the pages on the printer and leaves the preview as it was.
+        [Fact]
+        public void PrintPreviewControlEx_PrintButtonPrintsAndKeepsThePreview()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            CustomReport report = Report();
+            Ui.OnForm(new Size(500, 700), form =>
+            {
+                PrintPreviewControlEx preview = new PrintPreviewControlEx { Dock = DockStyle.Fill, Raport = report };
+                form.Controls.Add(preview);
+                for (int i = 0; i < 100 && preview.printPreviewControl.Rows != report.PageCount; i++)
+                    Ui.Pump();
+                List<string> shown = new List<string>();
+                Timer timer = Answer(form, dialog => { shown.Add(dialog.Text); Click(dialog, "OK"); });
+                Ui.All(preview).OfType<Buttons.VistaButton>().Single().PerformClick();
+                Ui.Pump();
+                timer.Stop();
+                Assert.DoesNotContain("Error", shown);
+                Assert.Equal(report.PageCount, preview.printPreviewControl.Rows);
+            });
+            AssertPrinted(start, report.PageCount);
         }
 
         // O.2a: the print button's icon is one of the library's own, so no Debug window opens over the preview.

@@ -88,6 +88,9 @@ namespace ControlLibrary2015.UserControls {
           return;
         }
       }
+      // Mono's preview leaves its own controller on the document, which would redraw the preview's
+      // pages instead of printing them; the printer gets them through a standard one.
+      this.printPreviewControl.Document.PrintController = new StandardPrintController();
       this.printPreviewControl.Document.Print();
     }
 
