@@ -467,6 +467,30 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        // O.3: chosen from the menu, centimetres put the label "1" a real centimetre (37.8 px at 96 DPI, within a pixel) from "0", either way round.
+        [Theory]
+        [InlineData(RulerOrientation.Horizontal)]
+        [InlineData(RulerOrientation.Vertical)]
+        public void Ruler_in_centimetres_labels_each_real_centimetre(RulerOrientation orientation)
+        {
+            OnForm("F", form =>
+            {
+                var ruler = new Ruler();
+                form.Controls.Add(ruler);
+                ruler.Orientation = orientation;
+                F<MenuItem>(ruler, "menuItemCentimeter").PerformClick();
+                bool vertical = orientation == RulerOrientation.Vertical;
+                using (var bitmap = new Bitmap(ruler.Width, ruler.Height))
+                {
+                    ruler.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    // The labels lie past the longest ticks (15 px from the edge); their dark pixels, read along the ruler.
+                    var labels = Enumerable.Range(0, vertical ? bitmap.Height : bitmap.Width).Where(a => Enumerable.Range(17, 20)
+                        .Any(b => bitmap.GetPixel(vertical ? bitmap.Width - 1 - b : a, vertical ? a : b).GetBrightness() < 0.5)).ToList();
+                    Assert.InRange(labels.First(a => a > 20) + labels.Last(a => a < 50), 74, 77);
+                }
+            });
+        }
+
         // D21: the touch keypad's keys.
         [Fact]
         public void NumericKeypad_has_the_digit_keys()

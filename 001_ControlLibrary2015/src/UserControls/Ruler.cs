@@ -31,8 +31,7 @@ namespace ControlLibrary2015.UserControls
         public Ruler()
         {
             InitializeComponent();
-            // A width below one device pixel is drawn one pixel wide, so lines stay thin even when
-            // OnPaint switches the page unit to millimetres or twelfths of an inch.
+            // A width below one device pixel is drawn one pixel wide, so lines stay thin.
             _pen = new Pen(Color.Black, float.Epsilon);
             // The typographic format adds no padding, so the measured width lets labels be centred
             // on their tick.
@@ -304,6 +303,10 @@ namespace ControlLibrary2015.UserControls
             int small = 5;
             int large = 10;
             int numbers = 10;
+            // Device pixels per world unit. The page unit stays in pixels: libgdiplus places text in
+            // pixels whatever the unit and does not implement TransformPoints.
+            float scale = 1f;
+            float dpi = (_rulerOrientation == RulerOrientation.Horizontal) ? grfx.DpiX : grfx.DpiY;
 
             switch (this.Units)
             {
@@ -319,8 +322,7 @@ namespace ControlLibrary2015.UserControls
                 case RulerUnits.Centimeters:
                     // Centimetres: one world unit is 1 mm. There is a tick per mm, a long tick and
                     // label every 10 mm, and the label is i/10 cm.
-                    grfx.PageUnit = GraphicsUnit.Millimeter;
-                    grfx.PageScale = 1f;
+                    scale = dpi / 25.4f;
                     mapping = 1;
                     small = 5;
                     large = 10;
@@ -328,10 +330,9 @@ namespace ControlLibrary2015.UserControls
                     unit = 10;
                     break;
                 case RulerUnits.Inch:
-                    grfx.PageUnit = GraphicsUnit.Inch;
                     // Inches: one world unit is 1/12 inch. The long tick falls every half inch,
                     // and the label every 12 units is i/12 inches.
-                    grfx.PageScale = 1f / 12f;
+                    scale = dpi / 12f;
                     mapping = 1;
                     small = 2;
                     large = 6;
@@ -340,27 +341,18 @@ namespace ControlLibrary2015.UserControls
                     break;
             }
 
-            PointF[] p = {
-                             new PointF(2, 2),
-                             new PointF(5, 5),
-                             new Point(Size),
-                             Location,
-                         };
-
-            // Converts device pixels into the current world units. ext is 5 device pixels in those
-            // units; at 96 DPI in millimetres that is about 1.32, so a long tick is about 4 mm.
-            grfx.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, p);
-            float ext = (_rulerOrientation == RulerOrientation.Horizontal) ? p[1].Y : p[1].X;
-            // The sum of both sides covers the long side in either orientation. Ticks past the
-            // edge are clipped.
-            int len = (int)(p[2].X + p[2].Y);
+            // ext is 5 device pixels, so a long tick is 15 px in every unit. The sum of both sides,
+            // in world units, covers the long side in either orientation. Ticks past the edge are
+            // clipped.
+            float ext = 5f;
+            int len = (int)((Width + Height) / scale);
 
             if (_rulerOrientation == RulerOrientation.Vertical)
             {
                 // After the rotation a tick point (i, y) lands at (width - y, i), so the scale
                 // runs downward and the ticks grow leftward from the right edge.
                 grfx.RotateTransform(90f, MatrixOrder.Prepend);
-                grfx.TranslateTransform(p[2].X, 0f, MatrixOrder.Append);
+                grfx.TranslateTransform(Width, 0f, MatrixOrder.Append);
             }
 
             float extRate = 1f;
@@ -373,7 +365,7 @@ namespace ControlLibrary2015.UserControls
                     else
                         extRate = 2f;
 
-                grfx.DrawLine(_pen, i, 0, i, extRate * ext);
+                grfx.DrawLine(_pen, i * scale, 0, i * scale, extRate * ext);
 
                 if (i % numbers == 0)
                 {
@@ -381,7 +373,7 @@ namespace ControlLibrary2015.UserControls
                     // label is centred on its tick and placed just past the tick's end.
                     string s = (i / unit).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     SizeF sz = grfx.MeasureString(s, Font, len, _sf);
-                    grfx.DrawString(s, Font, Brushes.Black, i - sz.Width / 2, extRate * ext, _sf);
+                    grfx.DrawString(s, Font, Brushes.Black, i * scale - sz.Width / 2, extRate * ext, _sf);
                 }
             }
         }
