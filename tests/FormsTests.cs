@@ -216,6 +216,27 @@ namespace ControlLibrary2015.Tests
             Assert.Contains(expected, text);
         }
 
+        // O.1: a blank file name gets the dialog's own message and the dialog stays open.
+        [Fact]
+        public void Export_with_a_blank_file_name_asks_for_one()
+        {
+            string message = null;
+            OnForm("FE" + Guid.NewGuid().ToString("N"), form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits());
+                WhenOpen<Form_Export>(dialog =>
+                {
+                    WhenOpen<Form_MessageBox>(box => { message = F<Label>(box, "lbl_Message").Text; F<VistaButton>(box, "btn_Yes").PerformClick(); });
+                    F<Control>(dialog, "txt_Fisier").Text = " ";
+                    F<VistaButton>(dialog, "vistaButton_Accept").PerformClick();
+                    Assert.True(dialog.Visible);
+                    dialog.Close();
+                });
+                grid.ExportData();
+            });
+            Assert.Equal("Completati numele fisierului!", message);
+        }
+
         // D8: search text in the grid; exact mode needs the whole value.
         [Theory]
         [InlineData(false, 1)]
@@ -443,6 +464,30 @@ namespace ControlLibrary2015.Tests
                 var key = Message.Create(ruler.Handle, 0x0100, (IntPtr)Keys.Right, IntPtr.Zero); // WM_KEYDOWN
                 if (!ruler.PreProcessMessage(ref key)) ruler.WindowTarget.OnMessage(ref key);
                 Assert.Equal(61, ruler.Left);
+            });
+        }
+
+        // O.3: chosen from the menu, centimetres put the label "1" a real centimetre (37.8 px at 96 DPI, within a pixel) from "0", either way round.
+        [Theory]
+        [InlineData(RulerOrientation.Horizontal)]
+        [InlineData(RulerOrientation.Vertical)]
+        public void Ruler_in_centimetres_labels_each_real_centimetre(RulerOrientation orientation)
+        {
+            OnForm("F", form =>
+            {
+                var ruler = new Ruler();
+                form.Controls.Add(ruler);
+                ruler.Orientation = orientation;
+                F<MenuItem>(ruler, "menuItemCentimeter").PerformClick();
+                bool vertical = orientation == RulerOrientation.Vertical;
+                using (var bitmap = new Bitmap(ruler.Width, ruler.Height))
+                {
+                    ruler.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    // The labels lie past the longest ticks (15 px from the edge); their dark pixels, read along the ruler.
+                    var labels = Enumerable.Range(0, vertical ? bitmap.Height : bitmap.Width).Where(a => Enumerable.Range(17, 20)
+                        .Any(b => bitmap.GetPixel(vertical ? bitmap.Width - 1 - b : a, vertical ? a : b).GetBrightness() < 0.5)).ToList();
+                    Assert.InRange(labels.First(a => a > 20) + labels.Last(a => a < 50), 74, 77);
+                }
             });
         }
 

@@ -88,6 +88,9 @@ namespace ControlLibrary2015.UserControls {
           return;
         }
       }
+      // Mono's preview leaves its own controller on the document, which would redraw the preview's
+      // pages instead of printing them; the printer gets them through a standard one.
+      this.printPreviewControl.Document.PrintController = new StandardPrintController();
       this.printPreviewControl.Document.Print();
     }
 
@@ -152,7 +155,7 @@ namespace ControlLibrary2015.UserControls {
       this.vistaButton_Tipareste.Padding = new System.Windows.Forms.Padding(4);
       this.vistaButton_Tipareste.Size = new System.Drawing.Size(212, 40);
       this.vistaButton_Tipareste.SVGImage.ImageSize = new System.Drawing.Size(24, 24);
-      this.vistaButton_Tipareste.SVGImage.SVGPath = "BaseLine.Resources.SVG.print.svg";
+      this.vistaButton_Tipareste.SVGImage.SVGPath = "ControlLibrary2015.Resources.SVG.print.svg";
       this.vistaButton_Tipareste.TabIndex = 0;
       this.vistaButton_Tipareste.TabStop = false;
       this.vistaButton_Tipareste.Text = "Alege imprimanta si tipareste";
