@@ -204,6 +204,29 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        [Fact]
+        public void VistaButtonAndCheckBox_SpaceWithThePointerElsewhere_DrawUnpressedAfterwards()
+        {
+            OnForm(form =>
+            {
+                var button = new VistaButton { Text = "Ok" };
+                button.LookAndFeel.ButtonColor = Color.LightSkyBlue;
+                var check = new VistaCheckBox { Text = "Bifa", Checked = true, Top = 40 };
+                var plain = new VistaCheckBox { Text = "Bifa", Top = 80 };
+                form.Controls.AddRange(new Control[] { button, check, plain });
+                Cursor.Position = form.PointToScreen(new Point(400, 300));
+                foreach (Control c in new Control[] { button, check })
+                {
+                    c.Focus();
+                    Ui.Send(c, 0x100, (int)Keys.Space);
+                    Ui.Send(c, 0x101, (int)Keys.Space);
+                }
+                Assert.False(check.Checked);
+                Assert.True(Near(Color.LightSkyBlue, Snap(button).GetPixel(10, 13)));
+                Assert.True(Near(Snap(plain).GetPixel(10, 13), Snap(check).GetPixel(10, 13)));
+            });
+        }
+
         private static TabControlEx HostTabs(Form form, out MenuStrip menu)
         {
             menu = new MenuStrip();

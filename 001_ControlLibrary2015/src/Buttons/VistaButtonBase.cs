@@ -1436,13 +1436,10 @@ namespace ControlLibrary2015.Buttons
             if (e.Button == MouseButtons.Left)
             {
                 // The real cursor position is checked, not e.Location. After a keyboard release
-                // the state returns to Hover only if the pointer happens to be over the button;
-                // otherwise the state is left as it is.
+                // the state returns to Hover if the pointer happens to be over the button, and to
+                // None otherwise.
                 Point pt = PointToClient(Cursor.Position);
-                if (ClientRectangle.Contains(pt))
-                {
-                    mButtonState = State.Hover;
-                }
+                mButtonState = ClientRectangle.Contains(pt) ? State.Hover : State.None;
 
                 Invalidate();
 
