@@ -25,7 +25,7 @@ namespace ControlLibrary2015.Tests
     [Collection("UI")]
     public class CombosTests
     {
-        private const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, WM_LBUTTONDOWN = 0x201, WM_PASTE = 0x302;
+        private const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, WM_LBUTTONDOWN = 0x201, WM_LBUTTONUP = 0x202, WM_PASTE = 0x302;
 
         /// <summary>Runs body on a shown form under culture; popups go with the form (the controls keep them).</summary>
         private static void OnForm(Action<Form> body, string culture = "ro-RO")
@@ -319,11 +319,17 @@ namespace ControlLibrary2015.Tests
             OnForm(form =>
             {
                 var box = new TextBoxExtended { Width = 200, UseNumericMask = true, Decimals = 2, MinimumValue = 5 };
-                form.Controls.Add(box);
+                var next = new TextBox { Top = 40 };
+                form.Controls.AddRange(new Control[] { box, next });
                 box.Focus();
                 Type(box, "a12");
-                // "1" is below the minimum and becomes it (under ro-RO "5,00", then garbled).
-                Assert.Equal("25.00", box.Text);
+                next.Focus();
+                Assert.Equal("12.00", box.Text);
+                box.Focus();
+                box.SelectAll();
+                Type(box, "1");
+                next.Focus();
+                Assert.Equal("5.00", box.Text);
                 box.Text = "12.3";
                 box.Select(4, 0);
                 Type(box, "4");
@@ -366,10 +372,12 @@ namespace ControlLibrary2015.Tests
                 Func<bool> keyboard = () => Application.OpenForms.OfType<Form_VirtualKeyboard>().Any(f => f.Visible);
                 try
                 {
-                    Click(touch.Controls[0]);
-                    Assert.True(keyboard());
-                    Click(touch.Controls[0]);
-                    Assert.False(keyboard());
+                    foreach (bool shown in new[] { true, false })
+                    {
+                        Ui.Send(touch.Controls[0], WM_LBUTTONDOWN, 1);
+                        Ui.Send(touch.Controls[0], WM_LBUTTONUP, 0);
+                        Assert.Equal(shown, keyboard());
+                    }
                 }
                 finally
                 {
@@ -405,7 +413,6 @@ namespace ControlLibrary2015.Tests
                 table.Rows.Add(new DateTime(2024, 2, 10));
                 var box = new TextBoxDateTime { Width = 150 };
                 form.Controls.Add(box);
-                box.Text = "  .  .    "; // as the designer writes it
                 box.Focus();
                 box.Select(0, 0);
                 Type(box, "0503");

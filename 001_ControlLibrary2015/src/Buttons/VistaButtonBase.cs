@@ -1418,6 +1418,15 @@ namespace ControlLibrary2015.Buttons
                 Invalidate();
             }
         }
+        protected override void Select(bool directed, bool forward)
+        {
+            // Mono selects a clicked control before OnMouseDown; with PreventFocus the focus
+            // stays where it is.
+            if (!((ILookAndFeel)GetLookAndFeel()).PreventFocus)
+            {
+                base.Select(directed, forward);
+            }
+        }
         protected override void OnMouseUp(MouseEventArgs e)
         {
             // The control may already be disposed at this point, so only the base handler runs and

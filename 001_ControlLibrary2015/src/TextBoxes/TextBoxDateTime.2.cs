@@ -30,6 +30,7 @@ namespace ControlLibrary2015.TextBoxes
             AddDateTimePicker();
 
             MaxLength = 10;
+            base.Text = _emptyValue;
         }
         #endregion
         #region Show HideControls

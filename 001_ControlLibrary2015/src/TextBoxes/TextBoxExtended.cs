@@ -260,13 +260,18 @@ namespace ControlLibrary2015.TextBoxes
             {
                 this.Text = _minValue.ToString("N" + this.Decimals.ToString(), nfi);
             }
-            // Any value below the minimum is replaced by the minimum; setting Text here raises
-            // this method again, with the corrected text.
-            if (_useNumericMask && decimal.Parse(this.Text, nfi) < _minValue)
-            {
-                this.Text = _minValue.ToString("N" + this.Decimals.ToString(), nfi);
-            }
             base.OnTextChanged(e);
+        }
+
+        protected override void OnLeave(System.EventArgs e)
+        {
+            // Once the user leaves the box, the value is formatted to Decimals places and any value
+            // below the minimum is replaced by the minimum.
+            if (_useNumericMask && this.Text != string.Empty)
+            {
+                this.Text = Math.Max(decimal.Parse(this.Text, nfi), _minValue).ToString("N" + this.Decimals.ToString(), nfi);
+            }
+            base.OnLeave(e);
         }
 
         /// <summary>
