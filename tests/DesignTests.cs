@@ -195,6 +195,35 @@ namespace ControlLibrary2015.Tests
 
         public class DesignedForm : Form { }
 
+        /// <summary>A designed project under projects whose Resources\SVG folder holds the named images; gives that folder.</summary>
+        static string SvgProject(string projects, params string[] names)
+        {
+            string folder = System.IO.Path.Combine(projects, typeof(DesignedForm).Assembly.GetName().Name, "Resources\\SVG");
+            System.IO.Directory.CreateDirectory(folder);
+            foreach (string name in names)
+                System.IO.File.WriteAllText(System.IO.Path.Combine(folder, name + ".svg"), "<svg xmlns='http://www.w3.org/2000/svg' viewBox='0 0 8 8'/>");
+            return folder;
+        }
+
+        /// <summary>Edits the button's SVGImage; onChooser acts once on the shown chooser, a message box is read and closed.</summary>
+        static string EditInChooser(DesignerHost h, VistaButton button, Action<ControlLibrary2015.SVG.DESIGN.Form_ChooseSVGImage> onChooser)
+        {
+            string message = null;
+            bool acted = false;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                var chooser = Application.OpenForms.OfType<ControlLibrary2015.SVG.DESIGN.Form_ChooseSVGImage>().FirstOrDefault(f => f.Visible);
+                if (box != null) { message = (string)Field(box, "msgbox_text"); box.Close(); }
+                else if (chooser != null && !acted) { acted = true; onChooser(chooser); }
+            };
+            timer.Start();
+            h.Edit(button, "SVGImage", button.SVGImage);
+            timer.Dispose();
+            return message;
+        }
+
         // svg D2: the chooser lists the project's Resources\SVG files; OK sets the path, then adding the file to the
         // project goes through Visual Studio's DTE, which Mono lacks (ole32): its message is shown and closed.
         [Fact]
@@ -203,32 +232,45 @@ namespace ControlLibrary2015.Tests
             Ui.Run(() =>
             {
                 string projects = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "svg-projects");
-                string folder = System.IO.Path.Combine(projects, typeof(DesignedForm).Assembly.GetName().Name, "Resources\\SVG");
-                System.IO.Directory.CreateDirectory(folder);
-                System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "arrow.svg"), "<svg xmlns='http://www.w3.org/2000/svg' viewBox='0 0 8 8'/>");
+                SvgProject(projects, "arrow");
                 using (var h = new DesignerHost(typeof(DesignedForm)) { ProjectsFolder = projects })
                 {
                     var button = h.Add<VistaButton>();
-                    string message = null;
-                    var timer = new Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
+                    string message = EditInChooser(h, button, chooser =>
                     {
-                        var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                        var chooser = Application.OpenForms.OfType<ControlLibrary2015.SVG.DESIGN.Form_ChooseSVGImage>().FirstOrDefault(f => f.Visible);
-                        if (box != null) { message = (string)Field(box, "msgbox_text"); box.Close(); }
-                        else if (chooser != null && message == null)
-                        {
-                            var grid = (DataGridViewEx)Field(chooser, "dataGridViewEx_SvgResources");
-                            grid.BS.Position = grid.BS.Find("name", "arrow");
-                            // Clicked after the tick returns: Mono ticks no timer again while its handler runs.
-                            chooser.BeginInvoke((Action)((VistaButton)Field(chooser, "vistaButton_OK")).PerformClick);
-                        }
-                    };
-                    timer.Start();
-                    h.Edit(button, "SVGImage", button.SVGImage);
-                    timer.Dispose();
+                        var grid = (DataGridViewEx)Field(chooser, "dataGridViewEx_SvgResources");
+                        grid.BS.Position = grid.BS.Find("name", "arrow");
+                        // Clicked after the tick returns: Mono ticks no timer again while its handler runs.
+                        chooser.BeginInvoke((Action)((VistaButton)Field(chooser, "vistaButton_OK")).PerformClick);
+                    });
                     Assert.Equal("ControlLibrary2015.Tests.Resources.SVG.arrow.svg", button.SVGImage.SVGPath);
                     Assert.Contains("ole32", message);
+                }
+                System.IO.Directory.Delete(projects, true);
+            });
+        }
+
+        // The chooser opens on the control's current image, wherever it stands in the folder's list.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(2)]
+        public void SvgChooser_OpensOnTheCurrentImage(int index)
+        {
+            Ui.Run(() =>
+            {
+                string projects = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "svg-current");
+                string current = System.IO.Path.GetFileName(System.IO.Directory.GetFiles(SvgProject(projects, "arrow", "check", "plus"))[index]);
+                using (var h = new DesignerHost(typeof(DesignedForm)) { ProjectsFolder = projects })
+                {
+                    var button = h.Add<VistaButton>();
+                    button.SVGImage.SVGPath = "ControlLibrary2015.Tests.Resources.SVG." + current;
+                    string shown = null;
+                    Assert.Null(EditInChooser(h, button, chooser =>
+                    {
+                        shown = chooser.SelectedResourceName + " " + ((DataGridViewEx)Field(chooser, "dataGridViewEx_SvgResources")).CurrentRow?.Index;
+                        chooser.BeginInvoke((Action)chooser.Close);
+                    }));
+                    Assert.Equal(current + " " + (index + 1), shown);
                 }
                 System.IO.Directory.Delete(projects, true);
             });

@@ -71,6 +71,7 @@ namespace ControlLibrary2015.SVG.DESIGN
             this.dataGridViewEx_SvgResources.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Column_ResourceName,
             this.dataGridViewScrollBarHelperColumn1});
+            this.dataGridViewEx_SvgResources.AllwaysPositionOnLastRow = false;
             this.dataGridViewEx_SvgResources.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
             this.dataGridViewEx_SvgResources.Location = new System.Drawing.Point(10, 54);
             this.dataGridViewEx_SvgResources.Name = "dataGridViewEx_SvgResources";

@@ -154,7 +154,7 @@ namespace ControlLibrary2015.SVG.DESIGN
                 dt.Rows.Add("(none)", null);
                 dataGridViewEx_SvgResources.DataSource = new BindingSource(dt, "");
                 // Suspends list-change notifications while rows are added; the finally block turns
-                // them back on for every path, including errors.
+                // them back on for every path, including errors, and tells the grid of the rows.
                 dataGridViewEx_SvgResources.BS.RaiseListChangedEvents = false;
 
                 string asmName = _assembly.GetName().Name;
@@ -180,6 +180,7 @@ namespace ControlLibrary2015.SVG.DESIGN
             finally
             {
                 dataGridViewEx_SvgResources.BS.RaiseListChangedEvents = true;
+                dataGridViewEx_SvgResources.BS.ResetBindings(false);
             }
         }
 
