@@ -1418,6 +1418,15 @@ namespace ControlLibrary2015.Buttons
                 Invalidate();
             }
         }
+        protected override void Select(bool directed, bool forward)
+        {
+            // Mono selects a clicked control before OnMouseDown; with PreventFocus the focus
+            // stays where it is.
+            if (!((ILookAndFeel)GetLookAndFeel()).PreventFocus)
+            {
+                base.Select(directed, forward);
+            }
+        }
         protected override void OnMouseUp(MouseEventArgs e)
         {
             // The control may already be disposed at this point, so only the base handler runs and
@@ -1436,13 +1445,10 @@ namespace ControlLibrary2015.Buttons
             if (e.Button == MouseButtons.Left)
             {
                 // The real cursor position is checked, not e.Location. After a keyboard release
-                // the state returns to Hover only if the pointer happens to be over the button;
-                // otherwise the state is left as it is.
+                // the state returns to Hover if the pointer happens to be over the button, and to
+                // None otherwise.
                 Point pt = PointToClient(Cursor.Position);
-                if (ClientRectangle.Contains(pt))
-                {
-                    mButtonState = State.Hover;
-                }
+                mButtonState = ClientRectangle.Contains(pt) ? State.Hover : State.None;
 
                 Invalidate();
 
