@@ -206,6 +206,43 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void Search_HeaderBoxWithFooterSum_ClearedAfterNoMatch_ShowsAllRows()
+        {
+            OnForm(form =>
+            {
+                var grid = Grid(form, Table(), g =>
+                {
+                    g.Settings.SearchSettings.SearchColumns.Add("name");
+                    var header = new FooterRow();
+                    header.Columns.Add(new ComputedColumn { DataGridColumn = "name", IsSearchColumn = true });
+                    g.HeaderRows.Add(header);
+                    var footer = new FooterRow();
+                    footer.Columns.Add(new ComputedColumn { DataGridColumn = "amount", Operation = "Sum" });
+                    g.FooterRows.Add(footer);
+                });
+                TextBox box = grid.HeaderRows[0].Columns[0].TextBox;
+                box.Focus();
+                foreach (char ch in "apaxq")
+                {
+                    Ui.Send(box, WM_KEYDOWN, char.ToUpperInvariant(ch));
+                    Ui.Send(box, WM_CHAR, ch);
+                    Ui.Send(box, 0x101, char.ToUpperInvariant(ch));
+                }
+                Assert.Equal(0, grid.BS.Count);
+                box.SelectAll();
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Back);
+                Ui.Send(box, WM_CHAR, 8);
+                Ui.Send(box, 0x101, (int)Keys.Back);
+                Ui.Pump();
+
+                Assert.Equal("", box.Text);
+                Assert.Equal(3, grid.BS.Count);
+                Assert.Equal("35,50", grid.FooterRows[0].Columns[0].TextBox.Text);
+                Assert.Equal(new[] { "abc", "xaby", "zzz" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["name"].FormattedValue));
+            });
+        }
+
+        [Fact]
         public void Search_QuotesAndWildcardsAreText()
         {
             OnForm(form =>
@@ -313,16 +350,22 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        private static DataGridViewEx DateGrid(Form form, DataTable dt)
+        {
+            dt.Columns.Add("d", typeof(DateTime));
+            dt.Rows[0]["d"] = new DateTime(2025, 12, 14);
+            var grid = Grid(form, dt, g => g.Columns.Remove("d"));
+            grid.Columns.Add(new DataGridViewDateTimeColumn { Name = "d", DataPropertyName = "d" });
+            return grid;
+        }
+
         [Fact]
         public void DateColumn_ShowsDdMmYyyy_EditsWithTheDateBox()
         {
             OnForm(form =>
             {
                 var dt = Table();
-                dt.Columns.Add("d", typeof(DateTime));
-                dt.Rows[0]["d"] = new DateTime(2025, 12, 14);
-                var grid = Grid(form, dt, g => g.Columns.Remove("d"));
-                grid.Columns.Add(new DataGridViewDateTimeColumn { Name = "d", DataPropertyName = "d" });
+                var grid = DateGrid(form, dt);
                 Assert.Equal("14.12.2025", grid.Rows[0].Cells["d"].FormattedValue);
 
                 grid.CurrentCell = grid.Rows[1].Cells["d"];
@@ -331,6 +374,32 @@ namespace ControlLibrary2015.Tests
                 grid.EditingControl.Text = "25.03.2025";
                 Assert.True(grid.EndEdit());
                 Assert.Equal(new DateTime(2025, 3, 25), dt.Rows[1]["d"]);
+            });
+        }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("31022024")]
+        public void DateColumn_EmptiedOrImpossibleDate_StoresNull(string typed)
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = DateGrid(form, dt);
+                grid.CurrentCell = grid.Rows[0].Cells["d"];
+                Assert.True(grid.BeginEdit(true));
+                Control box = grid.EditingControl;
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Delete);
+                foreach (char ch in typed)
+                {
+                    Ui.Send(box, WM_KEYDOWN, ch);
+                    Ui.Send(box, WM_CHAR, ch);
+                }
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Return);
+
+                Assert.Null(grid.EditingControl);
+                Assert.Equal(DBNull.Value, dt.Rows[0]["d"]);
+                Assert.Equal("", grid.Rows[0].Cells["d"].FormattedValue);
             });
         }
 

@@ -116,5 +116,17 @@ namespace ControlLibrary2015.Datagrids
 
             return formattedValue;
         }
+
+        /// <summary>
+        /// An emptied or rejected date (the editing control gives "") stores the null value.
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+        TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            if (formattedValue.IsNullOrEmpty())
+                return cellStyle.DataSourceNullValue;
+
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
     }
 }

@@ -359,7 +359,7 @@ namespace ControlLibrary2015.Datagrids.Classes
                                         // no custom value handler.
                                         if (!col.HasCustomEventForValue && DataGridView.BS[0] is DataRowView)
                                         {
-                                            dataView = ((DataRowView)DataGridView.BS.Current).DataView;
+                                            dataView = ((DataRowView)DataGridView.BS[0]).DataView;
 
                                             // Joined with the view's RowFilter, so only rows the
                                             // grid shows are counted.
