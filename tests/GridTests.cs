@@ -403,25 +403,32 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        /// <summary>A lookup column "cod" (codes "code=name") that writes the name into "den".</summary>
+        private static DataGridViewEx LookupGrid(Form form, DataTable dt, string code0, string code1, params string[] codes)
+        {
+            dt.Columns.Add("cod", typeof(string));
+            dt.Columns.Add("den", typeof(string));
+            dt.Rows[0]["cod"] = code0;
+            dt.Rows[1]["cod"] = code1;
+            var list = new DataTable();
+            list.Columns.Add("cod");
+            list.Columns.Add("nume");
+            foreach (string code in codes)
+                list.Rows.Add(code.Split('='));
+            var grid = Grid(form, dt, g => { g.Columns.Remove("cod"); g.Columns.Remove("den"); });
+            var column = new DataGridViewComboBoxColumnEx { Name = "cod", DataPropertyName = "cod", DataSource = list, ValueMember = "cod", DisplayMember = "nume", UpdateField = "den" };
+            column.DataGridViewComboBox.Columns.Add(new DataGridViewTextBoxColumn { Name = "nume", DataPropertyName = "nume" });
+            grid.Columns.Add(column);
+            return grid;
+        }
+
         [Fact]
         public void LookupColumn_ShowsName_EnterInOpenListWritesCodeAndUpdateField()
         {
             OnForm(form =>
             {
                 var dt = Table();
-                dt.Columns.Add("cod", typeof(string));
-                dt.Columns.Add("den", typeof(string));
-                dt.Rows[0]["cod"] = "1";
-                dt.Rows[1]["cod"] = "9";
-                var codes = new DataTable();
-                codes.Columns.Add("cod");
-                codes.Columns.Add("nume");
-                codes.Rows.Add("1", "Ana");
-                codes.Rows.Add("3", "Cristi");
-                var grid = Grid(form, dt, g => { g.Columns.Remove("cod"); g.Columns.Remove("den"); });
-                var column = new DataGridViewComboBoxColumnEx { Name = "cod", DataPropertyName = "cod", DataSource = codes, ValueMember = "cod", DisplayMember = "nume", UpdateField = "den" };
-                column.DataGridViewComboBox.Columns.Add(new DataGridViewTextBoxColumn { Name = "nume", DataPropertyName = "nume" });
-                grid.Columns.Add(column);
+                var grid = LookupGrid(form, dt, "1", "9", "1=Ana", "3=Cristi");
                 Assert.Equal("Ana", grid.Rows[0].Cells["cod"].FormattedValue);
                 Assert.Equal("9", grid.Rows[1].Cells["cod"].FormattedValue);
 
@@ -435,6 +442,33 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("3", dt.Rows[2]["cod"]);
                 Assert.Equal("Cristi", dt.Rows[2]["den"]);
                 Assert.Equal("Cristi", grid.Rows[2].Cells["cod"].FormattedValue);
+            });
+        }
+
+        /// <summary>Enter on the list just opened keeps the row's item; a typed name writes its code and name.</summary>
+        [Theory]
+        [InlineData("", "A", "Ana")]
+        [InlineData("bau", "B", "Bau")]
+        public void LookupColumn_EnterOnOpenListOrTypedName_WritesThatItem(string typed, string code, string name)
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = LookupGrid(form, dt, "A", "C", "A=Ana", "B=Bau", "C=Cristi", "D=Dan");
+                grid.CurrentCell = grid.Rows[0].Cells["cod"];
+                Assert.True(grid.BeginEdit(true));
+                var combo = (DataGridViewComboBoxExEditingControl)grid.EditingControl;
+                if (typed == "") combo.ShowPopup();
+                foreach (char ch in typed)
+                {
+                    Ui.Send(combo, WM_KEYDOWN, char.ToUpperInvariant(ch));
+                    Ui.Send(combo, WM_CHAR, ch);
+                }
+                Ui.Send(combo, WM_KEYDOWN, (int)Keys.Return);
+                Assert.True(grid.EndEdit());
+                Assert.Equal(4, combo.DataGridViewComboBox.Rows.Count);
+                Assert.Equal(code, dt.Rows[0]["cod"]);
+                Assert.Equal(name, dt.Rows[0]["den"]);
             });
         }
 

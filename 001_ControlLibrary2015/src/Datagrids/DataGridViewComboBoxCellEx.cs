@@ -413,6 +413,18 @@ namespace ControlLibrary2015.Datagrids
         #endregion
 
         /// <summary>
+        /// A value committed from the editing control, picked or typed, also writes the chosen
+        /// item's text into the column's UpdateField.
+        /// </summary>
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            bool set = base.SetValue(rowIndex, value);
+            if (IsInEditMode)
+                ((DataGridViewComboBoxColumnEx)OwningColumn).OnSelectionChangeCommitted(DataGridView.EditingControl, EventArgs.Empty);
+            return set;
+        }
+
+        /// <summary>
         /// Cleanup after use. Event handling has been delegated to the column.
         /// </summary>
         public override void DetachEditingControl()

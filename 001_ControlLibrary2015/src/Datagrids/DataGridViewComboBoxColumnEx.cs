@@ -135,7 +135,7 @@ namespace ControlLibrary2015.Datagrids
             get
             {
                 if (_dataGridViewComboBox == null)
-                    _dataGridViewComboBox = new DataGridViewEx();
+                    _dataGridViewComboBox = new DataGridViewEx { AllowUserToAddRows = false, AllwaysPositionOnLastRow = false };
                 return _dataGridViewComboBox;
             }
         }
