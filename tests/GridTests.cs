@@ -484,13 +484,13 @@ namespace ControlLibrary2015.Tests
                 var column = new DataGridViewCheckBoxColumnEx { Name = "ok", DataPropertyName = "ok" };
                 var header = (DataGridViewCheckBoxColumnHeaderCell)column.HeaderCell;
                 header.ShowHeaderCheckBox = true;
-                header.CheckAllOnClick = true;
                 grid.Columns.Add(column);
                 Assert.Contains(column.CheckBox, grid.Controls.Cast<Control>());
 
-                header.ChangeState();
+                // A click on the header box checks every row by default.
+                Ui.Raise(column.CheckBox, "OnClick", EventArgs.Empty);
                 Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.True((bool)r["ok"]));
-                header.ChangeState();
+                Ui.Raise(column.CheckBox, "OnClick", EventArgs.Empty);
                 Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.False((bool)r["ok"]));
             });
         }

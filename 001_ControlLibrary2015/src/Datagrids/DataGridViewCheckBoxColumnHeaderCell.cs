@@ -33,11 +33,8 @@ namespace ControlLibrary2015.Datagrids
             get { return _checkBox; }
         }
 
-        /// <summary>
-        /// The attribute only guides the designer; the property itself starts false until set.
-        /// </summary>
         [DefaultValue(true)]
-        public bool CheckAllOnClick { get; set; }
+        public bool CheckAllOnClick { get; set; } = true;
 
         [DefaultValue(false)]
         public bool ShowHeaderCheckBox
