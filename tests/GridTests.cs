@@ -580,6 +580,32 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void BindingSourceEx_HeaderClickSortRaisesSortEvents_RefusedSortHolds()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = Grid(form, dt);
+                new SortExtender().SetBasicSortColumn(grid, "id");
+                var bs = new BindingSourceEx(dt, "");
+                string changing = "";
+                int changed = 0;
+                bs.SortChanging += (s, e) => { changing += e.NewSort + ";"; e.Cancel = e.NewSort.StartsWith("amount"); };
+                bs.SortChanged += (s, e) => changed++;
+                grid.DataSource = bs;
+                foreach (string column in new[] { "name", "amount" })
+                {
+                    int index = grid.Columns[column].Index;
+                    Ui.Raise(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(index, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                }
+
+                Assert.Equal("name ASC, id;amount ASC, id;", changing);
+                Assert.Equal(1, changed);
+                Assert.Equal("name ASC, id", bs.Sort);
+            });
+        }
+
+        [Fact]
         public void GridToBitmap_WritesTheVisibleClientArea()
         {
             OnForm(form =>

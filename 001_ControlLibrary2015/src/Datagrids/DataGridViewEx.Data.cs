@@ -329,7 +329,12 @@ namespace ControlLibrary2015.Datagrids
                 base.OnColumnHeaderMouseClick(e);
                 column.SortMode = DataGridViewColumnSortMode.Automatic;
 
-                _bs.Sort = sortColumn + (order == SortOrder.Ascending ? " ASC" : " DESC") + (basicSortColumn == string.Empty ? string.Empty : ", " + basicSortColumn);
+                string sort = sortColumn + (order == SortOrder.Ascending ? " ASC" : " DESC") + (basicSortColumn == string.Empty ? string.Empty : ", " + basicSortColumn);
+                // A BindingSourceEx sorts through its own Sort, which raises its events and may refuse.
+                if (_bs is Collections.BindingSourceEx)
+                    ((Collections.BindingSourceEx)_bs).Sort = sort;
+                else
+                    _bs.Sort = sort;
                 foreach (DataGridViewColumn c in Columns)
                     c.HeaderCell.SortGlyphDirection = SortOrder.None;
                 column.HeaderCell.SortGlyphDirection = order;
