@@ -350,6 +350,34 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        [Fact]
+        public void ProgressBarColumn_EmptyValueAndNewRow_DrawAsNull()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                dt.Columns.Add("pct", typeof(string));
+                dt.Rows[0]["pct"] = "";
+                var grid = Grid(form, dt, g => g.Columns.Remove("pct"));
+                grid.Columns.Add(new DataGridViewProgressBarColumn { Name = "pct", DataPropertyName = "pct", Width = 105 });
+                grid.BS.Position = 1;
+                Ui.Pump();
+
+                // Row 2 holds DBNull; the empty text of row 0 and the new row (3) draw as it does.
+                using (var bmp = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bmp, new Rectangle(Point.Empty, grid.Size));
+                    Func<int, string> cell = row =>
+                    {
+                        Rectangle r = grid.GetCellDisplayRectangle(grid.Columns["pct"].Index, row, false);
+                        return string.Concat(Enumerable.Range(0, r.Width * r.Height).Select(i => bmp.GetPixel(r.X + i % r.Width, r.Y + i / r.Width).ToArgb()));
+                    };
+                    Assert.Equal(cell(2), cell(0));
+                    Assert.Equal(cell(2), cell(3));
+                }
+            });
+        }
+
         private static DataGridViewEx DateGrid(Form form, DataTable dt)
         {
             dt.Columns.Add("d", typeof(DateTime));

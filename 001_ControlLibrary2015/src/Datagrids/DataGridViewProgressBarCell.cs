@@ -61,6 +61,11 @@ namespace ControlLibrary2015.Datagrids
         public override Type ValueType => typeof(int);
 
         /// <summary>
+        /// The new row has no value, as for any int cell (Mono's image cell gives its error bitmap).
+        /// </summary>
+        public override object DefaultNewRowValue => null;
+
+        /// <summary>
         /// The formatted value is always empty. The bar and its text are drawn by Paint.
         /// </summary>
         protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context) => "";
@@ -73,11 +78,11 @@ namespace ControlLibrary2015.Datagrids
                                     DataGridViewAdvancedBorderStyle advancedBorderStyle,
                                     DataGridViewPaintParts paintParts)
         {
-            // Null or DBNull counts as 0. If parsing fails, the exception message becomes the text
-            // and the bar stays empty.
+            // Null, DBNull or empty text counts as 0. If parsing fails, the exception message
+            // becomes the text and the bar stays empty.
             int newValue = 0;
             string text = string.Empty;
-            if (value != null && value != (object)DBNull.Value)
+            if (!value.IsNullOrEmpty())
             {
                 try { newValue = int.Parse(value.ToString()); } catch (Exception er) { text = er.Message; }
             }
