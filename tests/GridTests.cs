@@ -206,6 +206,43 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void Search_HeaderBoxWithFooterSum_ClearedAfterNoMatch_ShowsAllRows()
+        {
+            OnForm(form =>
+            {
+                var grid = Grid(form, Table(), g =>
+                {
+                    g.Settings.SearchSettings.SearchColumns.Add("name");
+                    var header = new FooterRow();
+                    header.Columns.Add(new ComputedColumn { DataGridColumn = "name", IsSearchColumn = true });
+                    g.HeaderRows.Add(header);
+                    var footer = new FooterRow();
+                    footer.Columns.Add(new ComputedColumn { DataGridColumn = "amount", Operation = "Sum" });
+                    g.FooterRows.Add(footer);
+                });
+                TextBox box = grid.HeaderRows[0].Columns[0].TextBox;
+                box.Focus();
+                foreach (char ch in "apaxq")
+                {
+                    Ui.Send(box, WM_KEYDOWN, char.ToUpperInvariant(ch));
+                    Ui.Send(box, WM_CHAR, ch);
+                    Ui.Send(box, 0x101, char.ToUpperInvariant(ch));
+                }
+                Assert.Equal(0, grid.BS.Count);
+                box.SelectAll();
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Back);
+                Ui.Send(box, WM_CHAR, 8);
+                Ui.Send(box, 0x101, (int)Keys.Back);
+                Ui.Pump();
+
+                Assert.Equal("", box.Text);
+                Assert.Equal(3, grid.BS.Count);
+                Assert.Equal("35,50", grid.FooterRows[0].Columns[0].TextBox.Text);
+                Assert.Equal(new[] { "abc", "xaby", "zzz" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["name"].FormattedValue));
+            });
+        }
+
+        [Fact]
         public void Search_QuotesAndWildcardsAreText()
         {
             OnForm(form =>
@@ -314,15 +351,49 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void ProgressBarColumn_EmptyValueAndNewRow_DrawAsNull()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                dt.Columns.Add("pct", typeof(string));
+                dt.Rows[0]["pct"] = "";
+                var grid = Grid(form, dt, g => g.Columns.Remove("pct"));
+                grid.Columns.Add(new DataGridViewProgressBarColumn { Name = "pct", DataPropertyName = "pct", Width = 105 });
+                grid.BS.Position = 1;
+                Ui.Pump();
+
+                // Row 2 holds DBNull; the empty text of row 0 and the new row (3) draw as it does.
+                using (var bmp = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bmp, new Rectangle(Point.Empty, grid.Size));
+                    Func<int, string> cell = row =>
+                    {
+                        Rectangle r = grid.GetCellDisplayRectangle(grid.Columns["pct"].Index, row, false);
+                        return string.Concat(Enumerable.Range(0, r.Width * r.Height).Select(i => bmp.GetPixel(r.X + i % r.Width, r.Y + i / r.Width).ToArgb()));
+                    };
+                    Assert.Equal(cell(2), cell(0));
+                    Assert.Equal(cell(2), cell(3));
+                }
+            });
+        }
+
+        private static DataGridViewEx DateGrid(Form form, DataTable dt)
+        {
+            dt.Columns.Add("d", typeof(DateTime));
+            dt.Rows[0]["d"] = new DateTime(2025, 12, 14);
+            var grid = Grid(form, dt, g => g.Columns.Remove("d"));
+            grid.Columns.Add(new DataGridViewDateTimeColumn { Name = "d", DataPropertyName = "d" });
+            return grid;
+        }
+
+        [Fact]
         public void DateColumn_ShowsDdMmYyyy_EditsWithTheDateBox()
         {
             OnForm(form =>
             {
                 var dt = Table();
-                dt.Columns.Add("d", typeof(DateTime));
-                dt.Rows[0]["d"] = new DateTime(2025, 12, 14);
-                var grid = Grid(form, dt, g => g.Columns.Remove("d"));
-                grid.Columns.Add(new DataGridViewDateTimeColumn { Name = "d", DataPropertyName = "d" });
+                var grid = DateGrid(form, dt);
                 Assert.Equal("14.12.2025", grid.Rows[0].Cells["d"].FormattedValue);
 
                 grid.CurrentCell = grid.Rows[1].Cells["d"];
@@ -334,25 +405,58 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        [Theory]
+        [InlineData("")]
+        [InlineData("31022024")]
+        public void DateColumn_EmptiedOrImpossibleDate_StoresNull(string typed)
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = DateGrid(form, dt);
+                grid.CurrentCell = grid.Rows[0].Cells["d"];
+                Assert.True(grid.BeginEdit(true));
+                Control box = grid.EditingControl;
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Delete);
+                foreach (char ch in typed)
+                {
+                    Ui.Send(box, WM_KEYDOWN, ch);
+                    Ui.Send(box, WM_CHAR, ch);
+                }
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Return);
+
+                Assert.Null(grid.EditingControl);
+                Assert.Equal(DBNull.Value, dt.Rows[0]["d"]);
+                Assert.Equal("", grid.Rows[0].Cells["d"].FormattedValue);
+            });
+        }
+
+        /// <summary>A lookup column "cod" (codes "code=name") that writes the name into "den".</summary>
+        private static DataGridViewEx LookupGrid(Form form, DataTable dt, string code0, string code1, params string[] codes)
+        {
+            dt.Columns.Add("cod", typeof(string));
+            dt.Columns.Add("den", typeof(string));
+            dt.Rows[0]["cod"] = code0;
+            dt.Rows[1]["cod"] = code1;
+            var list = new DataTable();
+            list.Columns.Add("cod");
+            list.Columns.Add("nume");
+            foreach (string code in codes)
+                list.Rows.Add(code.Split('='));
+            var grid = Grid(form, dt, g => { g.Columns.Remove("cod"); g.Columns.Remove("den"); });
+            var column = new DataGridViewComboBoxColumnEx { Name = "cod", DataPropertyName = "cod", DataSource = list, ValueMember = "cod", DisplayMember = "nume", UpdateField = "den" };
+            column.DataGridViewComboBox.Columns.Add(new DataGridViewTextBoxColumn { Name = "nume", DataPropertyName = "nume" });
+            grid.Columns.Add(column);
+            return grid;
+        }
+
         [Fact]
         public void LookupColumn_ShowsName_EnterInOpenListWritesCodeAndUpdateField()
         {
             OnForm(form =>
             {
                 var dt = Table();
-                dt.Columns.Add("cod", typeof(string));
-                dt.Columns.Add("den", typeof(string));
-                dt.Rows[0]["cod"] = "1";
-                dt.Rows[1]["cod"] = "9";
-                var codes = new DataTable();
-                codes.Columns.Add("cod");
-                codes.Columns.Add("nume");
-                codes.Rows.Add("1", "Ana");
-                codes.Rows.Add("3", "Cristi");
-                var grid = Grid(form, dt, g => { g.Columns.Remove("cod"); g.Columns.Remove("den"); });
-                var column = new DataGridViewComboBoxColumnEx { Name = "cod", DataPropertyName = "cod", DataSource = codes, ValueMember = "cod", DisplayMember = "nume", UpdateField = "den" };
-                column.DataGridViewComboBox.Columns.Add(new DataGridViewTextBoxColumn { Name = "nume", DataPropertyName = "nume" });
-                grid.Columns.Add(column);
+                var grid = LookupGrid(form, dt, "1", "9", "1=Ana", "3=Cristi");
                 Assert.Equal("Ana", grid.Rows[0].Cells["cod"].FormattedValue);
                 Assert.Equal("9", grid.Rows[1].Cells["cod"].FormattedValue);
 
@@ -369,6 +473,33 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        /// <summary>Enter on the list just opened keeps the row's item; a typed name writes its code and name.</summary>
+        [Theory]
+        [InlineData("", "A", "Ana")]
+        [InlineData("bau", "B", "Bau")]
+        public void LookupColumn_EnterOnOpenListOrTypedName_WritesThatItem(string typed, string code, string name)
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = LookupGrid(form, dt, "A", "C", "A=Ana", "B=Bau", "C=Cristi", "D=Dan");
+                grid.CurrentCell = grid.Rows[0].Cells["cod"];
+                Assert.True(grid.BeginEdit(true));
+                var combo = (DataGridViewComboBoxExEditingControl)grid.EditingControl;
+                if (typed == "") combo.ShowPopup();
+                foreach (char ch in typed)
+                {
+                    Ui.Send(combo, WM_KEYDOWN, char.ToUpperInvariant(ch));
+                    Ui.Send(combo, WM_CHAR, ch);
+                }
+                Ui.Send(combo, WM_KEYDOWN, (int)Keys.Return);
+                Assert.True(grid.EndEdit());
+                Assert.Equal(4, combo.DataGridViewComboBox.Rows.Count);
+                Assert.Equal(code, dt.Rows[0]["cod"]);
+                Assert.Equal(name, dt.Rows[0]["den"]);
+            });
+        }
+
         [Fact]
         public void CheckAllHeader_SetsEveryBoundRow_AndBack()
         {
@@ -381,13 +512,13 @@ namespace ControlLibrary2015.Tests
                 var column = new DataGridViewCheckBoxColumnEx { Name = "ok", DataPropertyName = "ok" };
                 var header = (DataGridViewCheckBoxColumnHeaderCell)column.HeaderCell;
                 header.ShowHeaderCheckBox = true;
-                header.CheckAllOnClick = true;
                 grid.Columns.Add(column);
                 Assert.Contains(column.CheckBox, grid.Controls.Cast<Control>());
 
-                header.ChangeState();
+                // A click on the header box checks every row by default.
+                Ui.Raise(column.CheckBox, "OnClick", EventArgs.Empty);
                 Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.True((bool)r["ok"]));
-                header.ChangeState();
+                Ui.Raise(column.CheckBox, "OnClick", EventArgs.Empty);
                 Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.False((bool)r["ok"]));
             });
         }
@@ -474,6 +605,32 @@ namespace ControlLibrary2015.Tests
             bs.SuspendSortChangedEvent = true;
             bs.Sort = "id ASC";
             Assert.Equal(1, changed);
+        }
+
+        [Fact]
+        public void BindingSourceEx_HeaderClickSortRaisesSortEvents_RefusedSortHolds()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = Grid(form, dt);
+                new SortExtender().SetBasicSortColumn(grid, "id");
+                var bs = new BindingSourceEx(dt, "");
+                string changing = "";
+                int changed = 0;
+                bs.SortChanging += (s, e) => { changing += e.NewSort + ";"; e.Cancel = e.NewSort.StartsWith("amount"); };
+                bs.SortChanged += (s, e) => changed++;
+                grid.DataSource = bs;
+                foreach (string column in new[] { "name", "amount" })
+                {
+                    int index = grid.Columns[column].Index;
+                    Ui.Raise(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(index, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                }
+
+                Assert.Equal("name ASC, id;amount ASC, id;", changing);
+                Assert.Equal(1, changed);
+                Assert.Equal("name ASC, id", bs.Sort);
+            });
         }
 
         [Fact]
