@@ -357,6 +357,16 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        /// <summary>The toolbar over its grid, bound to table, on a shown form.</summary>
+        private static DRADEREXControlEx Draderex(Form form, DataTable table)
+        {
+            var control = new DRADEREXControlEx { Dock = DockStyle.Fill };
+            form.Controls.Add(control);
+            control.DataGridView.DataSource = table;
+            Ui.Pump();
+            return control;
+        }
+
         // D14: add/save, modify/cancel, delete with confirmation on a bound grid.
         [Fact]
         public void Draderex_add_save_cancel_and_delete()
@@ -364,13 +374,10 @@ namespace ControlLibrary2015.Tests
             OnForm("F", form =>
             {
                 DataTable table = Fruits();
-                var control = new DRADEREXControlEx { Dock = DockStyle.Fill };
-                form.Controls.Add(control);
-                control.DataGridView.DataSource = table;
+                DRADEREXControlEx control = Draderex(form, table);
                 DRADEREXControl toolbar = control.DRADEREXControl;
                 var saved = new List<string>();
                 toolbar.SaveData += e => saved.Add(e.Operatie + ":" + e.Data["c2"]);
-                Ui.Pump();
 
                 toolbar.ButtonAdd.PerformClick();
                 Assert.True(toolbar.InEditMode);
@@ -393,6 +400,57 @@ namespace ControlLibrary2015.Tests
                 toolbar.ButtonDelete.PerformClick();
                 Assert.Equal(new[] { "Salvare:Cherry", "Stergere:Apple" }, saved);
                 Assert.Equal(DataRowState.Deleted, table.Rows[1].RowState);
+            });
+        }
+
+        // Q: Renunt clicked with the mouse (PreventFocus: the grid keeps the focus and its edit) removes the new row
+        // from the grid too, after a typed value and after refused saves, and a click on a row then raises nothing.
+        [Fact]
+        public void Draderex_Renunt_clicked_while_the_new_row_is_in_edit_leaves_the_grid_on_the_table()
+        {
+            OnForm("F", form =>
+            {
+                DataTable table = Fruits();
+                DRADEREXControlEx control = Draderex(form, table);
+                DRADEREXControl toolbar = control.DRADEREXControl;
+                toolbar.SaveData += e => table.AcceptChanges();
+                DataGridViewEx grid = control.DataGridView;
+                var refused = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { refused.Add(F<string>(box, "msgbox_text")); box.Close(); }
+                };
+                timer.Start();
+                Action<Control> click = b => { Ui.Send(b, 0x201, 1); Ui.Send(b, 0x202, 0); };
+                Action<string> type = text =>
+                {
+                    grid.Focus();
+                    grid.CurrentCell = grid[0, grid.RowCount - 1];
+                    grid.BeginEdit(true);
+                    foreach (char ch in text) Ui.Send(grid.EditingControl, 0x102, ch);
+                };
+
+                click(toolbar.ButtonAdd);
+                type("106");
+                click(toolbar.ButtonDelete);
+                Assert.Equal(2, grid.RowCount);
+                Rectangle row = grid.GetRowDisplayRectangle(0, true);
+                Ui.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, row.X + 60, row.Y + 5, 0));
+                Assert.Equal(0, grid.CurrentCell.RowIndex);
+
+                click(toolbar.ButtonAdd);
+                grid.Focus();
+                click(toolbar.ButtonEdit);
+                type("1");
+                click(toolbar.ButtonEdit);
+                Assert.True(toolbar.InEditMode);
+                click(toolbar.ButtonDelete);
+                timer.Dispose();
+                Assert.Equal(new[] { "Completati toate campurile obligatorii.", "Valoarea introdusa exista deja." }, refused);
+                Assert.Equal(2, table.Rows.Count);
+                Assert.Equal(2, grid.RowCount);
             });
         }
 

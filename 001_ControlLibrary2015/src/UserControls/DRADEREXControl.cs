@@ -776,6 +776,9 @@ namespace ControlLibrary2015.UserControls
                         _currentState = DRADEREXGridViewState.None;
                         _currentOperation = DRADEREXGridViewOperation.None;
 
+                        // The toolbar's buttons leave the grid the focus, so its cell may still be in edit.
+                        _dataGridView.CancelEdit();
+
                         // Initial sort will be lost if ESC key is used, so set it here again.
                         e.Data.DataView.Sort = _initialSort;
 
