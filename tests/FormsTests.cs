@@ -413,7 +413,8 @@ namespace ControlLibrary2015.Tests
                 DataTable table = Fruits();
                 DRADEREXControlEx control = Draderex(form, table);
                 DRADEREXControl toolbar = control.DRADEREXControl;
-                toolbar.SaveData += e => table.AcceptChanges();
+                int saves = 0;
+                toolbar.SaveData += e => { saves++; table.AcceptChanges(); };
                 DataGridViewEx grid = control.DataGridView;
                 var refused = new List<string>();
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -447,10 +448,29 @@ namespace ControlLibrary2015.Tests
                 click(toolbar.ButtonEdit);
                 Assert.True(toolbar.InEditMode);
                 click(toolbar.ButtonDelete);
-                timer.Dispose();
-                Assert.Equal(new[] { "Completati toate campurile obligatorii.", "Valoarea introdusa exista deja." }, refused);
                 Assert.Equal(2, table.Rows.Count);
                 Assert.Equal(2, grid.RowCount);
+
+                // R: Salvez with the key cell entered and left empty is refused and stays in edit; Renunt then leaves
+                // the grid on the table, and a key typed after a refusal saves the row.
+                click(toolbar.ButtonAdd);
+                type("");
+                click(toolbar.ButtonEdit);
+                Assert.True(toolbar.InEditMode);
+                click(toolbar.ButtonDelete);
+                Assert.Equal(2, grid.RowCount);
+                Ui.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, row.X + 60, row.Y + 5, 0));
+                click(toolbar.ButtonAdd);
+                type("");
+                click(toolbar.ButtonEdit);
+                type("3");
+                click(toolbar.ButtonEdit);
+                timer.Dispose();
+                Assert.False(toolbar.InEditMode);
+                Assert.Equal(1, saves);
+                Assert.Equal(3, table.Rows.Count);
+                const string empty = "Completati toate campurile obligatorii.";
+                Assert.Equal(new[] { empty, "Valoarea introdusa exista deja.", empty, empty }, refused);
             });
         }
 

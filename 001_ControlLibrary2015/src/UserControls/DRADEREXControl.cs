@@ -425,7 +425,15 @@ namespace ControlLibrary2015.UserControls
                 }
             }
 
-            _dataGridView.EndEdit();
+            // On the row being added, Mono's EndEdit also commits the row when the cell's commit fails, and lets
+            // that exception through; the row's own commit in OnButtonClick meets it again and tells the user.
+            try
+            {
+                _dataGridView.EndEdit();
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>
