@@ -47,7 +47,8 @@ namespace ControlLibrary2015.Buttons
             // ClientRectangle has the same size as the bitmap here, so the whole button area is
             // filled by the arrow.
             if ( ComboBoxRenderer.IsSupported )
-                ComboBoxRenderer.DrawDropDownButton( Graphics.FromImage( bitmapBackgroundImage ), ClientRectangle, State );
+                using ( Graphics graphicsBackgroundImage = Graphics.FromImage( bitmapBackgroundImage ) )
+                ComboBoxRenderer.DrawDropDownButton( graphicsBackgroundImage, ClientRectangle, State );
             else
                 // Without visual styles (Mono) the renderer throws, so the classic combo button is
                 // drawn, on an opaque face as the renderer's is.
