@@ -104,10 +104,10 @@ namespace ControlLibrary2015.ComboBoxes
             e.Graphics.DrawRectangle(Pens.Black, colorRect);
 
             string colorName = "Unknown";
-            bool isUnknown = false;
+            bool isUnknown = !item.HasValue;
             // A colour with A, R, G and B all 0 that is not Empty, and whose Name is not the one
             // checked here, is labelled Unknown and its swatch is left unfilled.
-            if (item.Value != Color.Empty)
+            if (item.HasValue && item.Value != Color.Empty)
             {
                 if (item.Value.Name != "Culoare implicita") if (!item.HasValue || (item.Value.A == 0 && item.Value.R == 0 && item.Value.G == 0 && item.Value.B == 0)) { colorName = "Unknown"; isUnknown = true; }
             }
