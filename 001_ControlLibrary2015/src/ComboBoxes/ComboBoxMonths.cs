@@ -466,6 +466,7 @@ namespace ControlLibrary2015.ComboBoxes
             if (AutoSizePopupWidth)
             {
                 this.DropDownWidth = this.Width;
+                AutoSizePopupWidth = true;
             }
         }
 
@@ -511,7 +512,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         this.Focus();
                     }
-                    base.OnDropDown(new EventArgs());
                     ShowPopup();
                 }
                 return;

@@ -459,7 +459,6 @@ namespace ControlLibrary2015.ComboBoxes
                         // control from stepping through items.
                         if (!DroppedDown)
                         {
-                            base.OnDropDown(new System.EventArgs());
                             ShowPopup();
                         }
                         e.Handled = true;
@@ -470,7 +469,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         if (!DroppedDown)
                         {
-                            base.OnDropDown(new System.EventArgs());
                             ShowPopup();
                         }
 
@@ -509,7 +507,10 @@ namespace ControlLibrary2015.ComboBoxes
                  WindowsApi.Values.CB_SETITEMHEIGHT, -1, this.ComboBoxHeight);
 
             if (AutoSizePopupWidth)
+            {
                 DropDownWidth = this.Width;
+                AutoSizePopupWidth = true;
+            }
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -557,7 +558,6 @@ namespace ControlLibrary2015.ComboBoxes
                         this.Focus();
                     }
 
-                    OnDropDown(new System.EventArgs());
                     ShowPopup();
                 }
             }
