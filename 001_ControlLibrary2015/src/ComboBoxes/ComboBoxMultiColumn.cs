@@ -662,8 +662,8 @@ namespace ControlLibrary2015.ComboBoxes
                 MyCurrentText = ((DataRowView)drv)[MyColumn].ToString().Trim();
 
             else
-                MyCurrentText = System.ComponentModel.TypeDescriptor.GetProperties(
-                    DataGridViewComboBox.BS.Current)[MyColumn].GetValue(DataGridViewComboBox.BS.Current).ToString().Trim();
+                MyCurrentText = Convert.ToString(System.ComponentModel.TypeDescriptor.GetProperties(
+                    DataGridViewComboBox.BS.Current)[MyColumn].GetValue(DataGridViewComboBox.BS.Current)).Trim();
 
             this.Text = MyCurrentText;
 
@@ -1533,7 +1533,7 @@ namespace ControlLibrary2015.ComboBoxes
             base.OnLostFocus(e);
 
             // When the focus moved into the open popup, the popup stays open.
-            if (_popup.Focused && _popup.Visible) return;
+            if (_popup.ContainsFocus && _popup.Visible) return;
 
             if (DroppedDown)
                 _popup.Close();
@@ -1783,6 +1783,7 @@ namespace ControlLibrary2015.ComboBoxes
             if (!Functions.DesignMode && DataSource == null && this.Items.Count > 0)
             {
                 SetItemsDataSource();
+                PopulateItemsDataSource();
 
                 return;
             }
