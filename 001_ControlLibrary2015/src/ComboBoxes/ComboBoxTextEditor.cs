@@ -335,7 +335,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         if(!this.DroppedDown)
                         {
-                            this.OnDropDown(new EventArgs());
                             this.ShowPopup();
                         }
 
@@ -346,7 +345,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         if(!this.DroppedDown)
                         {
-                            this.OnDropDown(new EventArgs());
                             this.ShowPopup();
                         }
 
@@ -382,7 +380,7 @@ namespace ControlLibrary2015.ComboBoxes
 				// Index -1 sets the height of the selection field. It is reapplied on every resize
 				// so the field keeps ComboBoxHeight.
 				WindowsApi.WindowsApiFunctions.SendMessage(this.Handle,WindowsApi.Constants.CB_SETITEMHEIGHT, -1,ComboBoxHeight);
-				if(this._autoSizePopupWidth){this.DropDownWidth=this.Width;}
+				if(this._autoSizePopupWidth){this.DropDownWidth=this.Width;this._autoSizePopupWidth=true;}
 			}
 	protected override void OnTextChanged(EventArgs e)
 			{
@@ -420,7 +418,6 @@ namespace ControlLibrary2015.ComboBoxes
 					{
 						this.Focus();
 					}
-					this.OnDropDown(new EventArgs());
 					this.ShowPopup();
 					return;			
 				}
