@@ -213,7 +213,7 @@ namespace ControlLibrary2015.ComboBoxes
 
         void ITypeDescriptorContext.OnComponentChanged()
         {
-            object cmp = (ComboBoxMultiColumn)this.Component;
+            object cmp = (ComboBoxTextEditor)this.Component;
             this.compSvc.OnComponentChanged(this.Component, this.propDescriptor, cmp, cmp);
         }
 

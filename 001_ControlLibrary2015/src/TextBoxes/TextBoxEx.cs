@@ -271,11 +271,7 @@ namespace ControlLibrary2015.TextBoxes
         // ITypeDescriptorContext interface
         IContainer ITypeDescriptorContext.Container { get { return base.Component.Site.Container; } }
         object ITypeDescriptorContext.Instance { get { return base.Component; } }
-        /// <summary>
-        /// The cast assumes the edited component is a TextBoxNumeric; for a plain TextBoxEx it
-        /// throws.
-        /// </summary>
-        void ITypeDescriptorContext.OnComponentChanged() { object component = (TextBoxNumeric)base.Component; _compSvc.OnComponentChanged(component, PropDescriptor, component, component); }
+        void ITypeDescriptorContext.OnComponentChanged() { object component = (TextBoxEx)base.Component; _compSvc.OnComponentChanged(component, PropDescriptor, component, component); }
         bool ITypeDescriptorContext.OnComponentChanging() { _compSvc.OnComponentChanging(base.Component, PropDescriptor); return true; }
         PropertyDescriptor ITypeDescriptorContext.PropertyDescriptor { get { return PropDescriptor; } }
         public PropertyDescriptor PropDescriptor { get { return _propDescriptor; } set { _propDescriptor = value; } }
