@@ -96,7 +96,7 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-            this.tableLayoutPanel1.Controls.Add(this.vistaButton_AnCurent, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.vistaButton_AnCurent, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.btn_Forward, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.btn_Back, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
