@@ -327,10 +327,11 @@ namespace ControlLibrary2005.UserControls
             if (EnableEditButton)
             {
                 // Raise the click event
-                OnButtonClick(new ButtonClickEventArgs(DRADEREXGridViewState.Modificare,
+                ButtonClickEventArgs bce = new ButtonClickEventArgs(DRADEREXGridViewState.Modificare,
                   DRADEREXGridViewOperation.Modificare,
-                  (DataRowView)BS.CurrencyManager.Current));
-                EnableValidationControls();
+                  (DataRowView)BS.CurrencyManager.Current);
+                OnButtonClick(bce);
+                if (!bce.Cancel) EnableValidationControls();
             }
         }
 
@@ -441,6 +442,12 @@ namespace ControlLibrary2005.UserControls
                     case DialogResult.Yes:
                         {
                             toolStripButtonModific.PerformClick();
+                            if (_currentState == DRADEREXGridViewState.Adaugare || _currentState == DRADEREXGridViewState.Modificare)
+                            {
+                                e.Cancel = true;
+                                DATAGRID.Focus();
+                                break;
+                            }
                             this.FindForm().FormClosing -= DRADEREXControlEx_FormClosing;
                             this.FindForm().Close();
                             if (e.Cancel)
@@ -884,7 +891,7 @@ namespace ControlLibrary2005.UserControls
                 {
                     // Get the control on the CURRENT row
                     var editControl = _dataGridView.EditingControl as DataGridViewDateTimeColumnEditingControl;
-                    _dataGridView.CurrentCell.Value = editControl.Date;
+                    if (editControl != null) _dataGridView.CurrentCell.Value = editControl.Date;
                 }
                 if (_dataGridView.CurrentCell.EditType == typeof(DataGridViewComboBoxExEditingControl))
                 {
@@ -933,7 +940,7 @@ namespace ControlLibrary2005.UserControls
                     {
                         // Get the control on the CURRENT row
                         var editControl = _dataGridView.EditingControl as DataGridViewDateTimeColumnEditingControl;
-                        _dataGridView.CurrentCell.Value = editControl.Date;
+                        if (editControl != null) _dataGridView.CurrentCell.Value = editControl.Date;
                     }
                     if (_dataGridView.CurrentCell.EditType == typeof(DataGridViewComboBoxExEditingControl))
                     {
@@ -986,7 +993,7 @@ namespace ControlLibrary2005.UserControls
                         // The row is committed to the DataTable first; SaveData is raised only
                         // when this commit succeeds, so handlers never get a row whose pending
                         // values failed a column constraint.
-                        bce.Data.EndEdit();
+                        if (!bce.Cancel) bce.Data.EndEdit();
                     }
                     catch (Exception ex)
                     {
@@ -1018,20 +1025,26 @@ namespace ControlLibrary2005.UserControls
                         if (!bce.Cancel)
                         {
                             // After Delete the row may no longer be the current one, so it is
-                            // fetched back from the table's deleted changes. When several rows are
-                            // pending deletion, index 0 is the first deleted row in the table,
-                            // which need not be this one.
+                            // fetched back from the table's deleted changes at its position among
+                            // the rows pending deletion.
                             bce.Data.Row.Delete();
                             
                             // Get the deleted rows from the data table,
                             // the deleted bce.Data may not be the current row any more
                             DataTable deletedView = bce.Data.DataView.Table.GetChanges(DataRowState.Deleted);
+                            int deletedIndex = 0;
+                            foreach (DataRow r in bce.Data.DataView.Table.Rows)
+                            {
+                                if (r == bce.Data.Row) break;
+                                if (r.RowState == DataRowState.Deleted) deletedIndex++;
+                            }
 
                             //
                             if (deletedView != null)
                             {
                                 deletedView.DefaultView.RowStateFilter = DataViewRowState.Deleted;
-                                bce.Data = deletedView.DefaultView[0];
+                                if (deletedIndex < deletedView.DefaultView.Count)
+                                    bce.Data = deletedView.DefaultView[deletedIndex];
                             }
 
                             SaveDataEventArgs se = new SaveDataEventArgs(bce.Type,
