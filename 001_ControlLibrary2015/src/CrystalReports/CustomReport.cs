@@ -250,9 +250,10 @@ namespace ControlLibrary2015.CrystalReports
                 // field names are lower-cased to match the lower-cased section keys.
                 if (rf.ReportFieldKind != ReportFieldKind.Parameter) //DataFields are case insensitive
                     rf.FieldName = rf.FieldName.ToLower();
-                // The field's SectionType and SectionName must match a loaded section exactly,
-                // otherwise the lookup throws; a field name repeated anywhere in the report throws
-                // on the second Add.
+                // The field's SectionType must match exactly and its SectionName, in lower case,
+                // must name a loaded section, otherwise the lookup throws; a field name repeated
+                // anywhere in the report throws on the second Add.
+                rf.SectionName = rf.SectionName.ToLower();
                 _sectionSettings[rf.SectionType][rf.SectionName].FieldSettings.Add(rf.FieldName, rf);
                 _fieldSettings.Add(rf.FieldName, rf);
             }
@@ -416,7 +417,7 @@ namespace ControlLibrary2015.CrystalReports
                 {
                     if ((!section.Value.Printed) && (!section.Value.Supress))
                     {
-                        _lastSectionName = section.Value.SectionName;
+                        _lastSectionName = section.Key;
                         _lastPrintedSectionHeight = 0;
                         foreach (KeyValuePair<string, ReportField> field in section.Value.FieldSettings)
                         {
@@ -468,6 +469,7 @@ namespace ControlLibrary2015.CrystalReports
                         // Details sections repeat per row, so Printed is cleared every row unlike
                         // header and footer.
                         section.Value.Printed = false;
+                        section.Value.Supress = false;
 
                         _printFieldEventArgs = new PrintFieldEventArgs { Cancel = false, PrintPageEventArgs = _printEventArgs, ReportField = null };
                         section.Value.OnBeforeRowSectionPrint(_printFieldEventArgs);
@@ -499,7 +501,7 @@ namespace ControlLibrary2015.CrystalReports
                             currentRowPrintHeight += section.Value.SectionHeight;
                     }
                     //verifica daca se incadreaza in pagina pana la limita de sus
-                    if (printableArea.Height < TopOffSet + currentRowPrintHeight + printableArea.Y)
+                    if (TopOffSet > 0 && printableArea.Height < TopOffSet + currentRowPrintHeight + printableArea.Y)
                     {//daca nu se incadreaza
                         // The row is not consumed; currentRowPosition stays unchanged so the same
                         // row prints first on the next page.
@@ -515,7 +517,7 @@ namespace ControlLibrary2015.CrystalReports
                     {
                         if (!section.Value.Supress)
                         {
-                            _lastSectionName = section.Value.SectionName;
+                            _lastSectionName = section.Key;
                             _lastPrintedSectionHeight = 0;
                             #region Tipareste Campurile
                             //tiparesc campurile cu pozitionarea inceputului de randul curent
@@ -550,6 +552,7 @@ namespace ControlLibrary2015.CrystalReports
             // Fields inherit the brush chosen for their section in OnBeforeRowSectionPrint.
             rField.Brush = _sectionSettings[rField.SectionType][rField.SectionName].Brush;
             rField.PrintHeight = rField.Height;
+            rField.Printed = false;
             #region Initializeaza valoare campului
             // Skips value loading when the section-level event was cancelled; _printFieldEventArgs
             // is the instance set by the caller.
@@ -611,7 +614,10 @@ namespace ControlLibrary2015.CrystalReports
             rField.Printed = false;
             rField.OnBeforeFieldPrint(_printFieldEventArgs);
             if (_printFieldEventArgs.Cancel)
+            {
+                _printFieldEventArgs.Cancel = false;
                 return;
+            }
             // Empty text leaves PrintHeight at the configured height and does not grow the
             // section.
             if (rField.Text == string.Empty)
@@ -675,7 +681,7 @@ namespace ControlLibrary2015.CrystalReports
                             _printEventArgs.Graphics.DrawString(rField.Text, rField.Font, rField.Brush, pr_rect, rField.StringFormat);
                         }
                         else
-                            this._lastPrintedSectionHeight = 0;
+                            this._lastPrintedSectionHeight = this._sectionSettings[rField.SectionType][this._lastSectionName].SectionHeight;
                         break;
                 }
                 #endregion
