@@ -9,6 +9,7 @@ namespace ControlLibrary2015.CrystalReports
 
         public Section()
         {
+            InitializeComponent();
         }
 
         /// <summary>
