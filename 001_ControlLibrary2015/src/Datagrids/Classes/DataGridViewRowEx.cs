@@ -45,6 +45,8 @@ namespace ControlLibrary2015.Datagrids.Classes
                 {
                     // Created on first read as a copy of DefaultDefaultCellStyle.
                     _defaultCellStyle = (DataGridViewCellStyle)Functions.CloneFields(DefaultDefaultCellStyle, new DataGridViewCellStyle());
+                    // The base holds the same instance, so edits made through this getter reach it.
+                    base.DefaultCellStyle = _defaultCellStyle;
                 }
                 return _defaultCellStyle;
             }
