@@ -432,7 +432,8 @@ namespace ControlLibrary2015.TextBoxes
                 return;
             }
             ToolStripMenuItem tsColumn = sender as ToolStripMenuItem;
-            List<string> searchColumns = this.DataGridView.Settings.SearchSettings.SearchColumnsInternal;
+            List<string> searchColumns = this.DataGridView.Settings.SearchSettings.SearchColumns;
+            if (searchColumns.Count == 0) searchColumns.AddRange(this.DataGridView.Settings.SearchSettings.SearchColumnsInternal);
 
             // Choosing "all columns" checks every column and adds any missing names; clicking it
             // again while it is checked does nothing except repeat the search.

@@ -151,7 +151,8 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
         private void toolStripMenuItemColoana_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem tsmi = sender as ToolStripMenuItem;
-            var Columns = _parentComboBox.SearchSettings.SearchColumnsInternal;
+            var Columns = _parentComboBox.SearchSettings.SearchColumns;
+            if (Columns.Count == 0) Columns.AddRange(_parentComboBox.SearchSettings.SearchColumnsInternal);
             if (tsmi.Tag.ToString() == "")
             {
                 if (!tsmi.Checked)

@@ -82,11 +82,11 @@ namespace ControlLibrary2015.Datagrids.Classes
         {
             get
             {
-                // An empty list is filled on first use, and the filled list is kept. Later calls
-                // therefore return the cached columns, and it is not refilled when grid columns
-                // change.
+                // An empty list means all columns: a fresh list is built on each call from the
+                // current grid columns, and the stored list is left empty.
                 if (_searchColumns.Count == 0)
                 {
+                    List<string> columns = new List<string>();
                     string fieldName = string.Empty;
                     // Inside a multi-column combo dropdown, the combo's display member (or,
                     // failing that, its value member) is added first, so it is searched before the
@@ -96,11 +96,11 @@ namespace ControlLibrary2015.Datagrids.Classes
                         var comboBox = (_dataGrid.Parent as ComboBoxes.DropDownControls.DropDownControlComboBoxMultiColumn).ParentCombobox;
                         if (comboBox.DisplayMember != "" && comboBox.DisplayMember != "(none)")
                         {
-                            _searchColumns.Add(comboBox.DisplayMember);
+                            columns.Add(comboBox.DisplayMember);
                         }
                         else if (comboBox.ValueMember != "" && comboBox.ValueMember != "(none)")
                         {
-                            _searchColumns.Add(comboBox.ValueMember);
+                            columns.Add(comboBox.ValueMember);
                         }
                     }
                     foreach (DataGridViewColumn column in _dataGrid.Columns)
@@ -126,13 +126,13 @@ namespace ControlLibrary2015.Datagrids.Classes
 
                         // Prevents duplicates when the combo member and a grid column name the
                         // same field.
-                        if (!_searchColumns.Contains(fieldName))
+                        if (!columns.Contains(fieldName))
                         {
-                            _searchColumns.Add(fieldName);
+                            columns.Add(fieldName);
                         }
 
                     }
-                    return _searchColumns;
+                    return columns;
                 }
                 return _searchColumns;
             }
