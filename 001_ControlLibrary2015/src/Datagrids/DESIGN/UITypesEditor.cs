@@ -331,8 +331,8 @@ namespace ControlLibrary2015.Datagrids.DESIGN
                 if (!dictionary.ContainsKey(col.ColumnName))
                 {
                     maiExist = toExportColumns.Contains(col.ColumnName) | clear;
-                    // Fields with no visible grid column always open unchecked here.
-                    ccList.ds_Tables.Columns.AddColumnsRow(false, -1, col.ColumnName, col.ColumnName, col.ColumnName, "", "");
+                    // Fields with no visible grid column open checked when the stored list names them or is empty.
+                    ccList.ds_Tables.Columns.AddColumnsRow(maiExist, -1, col.ColumnName, col.ColumnName, col.ColumnName, "", "");
                     dictionary.Add(col.ColumnName, new ExportColumn { ColumnName = col.ColumnName, HeaderText = col.ColumnName });
                 }
             }
@@ -644,7 +644,8 @@ namespace ControlLibrary2015.Datagrids.DESIGN
                         // without a BindingSource falls back to its own DataSource and DataMember.
                         if (dgv.BS != null)
                         {
-                            bsTypeName = dgv.BS.DataSource.GetType().Name;
+                            if (dgv.BS.DataSource != null)
+                                bsTypeName = dgv.BS.DataSource.GetType().Name;
                             bsDataMember = dgv.BS.DataMember.ToString();
                         }
                         else
