@@ -32,7 +32,7 @@ namespace ControlLibrary2015.Datagrids
             }
             set
             {
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewButtonCellEx)))
+                if (value != null && !typeof(DataGridViewButtonCellEx).IsAssignableFrom(value.GetType()))
                     throw new InvalidCastException("Must be a DataGridViewButtonCellEx");
                 base.CellTemplate = value;
             }
