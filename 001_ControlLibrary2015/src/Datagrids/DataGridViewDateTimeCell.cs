@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace ControlLibrary2015.Datagrids
@@ -27,9 +28,12 @@ namespace ControlLibrary2015.Datagrids
 
             if (!initialFormattedValue.IsNullOrEmpty())
             {
-                // DateTime.Parse uses the current culture and throws FormatException if the text
-                // is not a date.
-                datetimeControl.Date = DateTime.Parse(initialFormattedValue.ToString());
+                // The text is read in the column's format, else by the current culture, which
+                // throws FormatException if the text is not a date.
+                DateTime date;
+                if (!DateTime.TryParseExact(initialFormattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                    date = DateTime.Parse(initialFormattedValue.ToString());
+                datetimeControl.Date = date;
             }
             else
             {
@@ -104,7 +108,9 @@ namespace ControlLibrary2015.Datagrids
             // The base result is parsed back to a date, then written with the column's format.
             if (!formattedValue.IsNullOrEmpty())
             {
-                var dt = DateTime.Parse(formattedValue.ToString());
+                DateTime dt;
+                if (!DateTime.TryParseExact(formattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out dt))
+                    dt = DateTime.Parse(formattedValue.ToString());
 
                 formattedValue = dt.ToString(this.OwningColumn.DefaultCellStyle.Format);
             }
@@ -126,6 +132,9 @@ namespace ControlLibrary2015.Datagrids
             if (formattedValue.IsNullOrEmpty())
                 return cellStyle.DataSourceNullValue;
 
+            DateTime date;
+            if (DateTime.TryParseExact(formattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                return date;
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
     }
