@@ -26,8 +26,8 @@ namespace ControlLibrary2015.Datagrids
             get { return base.CellTemplate; }
             set
             {
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewDateTimeCell)))
-                    throw new InvalidCastException("Must be a DataGridViewDateTimeCell");
+                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewTimeCell)))
+                    throw new InvalidCastException("Must be a DataGridViewTimeCell");
                 base.CellTemplate = value;
             }
         }
@@ -61,8 +61,8 @@ namespace ControlLibrary2015.Datagrids
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             DataGridViewDateTimeColumnEditingControl ctl = this.DataGridView.EditingControl as DataGridViewDateTimeColumnEditingControl;
             ctl.DateTimeFormat = this.OwningColumn.DefaultCellStyle.Format;
-            ctl.ShowDateTimePicker = ((DataGridViewDateTimeColumn) this.OwningColumn).ShowDateTimePicker;
-            ctl.DaysToClosestMonth = ((DataGridViewDateTimeColumn)this.OwningColumn).DaysToClosestMonth;
+            ctl.ShowDateTimePicker = ((DataGridViewTimeColumn) this.OwningColumn).ShowDateTimePicker;
+            ctl.DaysToClosestMonth = ((DataGridViewTimeColumn)this.OwningColumn).DaysToClosestMonth;
             // An empty cell gives the editor no date instead of a default, so clearing a cell
             // keeps it empty.
             if (!ControlLibrary2015.Functions.IsNullOrEmpty(initialFormattedValue))
