@@ -25,9 +25,7 @@ namespace ControlLibrary2015.Datagrids
                 (DataGridViewCellStyle) Functions.CloneFields(DefaultColumnHeadersDefaultCellStyle,
                     new DataGridViewCellStyle());
 
-            base.ColumnHeadersDefaultCellStyle =
-                (DataGridViewCellStyle) Functions.CloneFields(DefaultColumnHeadersDefaultCellStyle,
-                    new DataGridViewCellStyle());
+            base.ColumnHeadersDefaultCellStyle = ColumnHeadersDefaultCellStyleEx;
         }
 
        
@@ -76,15 +74,13 @@ namespace ControlLibrary2015.Datagrids
             {
                 if (_columnHeadersDefaultCellStyleEx == null)
                 {
-                    // Both the Ex style and the base header style are built as separate copies of
-                    // the default, so editing one leaves the other unchanged.
+                    // The Ex style is built as a copy of the default and shared with the base
+                    // header style, so edits to it reach the grid.
                     _columnHeadersDefaultCellStyleEx =
                         (DataGridViewCellStyle) Functions.CloneFields(DefaultColumnHeadersDefaultCellStyle,
                             new DataGridViewCellStyle());
 
-                    base.ColumnHeadersDefaultCellStyle =
-                        (DataGridViewCellStyle) Functions.CloneFields(DefaultColumnHeadersDefaultCellStyle,
-                            new DataGridViewCellStyle());
+                    base.ColumnHeadersDefaultCellStyle = _columnHeadersDefaultCellStyleEx;
 
                 }
 
@@ -93,9 +89,9 @@ namespace ControlLibrary2015.Datagrids
             set
             {
                 _columnHeadersDefaultCellStyleEx = value;
-                // Only a copy goes to the base, so later edits to the passed object do not reach
+                // The same object goes to the base, so later edits to the passed object reach
                 // the base header style.
-                base.ColumnHeadersDefaultCellStyle = (DataGridViewCellStyle)Functions.CloneFields(value, new DataGridViewCellStyle());
+                base.ColumnHeadersDefaultCellStyle = value;
             }
         }
 
@@ -106,12 +102,14 @@ namespace ControlLibrary2015.Datagrids
         /// </summary>
         public bool ShouldSerializeColumnHeadersDefaultCellStyleEx()
         {
-            // Side effect: when the default font matches the parent's font, the Ex style is reset
-            // to 7-point Arial and always serialized.
-            if (Parent != null && DefaultColumnHeadersDefaultCellStyle.Font.FontEquals(Parent.Font))
+            // Side effect: when the default font matches the parent's font and the Ex style is not
+            // customized, the Ex style is reset to 7-point Arial and always serialized.
+            if (Parent != null && DefaultColumnHeadersDefaultCellStyle.Font.FontEquals(Parent.Font)
+                && Equals(ColumnHeadersDefaultCellStyleEx, DefaultColumnHeadersDefaultCellStyle))
             {
                 _columnHeadersDefaultCellStyleEx = new DataGridViewCellStyle();
                 _columnHeadersDefaultCellStyleEx.Font = new Font("Arial", 7.0f, FontStyle.Regular, GraphicsUnit.Point);
+                base.ColumnHeadersDefaultCellStyle = _columnHeadersDefaultCellStyleEx;
                 return true;
             }
 
