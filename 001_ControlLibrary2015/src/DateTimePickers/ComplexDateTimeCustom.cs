@@ -274,6 +274,7 @@ namespace ControlLibrary2015.DateTimePickers
             catch (Exception)
             {
                 // Any failure while building the dates ends the call without raising ValueChanged.
+                this._suspendChange = false;
                 return;
             }     
             
