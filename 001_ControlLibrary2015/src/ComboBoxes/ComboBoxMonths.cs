@@ -166,7 +166,7 @@ namespace ControlLibrary2015.ComboBoxes
             {
                 // An open popup is closed first, so showing again places it at the combo's current
                 // position.
-                if (_popup.Visible) { _popup.Close(); }
+                if (_popup.Visible) { _popup.Close(ToolStripDropDownCloseReason.ItemClicked); }
 
                 _showPopup = value;
                 if (_showPopup)
@@ -175,7 +175,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
                 else
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
             }
         }

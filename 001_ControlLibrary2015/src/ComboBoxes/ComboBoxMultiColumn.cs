@@ -1214,7 +1214,7 @@ namespace ControlLibrary2015.ComboBoxes
                     if (this.DesignMode && _dropDownControl.dataGridViewEx1 != null)
                         this.Site.Container.Remove(_dropDownControl.dataGridViewEx1);
 
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
 
                 _showPopup = value;
@@ -1246,7 +1246,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
                 else
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
             }
         }

@@ -148,7 +148,7 @@ namespace ControlLibrary2015.ComboBoxes
 			{
 				if(this._popup.Visible)
 				{
-					this._popup.Close();
+					this._popup.Close(ToolStripDropDownCloseReason.ItemClicked);
 				}
 				this._showPopup=value;
 				if(value)
@@ -157,7 +157,7 @@ namespace ControlLibrary2015.ComboBoxes
 				}
 				else
 				{
-					this._popup.Close();
+					this._popup.Close(ToolStripDropDownCloseReason.ItemClicked);
 				}
 			}
 		}

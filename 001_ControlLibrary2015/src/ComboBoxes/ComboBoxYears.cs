@@ -150,13 +150,13 @@ namespace ControlLibrary2015.ComboBoxes
                 // An open popup is always closed first, so setting true while it is shown reopens
                 // it.
                 if (_popup.Visible)
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
 
                 _showPopup = value;
                 if (_showPopup)
                     _popup.Show(this);
                 else
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
             }
         }
 

@@ -274,17 +274,18 @@ namespace ControlLibrary2015.DateTimePickers
                 // position.
                 if (_popup.Visible)
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
                 _showPopup = value;
 
                 if (_showPopup)
                 {
                     _popup.Show(this);
+                    DroppedDown = true;
                 }
                 else
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
             }
         }
@@ -1226,7 +1227,7 @@ namespace ControlLibrary2015.DateTimePickers
                         // Only the year is typed, so it is parsed as 1 January of that year.
                         // Parsing uses the current culture, and "01.01." needs a culture that
                         // reads dots as separators.
-                        if (DateTime.TryParse("01.01." + Text, out parsed) && parsed > MinDate && parsed < MaxDate)
+                        if (DateTime.TryParse("01.01." + Text, out parsed) && parsed >= MinDate && parsed < MaxDate)
                         {
                             SelectedDate = parsed;
                         }
@@ -1300,7 +1301,10 @@ namespace ControlLibrary2015.DateTimePickers
                         newPen.Color = BackColor;
                     }
 
-                    this.CreateGraphics().DrawRectangle(newPen, r);
+                    using (Graphics g = this.CreateGraphics())
+                    {
+                        g.DrawRectangle(newPen, r);
+                    }
                 }
             }
         }
