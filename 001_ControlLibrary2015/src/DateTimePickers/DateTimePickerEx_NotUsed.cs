@@ -21,7 +21,7 @@ namespace ControlLibrary2015.DateTimePickers
 
         public DateTimePickerEx_NotUsed()
         {
-            MinDate = DateTime.MinValue;
+            MinDate = MinimumDateTime;
             Format = DateTimePickerFormat.Custom;
             _customFormat = "dd.MM.yyyy";
         }
@@ -76,6 +76,7 @@ namespace ControlLibrary2015.DateTimePickers
 
         protected override void OnValueChanged(EventArgs eventargs)
         {
+            _value = base.Value;
             base.OnValueChanged(eventargs);
             if (base.Value <= MinimumDateTime)
             {
