@@ -134,7 +134,8 @@ namespace ControlLibrary2015.Extensions.Data {
             val = null;
           }
           else {
-            val = Convert.ChangeType(val, Nullable.GetUnderlyingType(matchingProperty.PropertyType));
+            Type underlyingType = Nullable.GetUnderlyingType(matchingProperty.PropertyType);
+            val = underlyingType.IsEnum ? Enum.ToObject(underlyingType, val) : Convert.ChangeType(val, underlyingType);
           }
         }
         else {
