@@ -159,14 +159,15 @@ namespace ControlLibrary2015.Extensions.Database
         }
 
         /// <summary>
-        /// Drops every semicolon-separated segment mentioning "password" in any case, e.g.
+        /// Drops every semicolon-separated segment mentioning "password" or keyed "pwd", in any case, e.g.
         /// "Server=a;Password=x;User=b" becomes "Server=a;User=b".
         /// </summary>
         public static string GetSafeConnectionStringForDisplay(this DbConnection dbConn)
         {
             if (dbConn == null) return "";
             var connStr = dbConn.ConnectionString.Split(';');
-            return string.Join(";", connStr.Where(a => a.IndexOf("password", StringComparison.OrdinalIgnoreCase) < 0));
+            return string.Join(";", connStr.Where(a => a.IndexOf("password", StringComparison.OrdinalIgnoreCase) < 0
+                && !a.Split('=')[0].Trim().Equals("pwd", StringComparison.OrdinalIgnoreCase)));
         }
     }
 }
