@@ -225,7 +225,7 @@ namespace ControlLibrary2015.Firebird
 						zipResult = await zip.CreateZipInternal(BackupFilePath, ZipFilePath, true);
 						// Only the outer call deletes the fbk; the inner instance sets
 						// DeleteFbkAfterZip to false.
-						if (DeleteFbkAfterZip)
+						if (DeleteFbkAfterZip && zipResult.Success)
 						{
 							//scriem in lb mesaj si nu asteptam
 							var rDelete = new TaskResult() { Success = true };
@@ -357,12 +357,12 @@ namespace ControlLibrary2015.Firebird
 			// Pooled connections are cleared before the streaming backup starts.
 			FbConnection.ClearAllPools();
 
-			MaximumProgress = await Task.Run(() =>
+			long remoteSizeBytes = await Task.Run(() =>
 			{
-				// The remote size in bytes is cast to int, so the progress maximum assumes a
-				// database under about 2 GB.
-				return (int)(FbServer.GetRemoteDataBaseSizeBytes(DatabasePath));
+				return (long)(FbServer.GetRemoteDataBaseSizeBytes(DatabasePath));
 			});
+			// Progress is measured in kilobytes so large databases still fit in an int.
+			MaximumProgress = (int)(remoteSizeBytes / 1024);
 
 
 			AddUCProgress(() =>
@@ -384,18 +384,18 @@ namespace ControlLibrary2015.Firebird
 					linePosition = UC_Progress.txt_Progress.Lines.Count() - 1;
 				});
 
-				string totalSize = IOExtensions.GetFileSize(this.MaximumProgress).Replace(",", ".");
+				string totalSize = IOExtensions.GetFileSize(remoteSizeBytes).Replace(",", ".");
 				FbStreamingBackup backup = new FbStreamingBackup(FbServer.GetConnectionString(this.DatabasePath));
 				backup.OutputStream = file;
 				long streamLength = 0;
 
 				// Each write to the backup stream sets progress to the current file length, so
-				// progress is measured in bytes against the remote database size.
+				// progress is measured in kilobytes against the remote database size.
 				file.StreamWrite += ((sender, e) =>
 				{
 					streamLength = (sender as FileStream).Length;
-					// The same int cast as the maximum applies to the written length.
-					this.ProgressValue = (int)streamLength;
+					// The written length uses the same kilobyte unit as the maximum.
+					this.ProgressValue = (int)(streamLength / 1024);
 
 					AddUCProgress(() =>
 					{
