@@ -134,7 +134,7 @@ namespace ControlLibrary2015.Firebird
                 if (!tResult.Success)
                 {
                     //local nu are rost sa deschid eu baza de date aici. 
-                    if (!FbDestinationServer.IsRemoteServer)
+                    if (!FbServer.IsRemoteServer)
                         await Task.Run(() =>
                         {
                             if (System.IO.File.Exists(dbFileName))
