@@ -360,9 +360,10 @@ namespace ControlLibrary2015.Firebird
             {
                 int linePosition = 0;
 
-                // The progress maximum is the file length cast to int, so files larger than
-                // int.MaxValue bytes overflow it.
-                MaximumProgress = (int)backupFile.Length;
+                // The progress maximum is the file length divided by progressScale, so that it
+                // fits in an int.
+                long progressScale = backupFile.Length / int.MaxValue + 1;
+                MaximumProgress = (int)(backupFile.Length / progressScale);
                 UC_Progress?.AddProgress(() => { 
                     UC_Progress.txt_Progress.AppendText(Environment.NewLine + Environment.NewLine);
                     // This reserves a blank line in the progress text box, and its index is later
@@ -378,13 +379,14 @@ namespace ControlLibrary2015.Firebird
                 restoreService.Options = FbRestoreFlags.Replace;
                 restoreService.InputStream = backupFile;                
                 backupFile.StreamRead += (sender, e) => { 
-                    ProgressValue = (int)((sender as FileStream).Position);
+                    long bytePosition = (sender as FileStream).Position;
+                    ProgressValue = (int)(bytePosition / progressScale);
                     AddUCProgress(() => 
                     { 
                         UC_Progress.progressBarEx1.Value = ProgressValue;
-                        Functions.ChangeLine(UC_Progress.txt_Progress, linePosition, ProgressValue.ToString(), null);
+                        Functions.ChangeLine(UC_Progress.txt_Progress, linePosition, bytePosition.ToString(), null);
                     });
-                    tResult.Success = true; tResult.Message = ProgressValue.ToString(); 
+                    tResult.Success = true; tResult.Message = bytePosition.ToString(); 
                     OnProgressChanged(tResult); 
                 };
                 try
