@@ -472,7 +472,7 @@ namespace ControlLibrary2015.Firebird
                     procedure_name = proc.Key, procedure_inputs = proc.ToList()[0]["procedure_inputs"].ToString(),
                     input_parameters = string.Join(", ",
                                                    (proc.Where(a => a["parameter_type"].ToString() == "0").Select(a => a["parameter_name"].ToString().Trim() + " " + a["field_schema"].ToString()))),
-                    procedure_outputs = proc.ToList()[0]["procedure_outputs"].ToString(),
+                    procedure_outputs = proc.ToList()[0]["procedure_outputs"] is DBNull ? "0" : proc.ToList()[0]["procedure_outputs"].ToString(),
                     output_parameters = string.Join(", ",
                                                    (proc.Where(a => a["parameter_type"].ToString() == "1").Select(a => a["parameter_name"].ToString().Trim() + " " + a["field_schema"].ToString()))),
                     procedure_body = proc.ToList()[0]["procedure_source"].ToString(),
@@ -481,7 +481,7 @@ namespace ControlLibrary2015.Firebird
     
             dtStoredProcedures.Columns.Add("procedure_name");
             // The counts are stored as text columns and parsed back with int.Parse below. A NULL
-            // output count gives an empty string, and int.Parse throws on that.
+            // output count is read as "0" above, so int.Parse always gets a number.
             dtStoredProcedures.Columns.Add("iparam_count");
             dtStoredProcedures.Columns.Add("input_parameters");
             dtStoredProcedures.Columns.Add("oparam_count");
