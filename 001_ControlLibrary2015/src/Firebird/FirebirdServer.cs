@@ -551,7 +551,6 @@ namespace ControlLibrary2015.Firebird
 
             if (!File.Exists(databasePath))
             {
-                File.WriteAllText("test.txt", Environment.StackTrace);
                 Task.Run(() => Functions.AddToLogAsync("GetODS: Fisierul " + databasePath + " nu exista."));
                 return -1;
             }
@@ -769,7 +768,7 @@ namespace ControlLibrary2015.Firebird
 
             try
             {
-                fbConfig.DatabaseOnline();
+                fbConfig.DatabaseOnline2(fbOnlineMode);
             }
             catch (Exception ex)
             {
@@ -1028,7 +1027,7 @@ namespace ControlLibrary2015.Firebird
             string fbConfFilePath = null;
             string fileContents = null;
 
-            if (!this.IsInstalled())
+            if (this.IsRemoteServer || !this.IsInstalled())
             {
                 return;
             }
@@ -1267,6 +1266,7 @@ namespace ControlLibrary2015.Firebird
             }
             catch (Exception x)
             {
+                tResult.Success = false;
                 tResult.Message = "Eroare creare user." + x.Message;
                 return tResult;
             }
@@ -1474,6 +1474,7 @@ namespace ControlLibrary2015.Firebird
             }
             catch (Exception x)
             {
+                tResult.Success = false;
                 tResult.Message = "Eroare " + (grantAccess ? "grant" : "revoke") + " access." + Environment.NewLine + x.Message;
                 return tResult;
             }
