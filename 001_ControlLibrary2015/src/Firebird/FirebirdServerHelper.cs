@@ -30,10 +30,10 @@ namespace ControlLibrary2015.Firebird
             TaskResult result = new TaskResult();
             result.Success = true;
 
-            bool isInstalled = this.FirebirdServer.IsInstalled() && !isRemoteServer;
+            bool isInstalled = isRemoteServer || this.FirebirdServer.IsInstalled();
             bool isODBCInstalled = this.IsODBCInstalled();
             bool isFBClientInstalled = this.IsFBClientInstalled();
-            bool isRunning = this.FirebirdServer.ServiceStatus == System.ServiceProcess.ServiceControllerStatus.Running;
+            bool isRunning = isRemoteServer || this.FirebirdServer.ServiceStatus == System.ServiceProcess.ServiceControllerStatus.Running;
             if (!isInstalled || !isODBCInstalled || !isRunning)
             {
                 if (!Functions.IsElevated())
@@ -42,7 +42,6 @@ namespace ControlLibrary2015.Firebird
                                         "Doriti sa repornim aplicatia cu drepturi de administrator?", "Eroare",
                                         MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        File.WriteAllText("u.txt","");
                         Functions.RunElevated();
                     }
                     return new TaskResult() { Success = false };
@@ -153,7 +152,7 @@ namespace ControlLibrary2015.Firebird
         /// <returns></returns>
         internal async Task<TaskResult> StartOrInstallClientComponentsInternal(TaskProgress tProgress, bool installODBC, bool installFbClient, bool installPrerequisites)
         {
-            if(this.IsODBCInstalled() == false && Functions.IsElevated() == false)
+            if((installPrerequisites || this.IsODBCInstalled() == false) && Functions.IsElevated() == false)
             {
                 if (MessageBox.Show("Aceasta actiune necesita drepturi de administrator." + Environment.NewLine +
                                     "Doriti sa repornim aplicatia cu drepturi de administrator?", "Eroare",
@@ -360,12 +359,18 @@ namespace ControlLibrary2015.Firebird
             }
             else
             {
-                int fileOdbcVersion = int.Parse(FileVersionInfo.GetVersionInfo(driverPath).ProductVersion.Replace(".", ""));
+                Version fileOdbcVersion = GetProductVersion(driverPath);
 
-                if (fileOdbcVersion < int.Parse(odbcVersion.Replace(".", ""))) installed = false;
+                if (fileOdbcVersion < new Version(odbcVersion)) installed = false;
             }
             
             return installed;
+        }
+
+        private static Version GetProductVersion(string path)
+        {
+            FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(path);
+            return new Version(fvi.ProductMajorPart, fvi.ProductMinorPart, fvi.ProductBuildPart, fvi.ProductPrivatePart);
         }
 
         /// <summary>
@@ -422,9 +427,9 @@ namespace ControlLibrary2015.Firebird
                     return false;
 
                 string dllVersion = "5.0.1.1469";
-                int fileDllVersion = int.Parse(FileVersionInfo.GetVersionInfo(IOExtensions.GetFbClientFolder() + "\\fbclient.dll").ProductVersion.Replace(".", ""));
+                Version fileDllVersion = GetProductVersion(IOExtensions.GetFbClientFolder() + "\\fbclient.dll");
                 
-                if (fileDllVersion < int.Parse(dllVersion.Replace(".", ""))) return false;
+                if (fileDllVersion < new Version(dllVersion)) return false;
             }
             return true;
         }
