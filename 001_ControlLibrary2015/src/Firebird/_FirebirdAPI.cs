@@ -14,7 +14,7 @@ namespace ControlLibrary2015.Firebird
         {
             TaskResult tr = new TaskResult();
 
-            if (newUserName.Length == 0)
+            if (newUserName.Trim().Length == 0)
             {
                 tr.Message = "Parametru incorect: username!";
                 return tr;
@@ -54,7 +54,7 @@ namespace ControlLibrary2015.Firebird
 
                 // Inner double quotes in the name and single quotes in the password are doubled.
                 // The name is a quoted identifier.
-                fbCmd.CommandText = "CREATE OR ALTER USER \"" + newUserName.Replace("\"", "\"\"") + "\" SET PASSWORD '" + passWord.Replace("'", "''") + "'";
+                fbCmd.CommandText = "CREATE OR ALTER USER \"" + newUserName.ToUpperInvariant().Replace("\"", "\"\"") + "\" SET PASSWORD '" + passWord.Replace("'", "''") + "'";
 
                 Functions.OpenConnection(fbConn);
 
