@@ -121,6 +121,7 @@ namespace ControlLibrary2015.Forms
             {
                 foreach (var mdiClient in Controls.OfType<MdiClient>())
                 {
+                    _mdiClient = mdiClient;
                     WindowsApiFunctions.ShowHideMdiClientBorder(mdiClient, false);
                     mdiClient.BackColor = this.BackColor;
 
