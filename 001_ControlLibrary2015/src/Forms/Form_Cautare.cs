@@ -163,7 +163,8 @@ namespace ControlLibrary2015.Forms
                     StopSearching();
                     break;
                 case SearchClass.SearchStatus.Wait:
-                    StartSearching();
+                    if (!backgroundWorker_Find.IsBusy)
+                        StartSearching();
                     break;
             }
         }
