@@ -610,6 +610,7 @@ namespace ControlLibrary2015.Forms
                         p.Y = p.Y - _frmVirtualKeyboard.Height + ctrlScreenRect.Height;
                         break;
                     case KeyboardPreferredPosition.BottomLeft:
+                    case KeyboardPreferredPosition.BottomRight:
                         p.Y = p.Y - _frmVirtualKeyboard.Height - ctrlScreenRect.Height;
                         break;
                 }
@@ -643,7 +644,8 @@ namespace ControlLibrary2015.Forms
             // location is applied only after Show.
             // Mono focuses a form it shows; the field's LostFocus must not hide it then.
             _showing = true;
-            _frmVirtualKeyboard.Show(ctrl?.FindForm());
+            if (_frmVirtualKeyboard.Visible == false)
+                _frmVirtualKeyboard.Show(ctrl?.FindForm());
             _showing = false;
             _frmVirtualKeyboard.Location = r.Location;
         }
