@@ -654,7 +654,7 @@ In principiu e folosita pentru configurarea rapoartelor.")]
                 Point p = ctrlMain.Location;
                 foreach (Control ctrl in _selectedControls)
                 {
-                    if (_controls[ctrlMain].AllowMove)
+                    if (_controls[ctrlMain].AllowMove && _controls[ctrl].AllowMove)
                     {
                         // The mouse offset is measured against the sender, which moves with the
                         // pointer. Because of that, _mouseX/_mouseY keep their press value, and
@@ -822,7 +822,7 @@ In principiu e folosita pentru configurarea rapoartelor.")]
                 switch (_controls[ctrl].ResizingOptions)
                 {
                     case ResizingOptions.None:
-                        return;
+                        break;
                     case ResizingOptions.ResizeAll:
                         // Width and height never drop below MIN_SIZE. For example, width 20 with a
                         // delta of -10 becomes 16.
