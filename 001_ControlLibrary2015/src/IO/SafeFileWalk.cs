@@ -47,7 +47,6 @@ namespace ControlLibrary2015.IO
             }
             catch (Exception ex)
             {
-                MessageBox.Show("eroare citire");
                 ExceptionHandler?.Invoke(ex); 
                 return Enumerable.Empty<string>(); ;
             }
