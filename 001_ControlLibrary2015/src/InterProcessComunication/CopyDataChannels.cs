@@ -34,7 +34,7 @@ namespace ControlLibrary2015.InterProcessComunication
                 // Walks the values in hash-table order, which is not insertion order. Returns null
                 // rather than throwing when no position matches.
                 CopyDataChannel channel = null;
-                int i = 0;
+                int i = -1;
                 foreach (CopyDataChannel c in Dictionary.Values)
                 {
                     ++i;
