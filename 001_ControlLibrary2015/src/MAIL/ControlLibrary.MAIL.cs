@@ -225,8 +225,17 @@ namespace ControlLibrary2015.MAIL
             // attachments
             if (attachments != null && attachments.Count > 0)
             {
-                foreach (string s in attachments)
-                    message.Attachments.Add(new Attachment(s));
+                try
+                {
+                    foreach (string s in attachments)
+                        message.Attachments.Add(new Attachment(s));
+                }
+                catch (Exception ex)
+                {
+                    message.Dispose();
+                    tr.Message = ex.GetFullErrorMessage(false);
+                    return tr;
+                }
             }
 
             // The finally block disposes the message, which also releases the attachment files.
