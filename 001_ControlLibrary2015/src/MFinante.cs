@@ -258,7 +258,7 @@ namespace ControlLibrary2015
                         }
                         else
                         {
-                            localitate = localitate.Replace("ORS.", "").Replace("MUN.", "").Replace("COM", "").Trim();
+                            localitate = localitate.Replace("ORS.", "").Replace("MUN.", "").Replace("COM.", "").Trim();
                         }
 
                         if (sat == localitate)
