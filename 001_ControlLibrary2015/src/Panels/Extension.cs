@@ -333,12 +333,13 @@ namespace ControlLibrary2015.Panels
 
         protected override void WndProc(ref Message m)
         {
-            // WM_NCPAINT is handled here without calling the base, so the default frame is not
-            // drawn and WmNcPaint draws it instead.
+            // WM_NCPAINT lets the base paint the non-client area first, so scrollbars are drawn,
+            // and WmNcPaint then draws the frame over the rest.
             const int WM_NCPAINT = 0x85;
             switch (m.Msg)
             {
                 case WM_NCPAINT:
+                    base.WndProc(ref m);
                     WmNcPaint(ref m);
                     break;
                 default:
@@ -365,20 +366,19 @@ namespace ControlLibrary2015.Panels
 
             int WidthFrm = rectForm.Width;
             int HeightFrm = rectForm.Height;
-            //Find rectangular size of the client area of the control.
-            var rectCArea = new Rectangle((WidthFrm - rectClient.Right) / 2, //X coordinate of the client area
-                            (HeightFrm - rectClient.Bottom) / 2, //Y coordinate of the client area
-                            rectClient.Right, //Width
-                            rectClient.Bottom); //Height
+            int vScrollWidth = this.VScroll ? SystemInformation.VerticalScrollBarWidth : 0;
+            int hScrollHeight = this.HScroll ? SystemInformation.HorizontalScrollBarHeight : 0;
+            //Find rectangular size of the client area of the control, including any scrollbars.
+            var rectCArea = new Rectangle((WidthFrm - rectClient.Right - vScrollWidth) / 2, //X coordinate of the client area
+                            (HeightFrm - rectClient.Bottom - hScrollHeight) / 2, //Y coordinate of the client area
+                            rectClient.Right + vScrollWidth, //Width
+                            rectClient.Bottom + hScrollHeight); //Height
 
             //Get the graphics context to draw on the control.
             IntPtr hDC = WindowsApiFunctions.GetWindowDC(this.Handle);
-            // No window DC (off Windows): the default frame is drawn instead.
+            // No window DC (off Windows): the default frame that WndProc drew stays.
             if (hDC == IntPtr.Zero)
-            {
-                base.WndProc(ref m);
                 return;
-            }
             // The Graphics object is disposed before ReleaseDC releases the window DC.
             using (Graphics g = Graphics.FromHdc(hDC))
             {
