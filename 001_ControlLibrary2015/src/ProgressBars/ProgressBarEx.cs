@@ -141,6 +141,8 @@ namespace ControlLibrary2015.ProgressBars
                         {
                             AutoSize = false
                         };
+                        _timer?.Stop();
+                        _timer?.Dispose();
                         _timer = new Timer
                         {
                             Interval = _margueeSpeed
