@@ -683,7 +683,20 @@ namespace ControlLibrary2015.SVG.DESIGN
             // is sent again there, so typing in the grid starts a search.
             if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Up || e.KeyCode == Keys.Right || e.KeyCode == Keys.Down) return;
             txt_DataGridViewSearch.Focus();
-            SendKeys.Send(e.KeyCode.ToString());
+            SendKeys.Send(KeyToSendKeysText(e.KeyCode));
+        }
+
+        private static string KeyToSendKeysText(Keys key)
+        {
+            if (key >= Keys.D0 && key <= Keys.D9) return ((char)('0' + (key - Keys.D0))).ToString();
+            if (key >= Keys.NumPad0 && key <= Keys.NumPad9) return ((char)('0' + (key - Keys.NumPad0))).ToString();
+            switch (key)
+            {
+                case Keys.Space: return " ";
+                case Keys.Return: return "{ENTER}";
+                case Keys.Back: return "{BACKSPACE}";
+                default: return key.ToString();
+            }
         }
     }
 }
