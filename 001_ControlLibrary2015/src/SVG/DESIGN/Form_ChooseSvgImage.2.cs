@@ -393,7 +393,7 @@ namespace ControlLibrary2015.SVG.DESIGN
                     }
 
                     sameProjecWriter.Generate();
-                    File.Copy(svgImagePath, Path.Combine(GetResourcesFolderPath(), fileName));
+                    File.Copy(svgImagePath, Path.Combine(GetResourcesFolderPath(), fileName), true);
                 }
                 catch (Exception ex)
                 {
