@@ -36,7 +36,16 @@ namespace ControlLibrary2015.SVG.DESIGN
                 return;
             // The selection moves only when Find reports a match. Otherwise the dialog stays on
             // the first row, "(none)".
-            int idx = dataGridViewEx_SvgResources.BS.Find("value", svgImage);
+            int idx = -1;
+            for (int i = 0; i < dataGridViewEx_SvgResources.BS.Count; i++)
+            {
+                var rowBytes = (dataGridViewEx_SvgResources.BS[i] as DataRowView)?["value"] as byte[];
+                if (rowBytes != null && svgImage.XmlByte != null && rowBytes.SequenceEqual(svgImage.XmlByte))
+                {
+                    idx = i;
+                    break;
+                }
+            }
             if (idx >= 0)
             {
                 dataGridViewEx_SvgResources.BS.Position = idx;
@@ -60,7 +69,8 @@ namespace ControlLibrary2015.SVG.DESIGN
                 if (dataGridViewEx_SvgResources.BS?.Count > 0)
                 {
                     DataRowView DRV = dataGridViewEx_SvgResources.BS.Current as DataRowView;
-                    return (SvgImageOld)new ResourceManager(_assembly.GetName().Name + ".Properties.SVGResources", _assembly).GetObject(DRV["name"].ToString());
+                    object res = new ResourceManager(_assembly.GetName().Name + ".Properties.SVGResources", _assembly).GetObject(DRV["name"].ToString());
+                    return res as SvgImageOld ?? (res is byte[] bytes ? new SvgImageOld(bytes) : null);
                 }
                 return null;
             }
@@ -106,7 +116,8 @@ namespace ControlLibrary2015.SVG.DESIGN
                     reader.BasePath = System.IO.Path.GetDirectoryName(GetSVGResourceFilePath());
                     foreach (System.Collections.DictionaryEntry d in reader)
                     {
-                        MessageBox.Show(d.Value.GetType().FullName + " sda " + typeof(SvgImageOld).FullName);
+                        if (d.Value == null)
+                            continue;
                         if (d.Value.GetType() == typeof(byte[]))
                         {
                             dt.Rows.Add(d.Key, (d.Value as byte[]));
@@ -322,6 +333,14 @@ namespace ControlLibrary2015.SVG.DESIGN
                             drv.EndEdit();
                         }
                     }
+                }
+                else
+                {
+                    allAlready.Add(new System.Collections.DictionaryEntry() { Key = resourceName, Value = fileRefNode });
+                    DataRowView drv = dataGridViewEx_SvgResources.BS.AddNew() as DataRowView;
+                    drv["name"] = resourceName;
+                    drv["value"] = (File.ReadAllBytes(svgImagePath));
+                    drv.EndEdit();
                 }
                 dataGridViewEx_SvgResources.BS.EndEdit();
                 // The file is rewritten only from allAlready, so every entry to keep must be in
