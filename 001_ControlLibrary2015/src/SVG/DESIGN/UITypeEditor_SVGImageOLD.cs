@@ -45,8 +45,8 @@ namespace ControlLibrary2015.SVG.DESIGN
                
                 Form_ChooseSvgImageOld frm = new Form_ChooseSvgImageOld(image, rootAssembly, aa);
                 var res =  frm.ShowDialog(context.Instance as Control);
-                // Stays null unless the dialog returns OK.
-                object retVal = null;
+                // Keeps the original value unless the dialog returns OK.
+                object retVal = value;
                 if (res == DialogResult.OK)
                 {
                     if (frm.SvgImage == null)
