@@ -1,6 +1,7 @@
 using System;
 using System.Management;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace ControlLibrary2015
 {
@@ -111,13 +112,37 @@ namespace ControlLibrary2015
             ChangeServiceStatus(serviceName, ServiceStatusAction.ResumeService);
         }
         /// <summary>
-        /// Invokes stop and then start straight away, without waiting for the service to reach the
-        /// stopped state.
+        /// Invokes stop, waits for the service to reach the stopped state when the stop was accepted,
+        /// and then invokes start.
         /// </summary>
         public static void RestartService(string serviceName)
         {
-            ChangeServiceStatus(serviceName, ServiceStatusAction.StopService);
+            StopServiceAndWait(serviceName);
             ChangeServiceStatus(serviceName, ServiceStatusAction.StartService);
+        }
+        private static void StopServiceAndWait(string serviceName)
+        {
+            if (Functions.IsNullOrEmpty(serviceName))
+                return;
+            try
+            {
+                ManagementObject obj = GetServiceManagementObject(serviceName);
+                object result = obj.InvokeMethod(ServiceStatusAction.StopService.ToString(), null, null);
+                if (Convert.ToUInt32(result) != 0)
+                    return;
+                // At most 30 s, so a service stuck in Stop Pending does not hang the caller.
+                for (int i = 0; i < 120; i++)
+                {
+                    obj.Get();
+                    if ((string)obj["State"] == "Stopped")
+                        return;
+                    Thread.Sleep(250);
+                }
+            }
+            catch (Exception ex)
+            {
+                Functions.AddToLogAsync(Functions.GetFullErrorMessage(ex, true));
+            }
         }
         /// <summary>
         /// Changes only the start type; every other setting stays as it is. Each failure is logged,
