@@ -246,7 +246,11 @@ namespace ControlLibrary2015.TabControls.Classes
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as LookAndFeel);
+            LookAndFeelEx1 other = obj as LookAndFeelEx1;
+            if (Object.ReferenceEquals(other, null)) return false;
+            if (Object.ReferenceEquals(this, other)) return true;
+            return TabColor == other.TabColor && TabSelectedColor == other.TabSelectedColor &&
+                    TabHoverColor == other.TabHoverColor && DisplayManager == other.DisplayManager && HideTabHeader == other.HideTabHeader;
         }
         public override int GetHashCode()
         {
