@@ -27,6 +27,7 @@ namespace ControlLibrary2015.TabControls.CustomUserControl
         private TabPageVerticalGlyph _tabPageVerticalGlyph;
         private TabControlArrowsGlyph _tabControlGlyph;
         private Adorner _adorner;
+        private bool _removingTabPage;
 
         #endregion
 
@@ -130,7 +131,7 @@ namespace ControlLibrary2015.TabControls.CustomUserControl
         /// surface, its button is removed too through RemoveTabPage.
         /// </summary>
         private void TabContainer_ControlRemoved(object sender, ControlEventArgs e) {
-            if (e.Control is TabPagePanel) {
+            if (!this._removingTabPage && e.Control is TabPagePanel) {
                 this.RemoveTabPage(e.Control as TabPagePanel);
             }
         }
@@ -276,11 +277,15 @@ namespace ControlLibrary2015.TabControls.CustomUserControl
                                 break;
                             }
                         }
-                        // Removing the page fires ControlRemoved, which calls this method again.
-                        // That nested call finds no linked button and removes an already-destroyed
-                        // page.
-                        host.DestroyComponent(tabPage);
-                        tabControl.TabContainer.Controls.Remove(tabPage);
+                        // Removing the page fires ControlRemoved. The flag keeps that event from
+                        // calling this method again.
+                        this._removingTabPage = true;
+                        try {
+                            host.DestroyComponent(tabPage);
+                            tabControl.TabContainer.Controls.Remove(tabPage);
+                        } finally {
+                            this._removingTabPage = false;
+                        }
                         RaiseComponentChanged(member, null, null);
 
                        
