@@ -674,17 +674,20 @@ namespace ControlLibrary2015.TabControls
                 // The close button or the tab is drawn straight onto a new Graphics from
                 // CreateGraphics() rather than by invalidating, so the hover state changes without
                 // repainting the whole control.
-                if (GetPath(SelectedIndex).GetBounds().Contains(PointToClient(Cursor.Position)))
+                using (GraphicsPath path = GetPath(SelectedIndex))
+                if (path.GetBounds().Contains(PointToClient(Cursor.Position)))
                 {
                     // If mouse moved to slected tab, repaint close button
                     if (((TabPageEx)TabPages[SelectedIndex]).Closable)
-                        PaintTabCloseButton(CreateGraphics(), SelectedIndex, GetPath(SelectedIndex));
+                        using (Graphics g = CreateGraphics())
+                            PaintTabCloseButton(g, SelectedIndex, path);
                     else
                     {
                         // Repaint the tab to update it's fore colour
                         if (repaintCurrentTab)
                         {
-                            PaintTab(new PaintEventArgs(CreateGraphics(), GetTabRect(SelectedIndex)), SelectedIndex);
+                            using (Graphics g = CreateGraphics())
+                                PaintTab(new PaintEventArgs(g, GetTabRect(SelectedIndex)), SelectedIndex);
                             this.repaintCurrentTab = false;
                         }
                     }
@@ -737,6 +740,11 @@ namespace ControlLibrary2015.TabControls
                         {
                             // if for any reason the form could not be closed cancel the event
                             closeArg.Cancel = true;
+                            if (FindForm().MainMenuStrip != null && page.TabForm.MainMenuStrip != null
+                                && FindForm().MainMenuStrip != page.TabForm.MainMenuStrip)
+                            {
+                                ToolStripManager.Merge(page.TabForm.MainMenuStrip, FindForm().MainMenuStrip);
+                            }
                         }
                     }
                     else
