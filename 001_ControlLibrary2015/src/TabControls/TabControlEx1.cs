@@ -626,11 +626,17 @@ namespace ControlLibrary2015.TabControls
             {
                 if (((TabPageEx) base.TabPages[base.SelectedIndex]).Closable)
                 {
-                    this.PaintTabCloseButton(base.CreateGraphics(), base.SelectedIndex, this.GetPath(base.SelectedIndex));
+                    using (System.Drawing.Graphics graphics = base.CreateGraphics())
+                    {
+                        this.PaintTabCloseButton(graphics, base.SelectedIndex, this.GetPath(base.SelectedIndex));
+                    }
                 }
                 else if (this.repaintCurrentTab)
                 {
-                    this.PaintTab(new PaintEventArgs(base.CreateGraphics(), base.GetTabRect(base.SelectedIndex)), base.SelectedIndex);
+                    using (System.Drawing.Graphics graphics = base.CreateGraphics())
+                    {
+                        this.PaintTab(new PaintEventArgs(graphics, base.GetTabRect(base.SelectedIndex)), base.SelectedIndex);
+                    }
                     this.repaintCurrentTab = false;
                 }
             }
@@ -660,8 +666,8 @@ namespace ControlLibrary2015.TabControls
                 extendedPage = (TabPageEx) base.TabPages[base.SelectedIndex];
                 if (rect.Contains((PointF) point) && extendedPage.Closable)
                 {
-                    // A hosted form decides on its own close. Its menu is unmerged first so the
-                    // main menu loses its items even if the close is cancelled. If the form is
+                    // A hosted form decides on its own close. Its menu is unmerged first and merged
+                    // back if the close is cancelled. If the form is
                     // still not disposed afterwards, the close was refused and the page is kept.
                     if (extendedPage.TabForm != null)
                     {
@@ -673,6 +679,10 @@ namespace ControlLibrary2015.TabControls
                         if (!extendedPage.TabForm.IsDisposed)
                         {
                             closingArgs.Cancel = true;
+                            if ((this.FindForm().MainMenuStrip != null) && (extendedPage.TabForm.MainMenuStrip != null) && (this.FindForm().MainMenuStrip != extendedPage.TabForm.MainMenuStrip))
+                            {
+                                ToolStripManager.Merge(extendedPage.TabForm.MainMenuStrip, this.FindForm().MainMenuStrip);
+                            }
                         }
                     }
                     else
