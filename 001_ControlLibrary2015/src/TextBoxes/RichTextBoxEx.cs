@@ -245,7 +245,7 @@ namespace ControlLibrary2015.TextBoxes
                 // gives lParam 52 << 16 = 3407872, so text stops 52 px from the right.
                 int highOrderBits = btnDelete.Width;
                 int lowOrderBits = 0;
-                if (KeyboardSettings.ShowKeyboardButton && btnKeyboard.Visible)
+                if (KeyboardSettings.ShowKeyboardButton && btnKeyboard != null && btnKeyboard.Visible)
                 {
                     highOrderBits += btnKeyboard.Width;
                 }
@@ -740,7 +740,7 @@ namespace ControlLibrary2015.TextBoxes
                     rect.Left = 5;
                     // Keeps 5 px padding and clears the docked buttons and info label so text does
                     // not run under them.
-                    rect.Right = rectInicial.Right - 5 - (!UseDeleteButton ? 0 : btnDelete.Width) - (KeyboardSettings.ShowKeyboardButton ? btnKeyboard.Width : 0);
+                    rect.Right = rectInicial.Right - 5 - (!UseDeleteButton ? 0 : btnDelete.Width) - (KeyboardSettings.ShowKeyboardButton && btnKeyboard != null ? btnKeyboard.Width : 0);
                     if (CustomInfo.Text != "")
                     {
                         rect.Right -= CustomInfo.Width;
