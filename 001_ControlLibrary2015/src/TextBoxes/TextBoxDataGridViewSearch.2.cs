@@ -318,7 +318,7 @@ namespace ControlLibrary2015.TextBoxes
             {
                 ToolStripMenuItem mItem = new ToolStripMenuItem("Toate coloanele");
                 // An empty tag marks the "all columns" entry; the click handler tells it apart by
-                // that tag.
+                // its position as the first item.
                 mItem.Tag = string.Empty;
                 this.toolStripMenuItem_Columns.DropDownItems.Add(mItem);
                 mItem.Click += new EventHandler(toolStripMenuItemColoana_Click);
@@ -437,7 +437,7 @@ namespace ControlLibrary2015.TextBoxes
 
             // Choosing "all columns" checks every column and adds any missing names; clicking it
             // again while it is checked does nothing except repeat the search.
-            if (tsColumn.Tag.ToString() == "")
+            if (tsColumn == this.toolStripMenuItem_Columns.DropDownItems[0])
             {
                 if (!tsColumn.Checked)
                 {

@@ -107,8 +107,8 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
             if (toolStripMenuItem_Coloane.DropDownItems.Count == 0)
             {
                 var tsmi = new ToolStripMenuItem("Toate coloanele");
-                // An empty Tag marks the "all columns" item; the click handler relies on it to
-                // tell it apart.
+                // The "all columns" item is the first item; the click handler tells it apart by
+                // that position.
                 tsmi.Tag = "";
                 toolStripMenuItem_Coloane.DropDownItems.Add(tsmi);
                 tsmi.Click += toolStripMenuItemColoana_Click;
@@ -153,7 +153,7 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
             ToolStripMenuItem tsmi = sender as ToolStripMenuItem;
             var Columns = _parentComboBox.SearchSettings.SearchColumns;
             if (Columns.Count == 0) Columns.AddRange(_parentComboBox.SearchSettings.SearchColumnsInternal);
-            if (tsmi.Tag.ToString() == "")
+            if (tsmi == toolStripMenuItem_Coloane.DropDownItems[0])
             {
                 if (!tsmi.Checked)
                 {
