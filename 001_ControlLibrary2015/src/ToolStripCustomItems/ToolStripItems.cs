@@ -153,7 +153,7 @@ namespace ControlLibrary2015.ToolStripCustomItems
 
             // Items with an SVG path get a newly rendered image in the same rectangle. All other
             // items use the default drawing.
-            if (item != null && item.SVGImage.SVGPath != null)
+            if (item != null && !item.SVGImage.SVGPath.IsNullOrEmpty())
             {
                 ToolStripItemImageRenderEventArgs eImage = new ToolStripItemImageRenderEventArgs(e.Graphics, e.Item, item.SVGImage.GetImage(), e.ImageRectangle);
                
