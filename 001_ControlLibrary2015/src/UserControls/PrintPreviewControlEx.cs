@@ -71,6 +71,9 @@ namespace ControlLibrary2015.UserControls {
     }
 
     public void Print() {
+      if(this.printPreviewControl.Document == null) {
+        return;
+      }
       PrintDialog dlg = new PrintDialog();
       dlg.Document = this.printPreviewControl.Document;
       // Closing the dialog with Cancel aborts the print and never raises PrintButtonClicked.
