@@ -95,14 +95,17 @@ namespace ControlLibrary2015
                     tResult = GetInfoTertInternalAsync(tara, cod_fiscal).Result;
                     if (frmViesRequest != null)
                     {
-                        if (tResult.Success)
+                        frmViesRequest.Invoke(new Action(() =>
                         {
-                            frmViesRequest.DialogResult = DialogResult.OK;
-                        }
-                        else
-                        {
-                            frmViesRequest.DialogResult = DialogResult.Cancel;
-                        }
+                            if (tResult.Success)
+                            {
+                                frmViesRequest.DialogResult = DialogResult.OK;
+                            }
+                            else
+                            {
+                                frmViesRequest.DialogResult = DialogResult.Cancel;
+                            }
+                        }));
                     }
                 });
             }; // Run an async operation when required.
@@ -199,11 +202,18 @@ namespace ControlLibrary2015
                 return tResult;
             }
 
+            // ReplaceChars throws on null, so a response without Name or Address is treated as a
+            // failure here.
+            if (ret == null || ret.Name == null || ret.Address == null)
+            {
+                tResult.Success = false;
+                tResult.Message = ret?.UserError ?? "";
+                return tResult;
+            }
+
             // Success only means a response was parsed; a rejected number comes back with IsValid
             // false.
             tResult.Success = true;
-            // ReplaceChars throws on null, so a null Name or Address is caught only by
-            // GetInfoTertInternalAsync's caller, not here.
             tResult.Denumire = ReplaceChars(ret.Name);
             tResult.Adresa = ReplaceChars(ret.Address);
             tResult.IsTva = ret.IsValid;
