@@ -229,7 +229,7 @@ namespace ControlLibrary2015.X509Certificate
                                             // certificate whose Certificate Policies extension
                                             // text contains that value counts as software. All
                                             // others from that issuer count as hardware.
-                                            if (!Functions.IsNullOrEmpty(ext.Oid) && !String.IsNullOrEmpty(ext.Oid.FriendlyName) && ext.Oid.FriendlyName.Equals("Certificate Policies")
+                                            if (!Functions.IsNullOrEmpty(ext.Oid) && !String.IsNullOrEmpty(ext.Oid.Value) && ext.Oid.Value.Equals("2.5.29.32")
                                                 && ext.Format(false).Contains(digitalCertficatesIssuers[issuer]))
                                             {
                                                 isHardware = false;
