@@ -12,13 +12,17 @@ namespace ControlLibrary2015.X509Certificate
 		public string CertificateType { get; set; } = "oberthur";
 		public int CertificateIndex { get; set; }
 		private X509Certificate2 _selectedCertificate;
-		private static bool pinIsSet;
+		private bool pinIsSet;
 		public bool IsHardwareDevice { get; set; } = false;
         public bool IsUnidentified { get; set; } = false;
 		
 
 		private void LoadFromSettings()
 		{
+			CertificateType = "oberthur";
+			CertificateIndex = 0;
+			Pin = null;
+			pinIsSet = false;
 			ControlLibrary2015.Xml.XmlSettings xmlSettings = new ControlLibrary2015.Xml.XmlSettings(CertificateSettings.SettingsFileName, "settings");
 			var nodeList = xmlSettings.GetNodes("Certificate");
 			foreach (System.Xml.XmlNode node in nodeList)
