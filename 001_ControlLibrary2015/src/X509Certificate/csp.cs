@@ -51,7 +51,8 @@ namespace ControlLibrary2015.X509Certificate
 
 				IntPtr hProvider = IntPtr.Zero;
 				// The CSP path takes the PIN as ASCII bytes, while the CNG path below uses UTF-16.
-				byte[] pinBytes = System.Text.Encoding.ASCII.GetBytes(pin);
+				byte[] pinBytes = new byte[System.Text.Encoding.ASCII.GetByteCount(pin) + 1]; // +1 for null terminator
+				System.Text.Encoding.ASCII.GetBytes(pin, 0, pin.Length, pinBytes, 0);
 
 				using (RSA privateKey = certificate.GetRSAPrivateKey())
 				{
