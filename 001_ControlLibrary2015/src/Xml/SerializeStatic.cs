@@ -23,19 +23,22 @@ namespace ControlLibrary2015.Xml
                 //create file
                 if (!File.Exists(fileName))
                 {
-                    // An empty file is created first if none exists, before the XML writer opens
-                    // the path.
+                    // An empty file is created first if none exists; the document is built in
+                    // memory and written to the path only once it is complete.
                     File.WriteAllText(fileName, "");
                 }
-                xmlWriter = new XmlTextWriter(fileName, System.Text.Encoding.UTF8)
+                MemoryStream buffer = new MemoryStream();
+                xmlWriter = new XmlTextWriter(buffer, System.Text.Encoding.UTF8)
                 {
                     Formatting = Formatting.Indented
                 };
-                // The writer is flushed and closed in finally, so the file is released whether
-                // serialization succeeds or fails.
+                // The writer is flushed and closed in finally, whether serialization succeeds
+                // or fails.
                 xmlWriter.WriteStartDocument();
                 Serialize(staticClass, xmlWriter);
                 xmlWriter.WriteEndDocument();
+                xmlWriter.Flush();
+                File.WriteAllBytes(fileName, buffer.ToArray());
                 return true;
             }
             catch (Exception)
