@@ -19,6 +19,7 @@ namespace ControlLibrary2015.Xml
         /// </summary>
         private string _documentPath;
         private XmlDocument _xmlDocument = new XmlDocument();
+        private bool _readFailed;
         private string RootNode { get; set; } = "settings";
         public XmlSettings(string fileName, string rootNode = "settings")
         {
@@ -28,14 +29,16 @@ namespace ControlLibrary2015.Xml
 
             RootNode = rootNode;
             // If the file is missing or cannot be parsed, an empty root is used, and the next save
-            // overwrites the file on disk.
+            // overwrites the file on disk. A file that exists but cannot be read now (locked, no
+            // rights) is never overwritten.
             try
             {
                 //Deschidere document
                 _xmlDocument.Load(_documentPath);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _readFailed = !(ex is XmlException) && System.IO.File.Exists(_documentPath);
                 //Crearea documentului
                 _xmlDocument.LoadXml($"<{ RootNode}></{ RootNode}>");
             }
@@ -103,7 +106,7 @@ namespace ControlLibrary2015.Xml
             XmlNode node = _xmlDocument.SelectSingleNode($"{RootNode}/{xPath}");
             if (node == null)
             {
-                PutSetting(xPath, defaultValue);
+                PutSettingDefaultAttribute(xPath, defaultValue);
                 return defaultValue;
             }
             else
@@ -132,6 +135,12 @@ namespace ControlLibrary2015.Xml
             {
                 // The text is changed only when it still equals the old default, so a value the
                 // user has changed is kept when the default changes.
+                if (node.Attributes["default"] == null)
+                {
+                    XmlAttribute attr = _xmlDocument.CreateAttribute("default");
+                    attr.Value = value;
+                    node.Attributes.Append(attr);
+                }
                 if (node.Attributes["default"].Value == node.InnerText)
                 {
                     node.InnerText = value;
@@ -159,9 +168,9 @@ namespace ControlLibrary2015.Xml
                 tempExist += node;
                 if (_xmlDocument.SelectSingleNode(tempExist)==null)
                 {
-                    // Appending to InnerXml reparses the existing children and adds an empty
+                    // Appending a new child keeps the existing children and adds an empty
                     // element for the missing segment.
-                    oldNode.InnerXml += $"<{node}></{node}>";
+                    oldNode.AppendChild(_xmlDocument.CreateElement(node));
                 }
                 //Schimb ultimul element
                 oldNode = _xmlDocument.SelectSingleNode(tempExist);
@@ -194,6 +203,7 @@ namespace ControlLibrary2015.Xml
         public void Save()
         {
             // The whole document is rewritten on each call, and every Put method calls this.
+            if (_readFailed) return;
             _xmlDocument.Save(_documentPath);
         }
     }
