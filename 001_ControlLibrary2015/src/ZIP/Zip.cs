@@ -124,7 +124,7 @@ namespace ControlLibrary2015.ZIP
                     }
                     else
                     {
-                        zipFile.AddFile(sourcePath);
+                        zipFile.AddFile(sourcePath, "");
                     }
                     zipFile.SaveProgress += (senderSave, eSave) =>
                     {
