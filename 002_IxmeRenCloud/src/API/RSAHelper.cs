@@ -25,6 +25,7 @@ namespace IxmeRen.Cloud.API
          if (privateKey != "")
          {
             var info = privateKey.Substring(privateKey.IndexOf("-----END RSA PRIVATE KEY-----") + "-----END RSA PRIVATE KEY-----".Length);
+            rsaKey.RSAKey = privateKey.Substring(0, privateKey.Length - info.Length);
             // Splitting on both the platform newline and a bare LF handles CRLF and LF files, and
             // dropping empty entries means blank lines never count as positions.
             var rsaInfo = info.Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.RemoveEmptyEntries);
