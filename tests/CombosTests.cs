@@ -109,6 +109,34 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void ColorPicker_DrawsAnItemThatIsNotAColourAsUnknown()
+        {
+            OnForm(form =>
+            {
+                var picker = new ComboBoxColorPicker();
+                form.Controls.Add(picker);
+                picker.Items.Add("text");
+                using (var bitmap = new Bitmap(200, 20))
+                using (var g = Graphics.FromImage(bitmap))
+                    Ui.Raise(picker, "OnDrawItem", new DrawItemEventArgs(g, picker.Font, new Rectangle(0, 0, 200, 20), picker.Items.Count - 1, DrawItemState.None));
+            });
+        }
+
+        [Fact]
+        public void Months_ClickRaisesDropDownOnce()
+        {
+            OnForm(form =>
+            {
+                var months = new ComboBoxMonths { Width = 200 };
+                form.Controls.Add(months);
+                int dropped = 0;
+                months.DropDown += (s, e) => dropped++;
+                Ui.Send(months, WM_LBUTTONDOWN, 1);
+                Assert.Equal(1, dropped);
+            });
+        }
+
+        [Fact]
         public void Months_StepWithKeys_PickFromPopupThatKeepsTheKeyboardOff()
         {
             OnForm(form =>
@@ -200,6 +228,29 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("Cluj", combo.Text);
                 Assert.Equal(3, combo.SelectedValue);
                 Assert.Equal(1, committed);
+            });
+        }
+
+        public class City
+        {
+            public int Cod { get; set; }
+            public string Denumire { get; set; }
+        }
+
+        [Fact]
+        public void MultiColumn_BoundObjects_ARowWithNoDisplayValueShowsEmpty()
+        {
+            OnForm(form =>
+            {
+                var combo = new ComboBoxMultiColumn { Width = 200 };
+                form.Controls.Add(combo);
+                combo.DataSource = new List<City> { new City { Cod = 1, Denumire = "Arad" }, new City { Cod = 2 } };
+                combo.DisplayMember = "Denumire";
+                combo.ValueMember = "Cod";
+                combo.SelectedIndex = 1;
+                Assert.Equal("", combo.Text);
+                combo.SelectedIndex = 0;
+                Assert.Equal("Arad", combo.Text);
             });
         }
 
@@ -391,7 +442,7 @@ namespace ControlLibrary2015.Tests
         {
             OnForm(form =>
             {
-                // Read-only drops the keyboard button but not the setting, so aligning throws.
+                // Read-only drops the keyboard button but not the setting.
                 var box = new RichTextBoxEx { Size = new Size(250, 24), ReadOnly = true };
                 form.Controls.Add(box);
                 box.KeyboardSettings.ShowKeyboardButton = true;

@@ -271,6 +271,15 @@ namespace ControlLibrary2015.Tests
                 Ui.Pump();
                 Assert.DoesNotContain(second, tabs.TabPages.Cast<TabPage>());
 
+                // A form that refuses to close keeps its page and its merged menu.
+                bool refuse = true;
+                clienti.FormClosing += (s, e) => e.Cancel = refuse;
+                ClickTab(tabs, 0);
+                ClickTab(tabs, 0, closeBox: true);
+                Assert.False(clienti.IsDisposed);
+                Assert.Equal(new[] { "Fisier", "Clienti-meniu" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                refuse = false;
+
                 ClickTab(tabs, 0);
                 ClickTab(tabs, 0, closeBox: true);
                 Assert.True(clienti.IsDisposed);

@@ -128,6 +128,17 @@ namespace ControlLibrary2015.Tests
             Assert.True(server.CanConnectToDatabase(db).Success);
         }
 
+        [Fact]
+        public async Task FB3_Backup_AFailedZipKeepsTheFbk()
+        {
+            string db = NewDatabase("fb3z"), folder = Path.Combine(_dir, "salv");
+            Directory.CreateDirectory(Path.Combine(folder, "b.zip"));
+            var backup = new FirebirdBackup(Server(), db, folder) { ShowProgress = false, BackupFileName = "b.fbk" };
+
+            Assert.False((await backup.BackupDatabaseAsync()).Success);
+            Assert.True(File.Exists(backup.BackupFilePath));
+        }
+
         [Theory]
         [InlineData("127.0.0.1", true, true)]
         [InlineData("127.0.0.1", true, false)]

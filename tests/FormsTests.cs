@@ -262,6 +262,42 @@ namespace ControlLibrary2015.Tests
             });
         }
 
+        [Fact]
+        public void Cautare_a_click_while_the_stopped_search_still_ends_is_ignored()
+        {
+            OnForm("F", form =>
+            {
+                DataGridViewEx grid = Grid(form, Fruits());
+                using (var search = new Form_Cautare(grid))
+                {
+                    search.Show(form);
+                    Ui.Pump();
+                    F<ComboBox>(search, "comboBox_TextToSearch").Text = "ana";
+                    Button button = F<Button>(search, "btn_Cauta");
+                    button.PerformClick();
+                    button.PerformClick();
+                    button.PerformClick();
+                    var worker = F<System.ComponentModel.BackgroundWorker>(search, "backgroundWorker_Find");
+                    PumpUntil(() => !worker.IsBusy);
+                    Assert.False(worker.IsBusy);
+                }
+            });
+        }
+
+        [Fact]
+        public void DataSourceView_shows_an_object_list()
+        {
+            OnForm("F", form =>
+            {
+                using (var view = new Form_DataSourceView(new BindingSource { DataSource = new List<Point> { new Point(1, 2), new Point(3, 4) } }, "Sursa"))
+                {
+                    view.Show(form);
+                    Ui.Pump();
+                    Assert.Equal("2 inregistrari", F<ToolStripItem>(view, "lbl_Info").Text);
+                }
+            });
+        }
+
         // D9: the record count and the data errors of a shown source.
         [Fact]
         public void DataSourceView_counts_rows_and_keeps_data_errors()

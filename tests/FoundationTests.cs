@@ -69,6 +69,28 @@ namespace ControlLibrary2015.Tests
             File.Delete(Path.Combine(IOExtensions.GetSettingsFolder(), name));
         }
 
+        [Fact]
+        public void XmlSettings_keeps_defaults_and_held_nodes()
+        {
+            string name = "test_" + Guid.NewGuid().ToString("N") + ".xml";
+            var settings = new XmlSettings(name);
+            // A key missing at first keeps the default attribute it was given.
+            Assert.Equal("d", settings.GetSettingDefaultAttribute("k", "d"));
+            Assert.Equal("d", settings.GetSettingDefaultAttribute("k", "e"));
+            // A default put on a node that PutSetting made keeps the value set there.
+            settings.PutSetting("h", "user");
+            settings.PutSettingDefaultAttribute("h", "design");
+            Assert.Equal("user", settings.GetSetting("h", "x"));
+            Assert.Equal("design", settings.GetSettingDefaultAttribute("h", "x"));
+            // A node held from GetNode stays in the document when a sibling is created.
+            XmlNode held = settings.GetNode("g/a");
+            settings.PutSetting("g/b", "2");
+            held.InnerText = "1";
+            settings.Save();
+            Assert.Equal("1", new XmlSettings(name).GetSetting("g/a", "x"));
+            File.Delete(Path.Combine(IOExtensions.GetSettingsFolder(), name));
+        }
+
         static class StaticSettings
         {
             private static int number = 7;
@@ -94,6 +116,24 @@ namespace ControlLibrary2015.Tests
             Assert.Equal(7, StaticSettings.Number);
             Assert.Equal("abc", StaticSettings.Text);
             Assert.Equal(new[] { "x", "y" }, StaticSettings.List);
+        }
+
+        static class DictionarySettings
+        {
+            private static Dictionary<string, int> map = new Dictionary<string, int> { { "a", 1 } };
+
+            public static Dictionary<string, int> Map { get => map; set => map = value; }
+        }
+
+        [Fact]
+        public void SerializeStatic_a_failed_save_keeps_the_saved_file()
+        {
+            string file = Path.Combine(TempFolder(), "static.xml");
+            Assert.True(SerializeStatic.Serialize(typeof(StaticSettings), file));
+            string saved = File.ReadAllText(file);
+
+            Assert.False(SerializeStatic.Serialize(typeof(DictionarySettings), file));
+            Assert.Equal(saved, File.ReadAllText(file));
         }
 
         [Fact]
@@ -180,6 +220,26 @@ namespace ControlLibrary2015.Tests
             Assert.Equal(new[] { 1, 2 }, table.ToListEx<Person>().Select(p => p.Id));
             Assert.True(table.IsUniqueLocal("Name", "Maria", false));
             Assert.False(table.IsUniqueLocal("Name", "Ana", false));
+        }
+
+        public class Order
+        {
+            public int Id { get; set; }
+            public DayOfWeek? Day { get; set; }
+        }
+
+        [Fact]
+        public void DataTableExtensions_reads_an_integer_column_into_a_nullable_enum()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Day", typeof(int));
+            table.Rows.Add(1, 3);
+            table.Rows.Add(2, DBNull.Value);
+
+            List<Order> orders = table.ToList<Order>();
+            Assert.Equal(DayOfWeek.Wednesday, orders[0].Day);
+            Assert.Null(orders[1].Day);
         }
 
         [Fact]

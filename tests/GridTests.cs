@@ -257,6 +257,32 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void Search_NoColumnsChosen_FollowsTheGridsColumns_AndTheBoxUntickingOneStopsSearchingIt()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = Grid(form, dt);
+                Assert.Equal(1, grid.Search("xaby"));
+                Assert.False(grid.Settings.SearchSettings.ShouldSerializeSearchColumns());
+                dt.Columns.Add("note");
+                dt.Rows[2]["note"] = "qq";
+                grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "note", DataPropertyName = "note" });
+                Assert.Equal(1, grid.Search("qq"));
+
+                var box = new TextBoxDataGridViewSearch { Location = new Point(10, 10), DataGridView = grid };
+                form.Controls.Add(box);
+                Ui.Raise(box.Controls.OfType<ControlLibrary2015.Buttons.VistaButton>().First(), "OnClick", EventArgs.Empty);
+                var menu = (ContextMenuStrip)typeof(TextBoxDataGridViewSearch).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                var columns = (ToolStripMenuItem)typeof(TextBoxDataGridViewSearch).GetField("toolStripMenuItem_Columns", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                columns.DropDownItems.Cast<ToolStripItem>().First(i => (string)i.Tag == "name").PerformClick();
+                menu.Close();
+                Assert.Equal(0, grid.Search("xaby"));
+                Assert.Equal(1, grid.Search("qq"));
+            });
+        }
+
+        [Fact]
         public void ColumnSettings_SettingsButtonDialog_HidesRenames_KeepsLockedColumns()
         {
             File.Delete(Path.Combine(IOExtensions.GetSettingsFolder(), "ColumnSettings.xml"));
@@ -402,6 +428,24 @@ namespace ControlLibrary2015.Tests
                 grid.EditingControl.Text = "25.03.2025";
                 Assert.True(grid.EndEdit());
                 Assert.Equal(new DateTime(2025, 3, 25), dt.Rows[1]["d"]);
+            });
+        }
+
+        [Fact]
+        public void DateColumn_UnderAMonthFirstCulture_ReadsAndWritesItsDayFirstFormat()
+        {
+            OnForm(form =>
+            {
+                var dt = Table();
+                var grid = DateGrid(form, dt);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal("14.12.2025", grid.Rows[0].Cells["d"].FormattedValue);
+
+                grid.CurrentCell = grid.Rows[0].Cells["d"];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = "25.03.2025";
+                Assert.True(grid.EndEdit());
+                Assert.Equal(new DateTime(2025, 3, 25), dt.Rows[0]["d"]);
             });
         }
 

@@ -133,6 +133,7 @@ namespace ControlLibrary2015.Tests
             Assert.Equal(succes ? "" : "Fisierul este gol", info.Message);
             Assert.Equal(instance, info.Instance);
             Assert.Equal(isTest, info.IsTest);
+            Assert.Equal(succes ? content.Substring(0, content.IndexOf("-----END RSA PRIVATE KEY-----") + 29) : "", info.RSAKey);
         }
     }
 }

@@ -119,6 +119,31 @@ namespace ControlLibrary2015.Tests
             AssertPrinted(start, report.PageCount);
         }
 
+        [Fact]
+        public void CustomReport_SectionNamesInCapitals_PrintEveryRow()
+        {
+            CustomReport report = Report();
+            List<ReportSetting> settings = report.Settings;
+            settings.ForEach(setting => setting.SectionName = setting.SectionName.ToUpper());
+            report.Settings = settings;
+            int rows = 0;
+            report.AfterRowPrint += (s, e) => rows++;
+            Preview(report);
+            Assert.Equal(100, rows);
+        }
+
+        [Fact]
+        public void CustomReport_ACancelledFieldLeavesTheNextFieldItsValue()
+        {
+            CustomReport report = Report();
+            report.FieldSettings["nr"].BeforeFieldPrint += e => e.Cancel = true;
+            List<string> names = new List<string>();
+            report.FieldSettings["denumire"].BeforeFieldPrint += e => names.Add(e.ReportField.Text);
+            Preview(report);
+            Assert.Equal("Articol 1", names.First());
+            Assert.Equal("Articol 100", names.Last());
+        }
+
         /// <summary>cups-pdf writes the job to ~/PDF a moment later: the page counts of the finished PDFs since the start.</summary>
         private static void AssertPrinted(DateTime start, int pageCount)
         {

@@ -77,6 +77,21 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void MailClient_SendMail_with_a_missing_attachment_fails_and_sends_nothing()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), "lipsa_F101.txt");
+            File.Delete(missing);
+            MailClient client = new MailClient("127.0.0.1", "", "", "vanzari@example.com", "Vanzari") { Port = 587 };
+            int sent = _stubs.Smtp.Mails.Count;
+
+            TaskResult tr = client.SendMail("client@example.com", "Factura F101", "<b>Factura</b>", new[] { missing });
+
+            Assert.False(tr.Success);
+            Assert.Contains("lipsa_F101.txt", tr.Message);
+            Assert.Equal(sent, _stubs.Smtp.Mails.Count);
+        }
+
+        [Fact]
         public void Netopia_GetPaymentLink_sends_doPay_and_returns_the_url_or_the_error_text()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
@@ -175,6 +190,7 @@ namespace ControlLibrary2015.Tests
             Assert.Equal("BUCURESTI", bucuresti.GetJudet());
             Assert.Equal("SECTOR 3", bucuresti.GetLocalitate());
             Assert.Equal("STR. EXEMPLULUI, NR.5, BL. A, AP.2", bucuresti.GetAdresa());
+            Assert.Equal("COMARNIC", new MFinante.Tert { Adresa = "JUD. PRAHOVA, ORS. COMARNIC, STR. REPUBLICII, NR.1" }.GetLocalitate());
 
             MFinante.Tert unknown = MFinante.GetInfoTert("12345678");
             Assert.False(unknown.Found);
