@@ -166,7 +166,7 @@ namespace ControlLibrary2015.ComboBoxes
             {
                 // An open popup is closed first, so showing again places it at the combo's current
                 // position.
-                if (_popup.Visible) { _popup.Close(); }
+                if (_popup.Visible) { _popup.Close(ToolStripDropDownCloseReason.ItemClicked); }
 
                 _showPopup = value;
                 if (_showPopup)
@@ -175,7 +175,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
                 else
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
             }
         }
@@ -466,6 +466,7 @@ namespace ControlLibrary2015.ComboBoxes
             if (AutoSizePopupWidth)
             {
                 this.DropDownWidth = this.Width;
+                AutoSizePopupWidth = true;
             }
         }
 
@@ -511,7 +512,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         this.Focus();
                     }
-                    base.OnDropDown(new EventArgs());
                     ShowPopup();
                 }
                 return;

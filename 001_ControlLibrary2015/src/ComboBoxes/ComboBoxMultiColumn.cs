@@ -662,8 +662,8 @@ namespace ControlLibrary2015.ComboBoxes
                 MyCurrentText = ((DataRowView)drv)[MyColumn].ToString().Trim();
 
             else
-                MyCurrentText = System.ComponentModel.TypeDescriptor.GetProperties(
-                    DataGridViewComboBox.BS.Current)[MyColumn].GetValue(DataGridViewComboBox.BS.Current).ToString().Trim();
+                MyCurrentText = Convert.ToString(System.ComponentModel.TypeDescriptor.GetProperties(
+                    DataGridViewComboBox.BS.Current)[MyColumn].GetValue(DataGridViewComboBox.BS.Current)).Trim();
 
             this.Text = MyCurrentText;
 
@@ -1214,7 +1214,7 @@ namespace ControlLibrary2015.ComboBoxes
                     if (this.DesignMode && _dropDownControl.dataGridViewEx1 != null)
                         this.Site.Container.Remove(_dropDownControl.dataGridViewEx1);
 
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
 
                 _showPopup = value;
@@ -1246,7 +1246,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
                 else
                 {
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
                 }
             }
         }
@@ -1533,7 +1533,7 @@ namespace ControlLibrary2015.ComboBoxes
             base.OnLostFocus(e);
 
             // When the focus moved into the open popup, the popup stays open.
-            if (_popup.Focused && _popup.Visible) return;
+            if (_popup.ContainsFocus && _popup.Visible) return;
 
             if (DroppedDown)
                 _popup.Close();
@@ -1783,6 +1783,7 @@ namespace ControlLibrary2015.ComboBoxes
             if (!Functions.DesignMode && DataSource == null && this.Items.Count > 0)
             {
                 SetItemsDataSource();
+                PopulateItemsDataSource();
 
                 return;
             }

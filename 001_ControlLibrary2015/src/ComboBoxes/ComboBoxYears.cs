@@ -150,13 +150,13 @@ namespace ControlLibrary2015.ComboBoxes
                 // An open popup is always closed first, so setting true while it is shown reopens
                 // it.
                 if (_popup.Visible)
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
 
                 _showPopup = value;
                 if (_showPopup)
                     _popup.Show(this);
                 else
-                    _popup.Close();
+                    _popup.Close(ToolStripDropDownCloseReason.ItemClicked);
             }
         }
 
@@ -459,7 +459,6 @@ namespace ControlLibrary2015.ComboBoxes
                         // control from stepping through items.
                         if (!DroppedDown)
                         {
-                            base.OnDropDown(new System.EventArgs());
                             ShowPopup();
                         }
                         e.Handled = true;
@@ -470,7 +469,6 @@ namespace ControlLibrary2015.ComboBoxes
                     {
                         if (!DroppedDown)
                         {
-                            base.OnDropDown(new System.EventArgs());
                             ShowPopup();
                         }
 
@@ -509,7 +507,10 @@ namespace ControlLibrary2015.ComboBoxes
                  WindowsApi.Values.CB_SETITEMHEIGHT, -1, this.ComboBoxHeight);
 
             if (AutoSizePopupWidth)
+            {
                 DropDownWidth = this.Width;
+                AutoSizePopupWidth = true;
+            }
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -557,7 +558,6 @@ namespace ControlLibrary2015.ComboBoxes
                         this.Focus();
                     }
 
-                    OnDropDown(new System.EventArgs());
                     ShowPopup();
                 }
             }
