@@ -21,7 +21,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// The stand-ins of issue K on 127.0.0.1 (App.config points the settings at them) and a self-signed
+    /// The stand-ins on 127.0.0.1 (App.config points the settings at them) and a self-signed
     /// certificate with its key in Mono's CurrentUser\My store, put there with makecert and certmgr.
     /// </summary>
     public class AnafStandIns : IDisposable

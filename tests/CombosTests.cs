@@ -19,7 +19,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue F2: the combos', text boxes' and date pickers' jobs (combos-text-dates.md D1-D14), under
+    /// The combos', text boxes' and date pickers' jobs, under
     /// ro-RO as the code assumes. Keys go through the controls' own message handling.
     /// </summary>
     [Collection("UI")]

@@ -25,8 +25,8 @@ using BorderStyle = System.Windows.Forms.BorderStyle;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue F: the jobs of the buttons, check and radio buttons, tabs, group boxes, menus and tool
-    /// strips, pictures, progress bar and panels (controls.md D1-D16), and SVGImage.
+    /// The jobs of the buttons, check and radio buttons, tabs, group boxes, menus and tool
+    /// strips, pictures, progress bar and panels, and SVGImage.
     /// </summary>
     [Collection("UI")]
     public class ControlsTests

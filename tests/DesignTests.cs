@@ -224,7 +224,7 @@ namespace ControlLibrary2015.Tests
             return message;
         }
 
-        // svg D2: the chooser lists the project's Resources\SVG files; OK sets the path, then adding the file to the
+        // The SVG chooser lists the project's Resources\SVG files; OK sets the path, then adding the file to the
         // project goes through Visual Studio's DTE, which Mono lacks (ole32): its message is shown and closed.
         [Fact]
         public void SvgChooser_SetsThePathOfTheChosenProjectImage()

@@ -17,7 +17,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue I: the Firebird jobs against the Firebird 3 server .ci/run starts on 127.0.0.1:3050 (SYSDBA/masterkey).
+    /// The Firebird jobs against the Firebird 3 server .ci/run starts on 127.0.0.1:3050 (SYSDBA/masterkey).
     /// "127.0.0.1" is the code's local route (the server writes the files), "127.1" the same server on the remote route.
     /// </summary>
     [Collection("UI")]
@@ -75,7 +75,7 @@ namespace ControlLibrary2015.Tests
         private static string Ids(string db) => Sql(db, "SELECT LIST(ID) FROM (SELECT ID FROM T1 ORDER BY ID)").ToString();
 
         [Fact]
-        public async Task FB1_CreateDatabase_Connects()
+        public async Task CreateDatabase_Connects()
         {
             string db = NewDatabase("fb1");
             // Debian's server listens on 3050, not on the 3060 the product gives version 3
@@ -91,7 +91,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB2_Shutdown_RefusesConnections_UntilOnline()
+        public async Task Shutdown_RefusesConnections_UntilOnline()
         {
             string db = NewDatabase("fb2");
             var server = Server();
@@ -112,7 +112,7 @@ namespace ControlLibrary2015.Tests
         [InlineData("127.0.0.1", false, ".fdb")]
         [InlineData("127.1", true, ".fbk")]
         [InlineData("127.1", false, ".fdb")]
-        public async Task FB3_Backup_ZipHoldsTheFbkOrTheFdb(string dataSource, bool createFbk, string entryExtension)
+        public async Task Backup_ZipHoldsTheFbkOrTheFdb(string dataSource, bool createFbk, string entryExtension)
         {
             string db = NewDatabase("fb3"), folder = Path.Combine(_dir, "salv");
             var server = Server(dataSource);
@@ -129,7 +129,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB3_Backup_AFailedZipKeepsTheFbk()
+        public async Task Backup_AFailedZipKeepsTheFbk()
         {
             string db = NewDatabase("fb3z"), folder = Path.Combine(_dir, "salv");
             Directory.CreateDirectory(Path.Combine(folder, "b.zip"));
@@ -146,7 +146,7 @@ namespace ControlLibrary2015.Tests
         [InlineData("127.1", true, true)]
         [InlineData("127.1", true, false)]
         [InlineData("127.1", false, true)]
-        public async Task FB4_Restore_FromFbkOrZip_BringsBackTheRows(string dataSource, bool createFbk, bool createZip)
+        public async Task Restore_FromFbkOrZip_BringsBackTheRows(string dataSource, bool createFbk, bool createZip)
         {
             string db = NewDatabase("fb4"), folder = Path.Combine(_dir, "salv");
             var backup = new FirebirdBackup(Server(), db, folder) { ShowProgress = false, CreateFBK = createFbk, CreateZip = createZip, BackupFileName = "b.fbk" };
@@ -162,7 +162,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public void FB4_RestoreFromABadFile_FailsInTheWindow_KeepsTheDatabaseOnline()
+        public void RestoreFromABadFile_FailsInTheWindow_KeepsTheDatabaseOnline()
         {
             string db = NewDatabase("fb4bad"), bad = Path.Combine(_dir, "stricat.fbk");
             File.WriteAllText(bad, "nu este o salvare");
@@ -195,7 +195,7 @@ namespace ControlLibrary2015.Tests
         [Theory]
         [InlineData("127.0.0.1")]
         [InlineData("127.1")]
-        public async Task FB5_Migration_OfAnFB3Database_IsAlreadyDone(string dataSource)
+        public async Task Migration_OfAnFB3Database_IsAlreadyDone(string dataSource)
         {
             // with one server version only this path runs; backup on the old server and restore on the new one need two
             string db = NewDatabase("fb5");
@@ -208,7 +208,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB6_Update_BringsTheClonesObjects()
+        public async Task Update_BringsTheClonesObjects()
         {
             string db = NewDatabase("fb6"), clone = NewDatabase("fb6_clona");
             Sql(clone, "CREATE TABLE T2 (ID INTEGER NOT NULL, DEN VARCHAR(20) DEFAULT 'x', CONSTRAINT PK_T2 PRIMARY KEY (ID))",
@@ -232,7 +232,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB6_Update_AFailedBackupDoesNotStopIt_AFailedStepJumpsToOnline()
+        public async Task Update_AFailedBackupDoesNotStopIt_AFailedStepJumpsToOnline()
         {
             string db = NewDatabase("fb6b"), clone = NewDatabase("fb6b_clona"), notAFolder = Path.Combine(_dir, "fisier.txt");
             File.WriteAllText(notAFolder, "");
@@ -251,7 +251,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public void FB7_ODS_OfAnFB3File_Is120()
+        public void ODS_OfAnFB3File_Is120()
         {
             string db = NewDatabase("fb7");
 
@@ -263,7 +263,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB8_Optimization_WithoutAWindow_TrimsAndRefreshesStatistics()
+        public async Task Optimization_WithoutAWindow_TrimsAndRefreshesStatistics()
         {
             string db = Path.Combine(_dir, "fb8.fdb");
             Assert.True(Server().CreateDatabase(db));
@@ -280,7 +280,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public void FB8_Optimization_InAWindow_ItsBackupAndRestoreReportIntoIt()
+        public void Optimization_InAWindow_ItsBackupAndRestoreReportIntoIt()
         {
             string db = NewDatabase("fb8w");
             int mostWindows = 0;
@@ -310,7 +310,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public void FB9_Users_CreateRenameGrantRevokeDelete()
+        public void Users_CreateRenameGrantRevokeDelete()
         {
             string db = NewDatabase("fb9"), user = "FBT" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             var server = Server();
@@ -340,7 +340,7 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
-        public async Task FB10_Schema_ReadsEveryKindOfObject()
+        public async Task Schema_ReadsEveryKindOfObject()
         {
             string db = NewDatabase("fb10");
             Sql(db, "CREATE SEQUENCE GEN_T1", "CREATE INDEX IX_T1_NUME ON T1 (NUME)",
@@ -367,13 +367,13 @@ namespace ControlLibrary2015.Tests
         [Theory]
         [InlineData("ID, NUME", "ID,NUME")]
         [InlineData("id,_X,,\"Ab\"", "\"id\",\"_X\",\"Ab\"")]
-        public void FB10_QuotedFieldNames(string names, string expected)
+        public void QuotedFieldNames(string names, string expected)
         {
             Assert.Equal(expected, FirebirdSchema.GetQuotedFieldNames(names));
         }
 
         [Fact]
-        public void DATA2_DatabaseExtensions_TestOpenAndSafeString()
+        public void DatabaseExtensions_TestOpenAndSafeString()
         {
             string db = NewDatabase("data2");
             FbConnection live = Server().GetFirebirdConnection(db);

@@ -23,7 +23,7 @@ using DefaultButton = ControlLibrary2015.Forms.Form_MessageBox.MessageBoxDefault
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue F: the forms' jobs (forms.md D1-D3, D5-D14, D17-D19, D21) through the library's own classes.
+    /// The forms' jobs through the library's own classes.
     /// </summary>
     [Collection("UI")]
     public class FormsTests
@@ -90,7 +90,7 @@ namespace ControlLibrary2015.Tests
             return table;
         }
 
-        // D1 and C.2: the default button gets the focus (Enter) and Escape answers as Renunt/Nu.
+        // The default button gets the focus (Enter) and Escape answers as Renunt/Nu.
         [Theory]
         [InlineData(BoxButtons.DaNu, DefaultButton.NotSet, "btn_No", DialogResult.No, DialogResult.No)]
         [InlineData(BoxButtons.DaNuRenunt, DefaultButton.NotSet, "btn_No", DialogResult.No, DialogResult.Cancel)]
@@ -124,7 +124,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D2: own title bar, hidden maximize button, Escape closes.
+        // Own title bar, hidden maximize button, Escape closes.
         [Fact]
         public void BaseEx_title_maximize_box_and_escape()
         {
@@ -140,7 +140,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D3 and C.1: the MDI client takes the form's colour, and Escape closes by default.
+        // The MDI client takes the form's colour, and Escape closes by default.
         [Fact]
         public void Base_mdi_colour_and_escape()
         {
@@ -156,7 +156,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D5: the keyboard opens under the field without taking its focus, and its keys type into it.
+        // The keyboard opens under the field without taking its focus, and its keys type into it.
         [Fact]
         public void VirtualKeyboard_shows_under_the_field_and_types()
         {
@@ -183,7 +183,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D7 and C.6: each format writes the grid's rows; TAB is a tab; a missing file viewer does not fail the export.
+        // Each format writes the grid's rows; TAB is a tab; a missing file viewer does not fail the export.
         [Theory]
         [InlineData("TXT", "TAB", "c1\tc2|\"1\"\t\"Banana\"|\"2\"\t\"Apple\"")]
         [InlineData("XML", null, "<c2>Apple</c2>")]
@@ -237,7 +237,7 @@ namespace ControlLibrary2015.Tests
             Assert.Equal("Completati numele fisierului!", message);
         }
 
-        // D8: search text in the grid; exact mode needs the whole value.
+        // Search text in the grid; exact mode needs the whole value.
         [Theory]
         [InlineData(false, 1)]
         [InlineData(true, 0)]
@@ -298,7 +298,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D9: the record count and the data errors of a shown source.
+        // The record count and the data errors of a shown source.
         [Fact]
         public void DataSourceView_counts_rows_and_keeps_data_errors()
         {
@@ -319,7 +319,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D10: ExtraInfo beside the table, the column filter, DBNull shown in red.
+        // ExtraInfo beside the table, the column filter, DBNull shown in red.
         [Fact]
         public void CollectionVisualizer_extra_info_filter_and_dbnull()
         {
@@ -346,7 +346,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D11: the debug window and debug.log; DEBUG.Log feeds one shared window.
+        // The debug window and debug.log; DEBUG.Log feeds one shared window.
         [Fact]
         public void Debug_logs_to_window_and_file()
         {
@@ -367,7 +367,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D12 and D13: the error dialogs.
+        // The error dialogs.
         [Theory]
         [InlineData("", false)]
         [InlineData("System.Exception: detalii", true)]
@@ -403,7 +403,7 @@ namespace ControlLibrary2015.Tests
             return control;
         }
 
-        // D14: add/save, modify/cancel, delete with confirmation on a bound grid.
+        // Add/save, modify/cancel, delete with confirmation on a bound grid.
         [Fact]
         public void Draderex_add_save_cancel_and_delete()
         {
@@ -510,7 +510,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D17: the shared default looks.
+        // The shared default looks.
         [Fact]
         public void Default_values_give_the_shared_looks()
         {
@@ -523,7 +523,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D18: keys move the selection, the mouse drags it, the menu aligns it.
+        // Keys move the selection, the mouse drags it, the menu aligns it.
         [Fact]
         public void DragHelper_moves_drags_and_aligns()
         {
@@ -555,7 +555,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D19 and C.5: the ruler starts in pixels as its menu shows; it flips, drags and moves with the arrow keys.
+        // The ruler starts in pixels as its menu shows; it flips, drags and moves with the arrow keys.
         [Fact]
         public void Ruler_flips_drags_and_moves_with_keys()
         {
@@ -605,7 +605,7 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // D21: the touch keypad's keys.
+        // The touch keypad's keys.
         [Fact]
         public void NumericKeypad_has_the_digit_keys()
         {

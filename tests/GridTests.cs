@@ -22,7 +22,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue F2: the grid's jobs (datagrids.md D1-D9, D15-D20) on a shown form under ro-RO. Mouse and
+    /// The grid's jobs on a shown form under ro-RO. Mouse and
     /// keys go through the controls' own handlers and message processing.
     /// </summary>
     [Collection("UI")]

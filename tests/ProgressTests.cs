@@ -16,7 +16,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue I: the progress runner (TaskProgress behind Form_Progress), ZipFileEx and FileDownload.
+    /// The progress runner (TaskProgress behind Form_Progress), ZipFileEx and FileDownload.
     /// </summary>
     [Collection("UI")]
     public class ProgressTests : IDisposable

@@ -22,7 +22,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// Issue J: the custom report, its preview, the report markers and the Crystal viewer on the stand-in.
+    /// The custom report, its preview, the report markers and the Crystal viewer on the stand-in.
     /// Printing needs the CUPS queue "PDF" that .ci/run sets up.
     /// </summary>
     [Collection("UI")]

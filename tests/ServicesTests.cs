@@ -15,7 +15,7 @@ using Xunit;
 namespace ControlLibrary2015.Tests
 {
     /// <summary>
-    /// The stand-ins of issue B on 127.0.0.1; App.config points the library's settings at them.
+    /// The stand-ins on 127.0.0.1; App.config points the library's settings at them.
     /// MailClient's System.Net.Mail path needs port 587.
     /// </summary>
     public class ServicesStandIns : IDisposable
