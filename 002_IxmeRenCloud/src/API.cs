@@ -137,16 +137,16 @@ namespace IxmeRen.Cloud
                 // Text after the END marker is split into non-empty lines; if the marker is absent
                 // IndexOf gives -1, so the substring starts partway into the text.
                 ret.RSAKey = s.Substring(0, s.IndexOf("-----END RSA PRIVATE KEY-----") + "-----END RSA PRIVATE KEY-----".Length);
-                var arr2 = s.Substring(s.IndexOf("-----END RSA PRIVATE KEY-----")+ "-----END RSA PRIVATE KEY-----".Length).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var linesAfterKey = s.Substring(s.IndexOf("-----END RSA PRIVATE KEY-----")+ "-----END RSA PRIVATE KEY-----".Length).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // At least two lines are needed before the first is taken as the instance.
-                if (arr2.Count() > 1)
+                if (linesAfterKey.Count() > 1)
                 {
-                    ret.Instance = arr2[0];
-                    if (arr2.Count() > 2)
+                    ret.Instance = linesAfterKey[0];
+                    if (linesAfterKey.Count() > 2)
                     {
                         // The third line marks a test instance when it reads "test", ignoring case
                         // and surrounding spaces.
-                        ret.IsTest = arr2[2].Trim().ToLower() == "test";
+                        ret.IsTest = linesAfterKey[2].Trim().ToLower() == "test";
                     }
                 }
             }

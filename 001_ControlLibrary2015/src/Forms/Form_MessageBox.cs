@@ -292,7 +292,7 @@ namespace ControlLibrary2015.Forms
 			lbl_Message.Text = text;
 			// Width of one side border. For example, a Width of 394 and a ClientSize.Width of 378
 			// give 8. It is counted twice when the client height is rebuilt.
-			int num = (this.Width - this.ClientSize.Width) / 2;
+			int borderWidth = (this.Width - this.ClientSize.Width) / 2;
 			int titleBarHeight = this.TitleBarHeight;
 			
 			lbl_Message.CreateGraphics();
@@ -304,7 +304,7 @@ namespace ControlLibrary2015.Forms
 			{
 				// The new height adds up the text, button row, separator, label padding, title
 				// bar, form padding and both border widths.
-				this.ClientSize = new Size(this.ClientSize.Width, (int) ((double) textSize.Height + 1.0) + tableLayoutPanel_Butoane.Height + panel_Separator.Height + lbl_Message.Padding.Top + lbl_Message.Padding.Bottom + titleBarHeight + this.Padding.Top + this.Padding.Bottom + 2 * num);
+				this.ClientSize = new Size(this.ClientSize.Width, (int) ((double) textSize.Height + 1.0) + tableLayoutPanel_Butoane.Height + panel_Separator.Height + lbl_Message.Padding.Top + lbl_Message.Padding.Bottom + titleBarHeight + this.Padding.Top + this.Padding.Bottom + 2 * borderWidth);
 			}
 			
 			if (textSize.Width > (float) (lbl_Message.DisplayRectangle.Width - lbl_Message.Padding.Left - lbl_Message.Padding.Right - 2))

@@ -239,9 +239,9 @@ namespace ControlLibrary2015.Payments
                 sb.AppendLine("{");
                 for (int i = 0; i < data.Length / 2; i++)
                 {
-                    var str1 = data[i, 0];
-                    var str2 = data[i, 1];
-                    sb.AppendLine(" " + str1 + ": " + str2);
+                    var key = data[i, 0];
+                    var value = data[i, 1];
+                    sb.AppendLine(" " + key + ": " + value);
                 }
                 sb.Append("}");
                 return sb.ToString();

@@ -516,41 +516,37 @@ namespace ControlLibrary2015.ProgressBars
 
 
             // Worked example: Width 206 with a Flat border gives margin 2 and an inner width of
-            // 202. At 50%, num3 is 101 and the pitch num2 is 7. The loop below draws 14 blocks,
+            // 202. At 50%, filledWidth is 101 and blockPitch is 7. The loop below draws 14 blocks,
             // leaving left at 100.
-            float num = (float)_value / _maximum;
-            int num3 = (int)((ClientRectangle.Width - margin * 2) * num);
-            float num2 = _blockWidth + _blockSpaceWidth;
-            float num4 = num3 / num2 * num2;
+            float fraction = (float)_value / _maximum;
+            int filledWidth = (int)((ClientRectangle.Width - margin * 2) * fraction);
+            float blockPitch = _blockWidth + _blockSpaceWidth;
+            float fillLimit = filledWidth / blockPitch * blockPitch;
 
             // Near 100%, the loop draws 28 blocks and leaves left at 198. The tail check below
             // then fills the last 6 px, so a full bar reaches the right edge.
-            if (num > 0.99f)
+            if (fraction > 0.99f)
             {
-                if (ClientRectangle.Width - margin * 2 - num4 > 0f)
+                if (ClientRectangle.Width - margin * 2 - fillLimit > 0f)
                 {
-                    num4 += (ClientRectangle.Width - margin * 2 - num4) / num2;
+                    fillLimit += (ClientRectangle.Width - margin * 2 - fillLimit) / blockPitch;
                 }
             }
             float left = ClientRectangle.Left + margin;
-            float num6 = num2;
-            while (num6 <= num4)
+            float blockEnd = blockPitch;
+            while (blockEnd <= fillLimit)
             {
                 g.FillRectangle(_fillBrush, left, top, _blockWidth, height);
-                left += num2;
-                num6 += num2;
+                left += blockPitch;
+                blockEnd += blockPitch;
             }
             // The tail is filled only when the remaining gap is narrower than one pitch. At
             // partial values the gap is wider, so the rest stays empty.
-            float num7 = ClientRectangle.Width - left - margin;
+            float tailWidth = ClientRectangle.Width - left - margin;
 
-            if (num7 > 0f && num7 < num2)
+            if (tailWidth > 0f && tailWidth < blockPitch)
             {
-                num6 = ClientRectangle.Width - left - margin;
-                if (num6 > 0f)
-                {
-                    g.FillRectangle(_fillBrush, left, top, num6, height);
-                }
+                g.FillRectangle(_fillBrush, left, top, tailWidth, height);
             }
         }
         private void DrawProgressBarBorder(Graphics g)

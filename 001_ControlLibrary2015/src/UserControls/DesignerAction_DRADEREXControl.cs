@@ -334,16 +334,16 @@ namespace ControlLibrary2015.UserControls
         {
             get 
             {
-                bool val_01, val_02;
+                bool copyVisible, pasteVisible;
                 propDescriptor = TypeDescriptor.GetProperties(_draderexControl.ButtonCopy)["Visible"];
-                val_01 = Functions.ParseBoolObject(propDescriptor.GetValue(_draderexControl.ButtonCopy));
+                copyVisible = Functions.ParseBoolObject(propDescriptor.GetValue(_draderexControl.ButtonCopy));
 
                 propDescriptor = TypeDescriptor.GetProperties(_draderexControl.ButtonPaste)["Visible"];
-                val_02 = Functions.ParseBoolObject(propDescriptor.GetValue(_draderexControl.ButtonPaste));
+                pasteVisible = Functions.ParseBoolObject(propDescriptor.GetValue(_draderexControl.ButtonPaste));
 
                 // Reads true only when both buttons are visible. One visible button alone shows as
                 // false.
-                return (val_01 && val_02);
+                return (copyVisible && pasteVisible);
             }
             set
             {

@@ -250,9 +250,8 @@ namespace ControlLibrary2015.Datagrids.Classes
                                     {
                                         for (int i = dgCol.Index + 1; i <= DataGridView.Columns[col.DataGridSpanColumn].Index; i++)
                                         {
-                                            int widt = rect.Width;
                                             Rectangle r = DataGridView.GetColumnDisplayRectangle(i, true);
-                                            rect.Width = widt + r.Width;
+                                            rect.Width += r.Width;
                                         }
                                     }
 
@@ -311,9 +310,9 @@ namespace ControlLibrary2015.Datagrids.Classes
             DataView dataView;
             DataRowView dataRowView;
             string key;
-            string value;
-            string value2;
-            object value3 = "NULL";
+            string childColumnName;
+            string keyValue;
+            object footerValue = "NULL";
 
             // Read before the event, so a handler that changes the binding source does not affect
             // this check.
@@ -374,9 +373,9 @@ namespace ControlLibrary2015.Datagrids.Classes
                                                 for (int i = 0; i < dataRowView.DataView.Table.ChildRelations[DataGridView.BS.DataMember].ParentColumns.Length; i++)
                                                 {
                                                     key = dataRowView.DataView.Table.ChildRelations[DataGridView.BS.DataMember].ParentColumns[i].ColumnName;
-                                                    value = dataRowView.DataView.Table.ChildRelations[DataGridView.BS.DataMember].ChildColumns[i].ColumnName;
-                                                    value2 = dataRowView[key].ToString();
-                                                    filter = Functions.CompuneFiltru(filter, value + "='" + value2.Replace("'", "''") + "'", "AND");
+                                                    childColumnName = dataRowView.DataView.Table.ChildRelations[DataGridView.BS.DataMember].ChildColumns[i].ColumnName;
+                                                    keyValue = dataRowView[key].ToString();
+                                                    filter = Functions.CompuneFiltru(filter, childColumnName + "='" + keyValue.Replace("'", "''") + "'", "AND");
                                                 }
                                             }
 
@@ -385,15 +384,15 @@ namespace ControlLibrary2015.Datagrids.Classes
                                                 // Operation "SUM" on column "Amount" gives
                                                 // "SUM(Amount)". No matching rows gives DBNull,
                                                 // which shows as 0. Any failure shows "NULL".
-                                                value3 = dataView.Table.Compute(operation + "(" + column.DataPropertyName + ")", filter);
-                                                if (value3 == null || value3 == DBNull.Value)
-                                                    value3 = 0;
+                                                footerValue = dataView.Table.Compute(operation + "(" + column.DataPropertyName + ")", filter);
+                                                if (footerValue == null || footerValue == DBNull.Value)
+                                                    footerValue = 0;
 
-                                                value3 = string.Format("{0:" + column.InheritedStyle.Format + "}", value3);
+                                                footerValue = string.Format("{0:" + column.InheritedStyle.Format + "}", footerValue);
                                             }
                                             catch
                                             {
-                                                value3 = "NULL";
+                                                footerValue = "NULL";
                                             }
                                         }
 
@@ -401,12 +400,12 @@ namespace ControlLibrary2015.Datagrids.Classes
                                         if (col.HasCustomEventForValue)
                                         {
                                             ComputedColumnEventArgs e = new ComputedColumnEventArgs(col.DataGridColumn);
-                                            e.Value = value3;
+                                            e.Value = footerValue;
                                             col.OnRequestValue(e);
-                                            value3 = e.Value;
+                                            footerValue = e.Value;
                                         }
 
-                                        control.Text = value3.ToString();
+                                        control.Text = footerValue.ToString();
                                     }
                                 }
                             }

@@ -82,13 +82,13 @@ namespace ControlLibrary2015.Datagrids.Classes
 
             int adauga = 2;
             int adaugaHeight = DataGridView.VerticalScrollBar.Width;
-            int hrZ = DataGridView.HorizontalScrollBar.Height;
+            int horizontalScrollBarHeight = DataGridView.HorizontalScrollBar.Height;
 
             if (DataGridView.VerticalScrollBar.Enabled)
                 adaugaHeight = 0;
 
             if (DataGridView.HorizontalScrollBar.Visible)
-                adauga += hrZ;
+                adauga += horizontalScrollBarHeight;
 
             adaugaHeight = DataGridView.VerticalScrollBar.Width;
 

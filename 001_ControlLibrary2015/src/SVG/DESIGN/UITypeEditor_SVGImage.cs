@@ -36,7 +36,7 @@ namespace ControlLibrary2015.SVG.DESIGN
                 }
                 var ctx = provider.GetService(typeof(System.ComponentModel.Design.ITypeResolutionService)) as System.ComponentModel.Design.ITypeResolutionService;
                 // Path of the built assembly, which the dialog uses to locate the project.
-                var aa = ctx.GetPathOfAssembly(rootAssembly.GetName());
+                var assemblyPath = ctx.GetPathOfAssembly(rootAssembly.GetName());
                 SVGImage tempSVGImage = null;
                 // Lookup order: the action list's component "SVGImage" property, then the
                 // instance, then the value, then Form_BaseEx.SVGIcon. Anything else returns null.
@@ -63,7 +63,7 @@ namespace ControlLibrary2015.SVG.DESIGN
                 }
                 else
                     return null;
-                Form_ChooseSVGImage frm = new Form_ChooseSVGImage(tempSVGImage, rootAssembly, aa);
+                Form_ChooseSVGImage frm = new Form_ChooseSVGImage(tempSVGImage, rootAssembly, assemblyPath);
 
                 var res =  frm.ShowDialog(context.Instance as System.Windows.Forms.Control);
                 if (res == System.Windows.Forms.DialogResult.OK)
