@@ -516,7 +516,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
                 return;
             }
-            else if (m.Msg == 0xf)
+            else if (m.Msg == WindowsApi.Values.WM_PAINT)
             {
                 // The border is drawn after base handling of this message, so the native painting
                 // does not cover it.

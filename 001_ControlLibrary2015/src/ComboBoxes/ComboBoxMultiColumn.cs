@@ -203,13 +203,13 @@ namespace ControlLibrary2015.ComboBoxes
 
             if (rectInicial.Bottom == 0 || rectInicial.Right == 0)
             {
-                WindowsApiFunctions.SendMessageRefRect(this.Handle, 0xB2, 0, ref rectInicial);
+                WindowsApiFunctions.SendMessageRefRect(this.Handle, WindowsApiConstants.EM_GETRECT, 0, ref rectInicial);
                 rectInicial.Bottom = this.Height - 1;
                 rectInicial.Right = this.Width - 1;
             }
 
 
-            WindowsApiFunctions.SendMessageRefRect(this.Handle, 0xB2, 0, ref Rect);
+            WindowsApiFunctions.SendMessageRefRect(this.Handle, WindowsApiConstants.EM_GETRECT, 0, ref Rect);
             int Offset = 1;
 
             Size TextSize = (Size)System.Windows.Forms.TextRenderer.MeasureText("T", this.Font);
@@ -262,7 +262,7 @@ namespace ControlLibrary2015.ComboBoxes
                 }
             }
 
-            WindowsApiFunctions.SendMessageRefRect(this.Handle, 0xB3, 0, ref Rect);
+            WindowsApiFunctions.SendMessageRefRect(this.Handle, WindowsApiConstants.EM_SETRECT, 0, ref Rect);
         }
 
         /// <summary>
@@ -1187,7 +1187,7 @@ namespace ControlLibrary2015.ComboBoxes
 
                 // The same value is sent again in OnResize unless the control is docked to fill,
                 // left or right.
-                WindowsApiFunctions.SendMessage(this.Handle, 0x153, -1, _comboHeight);
+                WindowsApiFunctions.SendMessage(this.Handle, Values.CB_SETITEMHEIGHT, -1, _comboHeight);
 
                 this.Refresh();
             }
@@ -1631,7 +1631,7 @@ namespace ControlLibrary2015.ComboBoxes
             // When the control is docked to fill, left or right, SetBoundsCore derives the height
             // from the bounds instead.
             if (this.Dock != DockStyle.Fill && this.Dock != DockStyle.Left && this.Dock != DockStyle.Right)
-                WindowsApiFunctions.SendMessage(this.Handle, 0x153, -1, ComboBoxHeight);
+                WindowsApiFunctions.SendMessage(this.Handle, Values.CB_SETITEMHEIGHT, -1, ComboBoxHeight);
 
             // Only the stored width follows the control. The popup takes it only when it first
             // opens.
@@ -1696,8 +1696,7 @@ namespace ControlLibrary2015.ComboBoxes
                         break;
             }
 
-            //WM_PAINT
-            if (m.Msg == 0xF)
+            if (m.Msg == Values.WM_PAINT)
             {
                 // The border is drawn after the base paint so that it stays on top of what the
                 // native combo painted.

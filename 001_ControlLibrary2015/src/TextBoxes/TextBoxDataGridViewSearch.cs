@@ -69,9 +69,9 @@ namespace ControlLibrary2015.TextBoxes
             btn.LookAndFeel.DrawBorder = EDrawBorder.False;
             btn.LookAndFeel.DrawButtonColor = false;
             this.Controls.Add(btn);
-            // 0xd3 is EM_SETMARGINS with EC_RIGHTMARGIN (2), and the high word holds the right
-            // margin, so typed text stops short of the docked button instead of running under it.
-            WindowsApiFunctions.SendMessage(this.Handle, 0xd3, (IntPtr)2, (IntPtr)(btn.Width << 16));
+            // The high word holds the right margin, so typed text stops short of the docked button
+            // instead of running under it.
+            WindowsApiFunctions.SendMessage(this.Handle, WindowsApiConstants.EM_SETMARGINS, (IntPtr)WindowsApiConstants.EC_RIGHTMARGIN, (IntPtr)(btn.Width << 16));
 
             this.toolStripMenuItem_Columns.DropDown.Closing += new ToolStripDropDownClosingEventHandler(DropDown_Closing);
 

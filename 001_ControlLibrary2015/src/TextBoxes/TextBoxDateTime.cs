@@ -64,10 +64,9 @@ namespace ControlLibrary2015.TextBoxes
                 btn.Cursor = Cursors.Default;
 
                 Controls.Add(btn);
-                // 0xD3 is EM_SETMARGINS with the right-margin flag; the width shifted into the
-                // high word keeps typed text from running under the drop-down button, and 0 below
-                // restores the full width.
-                WindowsApiFunctions.SendMessage(Handle, 0xD3, (IntPtr)2, (IntPtr)(btn.Width << 16));
+                // The width shifted into the high word keeps typed text from running under the
+                // drop-down button, and 0 below restores the full width.
+                WindowsApiFunctions.SendMessage(Handle, WindowsApiConstants.EM_SETMARGINS, (IntPtr)WindowsApiConstants.EC_RIGHTMARGIN, (IntPtr)(btn.Width << 16));
                 btn.Click += _btn_Click;
             }
             else
@@ -75,7 +74,7 @@ namespace ControlLibrary2015.TextBoxes
                 if (btn != null)
                     btn.Dispose();
 
-                WindowsApiFunctions.SendMessage(Handle, 0xD3, (IntPtr)2, (IntPtr)0);
+                WindowsApiFunctions.SendMessage(Handle, WindowsApiConstants.EM_SETMARGINS, (IntPtr)WindowsApiConstants.EC_RIGHTMARGIN, (IntPtr)0);
             }
         }
         private void _popup_Closing(object sender, ToolStripDropDownClosingEventArgs e)

@@ -240,8 +240,8 @@ namespace ControlLibrary2015.ComboBoxes.DropDownControls
                     return;
             }
 
-            // WM_PAINT: the border is drawn after the base paint so it is not painted over.
-            if (m.Msg == 0x000F)
+            // The border is drawn after the base paint so it is not painted over.
+            if (m.Msg == WindowsApi.Values.WM_PAINT)
             {
                 base.WndProc(ref m);
                 if (ParentCombobox != null)

@@ -357,8 +357,8 @@ namespace ControlLibrary2015.DateTimePickers.DropDownControls
                     return;
                 }
             }
-            // 0x000F is WM_PAINT. The border is drawn after the base paint so it stays on top.
-            if (m.Msg == 0x000F)
+            // The border is drawn after the base paint so it stays on top.
+            if (m.Msg == WindowsApi.Values.WM_PAINT)
             {
                 base.WndProc(ref m);
                 DesignExtensions.DrawBorder(this, _parent.BorderColor, BorderStyle.FixedSingle, 1);
