@@ -22,14 +22,12 @@ namespace ControlLibrary2015
         public byte[] ByteData { get; set; }
     }
     /// <summary>
-    /// Success and Message here pass through to the base members, so values set through a TaskResult
-    /// reference are the same as those read through TaskResult&lt;T&gt;.
+    /// Success and Message are the base members, so values set through a TaskResult reference are
+    /// the same as those read through TaskResult&lt;T&gt;.
     /// </summary>
     public class TaskResult<T> : TaskResult
     {
-        public new bool Success { get => base.Success; set => base.Success = value; }
         public T Data { get; set; }
-        public new string Message { get => base.Message; set => base.Message = value; }
         public TaskResult()
         {
         }

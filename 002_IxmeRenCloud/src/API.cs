@@ -136,8 +136,9 @@ namespace IxmeRen.Cloud
             {
                 // Text after the END marker is split into non-empty lines; if the marker is absent
                 // IndexOf gives -1, so the substring starts partway into the text.
-                ret.RSAKey = s.Substring(0, s.IndexOf("-----END RSA PRIVATE KEY-----") + "-----END RSA PRIVATE KEY-----".Length);
-                var linesAfterKey = s.Substring(s.IndexOf("-----END RSA PRIVATE KEY-----")+ "-----END RSA PRIVATE KEY-----".Length).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                int keyEnd = s.IndexOf("-----END RSA PRIVATE KEY-----") + "-----END RSA PRIVATE KEY-----".Length;
+                ret.RSAKey = s.Substring(0, keyEnd);
+                var linesAfterKey = s.Substring(keyEnd).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // At least two lines are needed before the first is taken as the instance.
                 if (linesAfterKey.Count() > 1)
                 {

@@ -680,8 +680,6 @@ namespace ControlLibrary2015.CrystalReports
                         {
                             _printEventArgs.Graphics.DrawString(rField.Text, rField.Font, rField.Brush, pr_rect, rField.StringFormat);
                         }
-                        else
-                            this._lastPrintedSectionHeight = this._sectionSettings[rField.SectionType][this._lastSectionName].SectionHeight;
                         break;
                 }
                 #endregion

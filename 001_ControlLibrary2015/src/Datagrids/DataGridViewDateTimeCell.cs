@@ -28,12 +28,7 @@ namespace ControlLibrary2015.Datagrids
 
             if (!initialFormattedValue.IsNullOrEmpty())
             {
-                // The text is read in the column's format, else by the current culture, which
-                // throws FormatException if the text is not a date.
-                DateTime date;
-                if (!DateTime.TryParseExact(initialFormattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
-                    date = DateTime.Parse(initialFormattedValue.ToString());
-                datetimeControl.Date = date;
+                datetimeControl.Date = ParseDate(initialFormattedValue.ToString());
             }
             else
             {
@@ -108,9 +103,7 @@ namespace ControlLibrary2015.Datagrids
             // The base result is parsed back to a date, then written with the column's format.
             if (!formattedValue.IsNullOrEmpty())
             {
-                DateTime dt;
-                if (!DateTime.TryParseExact(formattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out dt))
-                    dt = DateTime.Parse(formattedValue.ToString());
+                var dt = ParseDate(formattedValue.ToString());
 
                 formattedValue = dt.ToString(this.OwningColumn.DefaultCellStyle.Format);
             }
@@ -136,6 +129,18 @@ namespace ControlLibrary2015.Datagrids
             if (DateTime.TryParseExact(formattedValue.ToString(), this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
                 return date;
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+
+        /// <summary>
+        /// The text is read in the column's format, else by the current culture, which throws
+        /// FormatException if the text is not a date.
+        /// </summary>
+        private DateTime ParseDate(string text)
+        {
+            DateTime date;
+            if (!DateTime.TryParseExact(text, this.OwningColumn.DefaultCellStyle.Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                date = DateTime.Parse(text);
+            return date;
         }
     }
 }

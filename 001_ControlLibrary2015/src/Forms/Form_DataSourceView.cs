@@ -25,7 +25,7 @@ namespace ControlLibrary2015.Forms
             {
                 // ToTable copies the view into a new table, so the grid shows a snapshot rather
                 // than the live BindingSource.
-                dataGridViewEx_SourceView.DataSource = (dataSource as BindingSource).List is DataView ? (object)((dataSource as BindingSource).List as DataView).ToTable() : (dataSource as BindingSource).List;
+                dataGridViewEx_SourceView.DataSource = (dataSource as BindingSource).List is DataView view ? (object)view.ToTable() : (dataSource as BindingSource).List;
             } else if (dataSource is DataRowView || dataSource is DataRow)
             {
                 dataGridViewEx_SourceView.DataSource = dataSource;
