@@ -305,6 +305,12 @@ namespace ControlLibrary2015.Tests
                 Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.False(editor.DroppedDown);
                 Assert.Equal("vechi\nlinia2", editor.Text);
+
+                // As a drop-down list, text set from code becomes its one item.
+                ((ComboBox)editor).DropDownStyle = ComboBoxStyle.DropDownList;
+                editor.Text = "lista";
+                Assert.Equal(new object[] { "lista" }, editor.Items.Cast<object>());
+                Assert.Equal("lista", editor.SelectedItem);
             });
         }
 

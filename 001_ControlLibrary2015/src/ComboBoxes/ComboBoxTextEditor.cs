@@ -164,10 +164,10 @@ namespace ControlLibrary2015.ComboBoxes
 
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ComboBox.ObjectCollection Items { get;}
+		public ComboBox.ObjectCollection Items { get { return base.Items; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ComboBoxStyle DropDownStyle { get;}
+		public ComboBoxStyle DropDownStyle { get { return base.DropDownStyle; } }
 		[Category("Proprietatile mele")]
 		[DefaultValue(1)]
 		[Browsable( false )]
@@ -185,42 +185,42 @@ namespace ControlLibrary2015.ComboBoxes
 		}
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public AutoCompleteStringCollection AutoCompleteCustomSource { get;}
+		public AutoCompleteStringCollection AutoCompleteCustomSource { get { return base.AutoCompleteCustomSource; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public AutoCompleteSource AutoCompleteSource { get;}
+		public AutoCompleteSource AutoCompleteSource { get { return base.AutoCompleteSource; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public DrawMode DrawMode { get;}
+		public DrawMode DrawMode { get { return base.DrawMode; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public int ItemHeight { get;}
+		public int ItemHeight { get { return base.ItemHeight; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public bool IntegralHeight { get;}
-		[Browsable( false )]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		[Bindable(false)]
-		public object SelectedItem { get;}
+		public bool IntegralHeight { get { return base.IntegralHeight; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Bindable(false)]
-		public object SelectedValue { get;}
+		public object SelectedItem { get { return base.SelectedItem; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public object DataSource { get;}
+		[Bindable(false)]
+		public object SelectedValue { get { return base.SelectedValue; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string DisplayMember { get;}
+		public object DataSource { get { return base.DataSource; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string ValueMember { get;}
+		public string DisplayMember { get { return base.DisplayMember; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public int MaxDropDownItems { get;}
+		public string ValueMember { get { return base.ValueMember; } }
 		[Browsable( false )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public bool FormattingEnabled { get;}
+		public int MaxDropDownItems { get { return base.MaxDropDownItems; } }
+		[Browsable( false )]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool FormattingEnabled { get { return base.FormattingEnabled; } }
 
         public ComboBoxTextEditor()
 		{
