@@ -184,10 +184,17 @@ namespace ControlLibrary2015.Tests
                     parent.SetBounds(10, 10, 50, 20);
                     child.Location = new Point(80, 30);
                     h.OnDropDown = c => ((CheckedListBox)Field(c, "checkedListBox1")).SetItemChecked(0, true);
-                    Assert.Equal(new[] { child }, (List<ControlLibrary2015.CrystalReports.Reper>)h.Edit(parent, "Repere", parent.Repere));
+                    var linked = (List<ControlLibrary2015.CrystalReports.Reper>)h.Edit(parent, "Repere", parent.Repere);
+                    Assert.Equal(new[] { child }, linked);
                     Assert.Same(parent, child.ParentReper);
                     Assert.Equal(new Point(20, 20), child.DeltaPoint);
                     child.Left = 90;
+                    Assert.Equal(new Point(30, 20), child.DeltaPoint);
+                    // Unchecked again, the marker is released and no longer follows the parent.
+                    h.OnDropDown = c => ((CheckedListBox)Field(c, "checkedListBox1")).SetItemChecked(0, false);
+                    Assert.Empty((List<ControlLibrary2015.CrystalReports.Reper>)h.Edit(parent, "Repere", linked));
+                    Assert.Null(child.ParentReper);
+                    child.Left = 100;
                     Assert.Equal(new Point(30, 20), child.DeltaPoint);
                 }
             });

@@ -54,6 +54,12 @@ namespace ControlLibrary2015.CrystalReports.DESIGN
                 listCurentReper2.Add(item);
 
             }
+            // Markers unchecked in this edit are released from this parent and stop following it.
+            foreach (Reper item in listCurentReper.Except(listCurentReper2))
+            {
+                item.ParentReper = null;
+                item.LocationChanged -= new EventHandler(reper_LocationChanged);
+            }
             // A new list is returned, so only the markers still checked end up as this marker's
             // children.
             return listCurentReper2;
