@@ -331,10 +331,11 @@ namespace ControlLibrary2015.Forms
                 for (int i = 0; i < iColCount; i++)
                 {
                     // A null cell writes nothing, not even the text delimiters, so null and empty
-                    // text differ. With "," and "\"", the row (1, null, "") becomes "1",,"".
+                    // text differ. With "," and "\"", the row (1, null, "") becomes "1",,"". A text
+                    // delimiter inside a value is doubled, so a"b is written "a""b".
                     if (!Convert.IsDBNull(dr[i]))
                     {
-                        sw.Write(textDelimiter + dr[i].ToString() + textDelimiter);
+                        sw.Write(textDelimiter + dr[i].ToString().Replace(textDelimiter, textDelimiter + textDelimiter) + textDelimiter);
                     }
                     if (i < iColCount - 1)
                     {
