@@ -183,9 +183,9 @@ namespace ControlLibrary2015.Tests
             });
         }
 
-        // Each format writes the grid's rows; TAB is a tab; a missing file viewer does not fail the export.
+        // Each format writes the grid's rows; TAB is a tab, a quote inside a value is doubled; a missing file viewer does not fail the export.
         [Theory]
-        [InlineData("TXT", "TAB", "c1\tc2|\"1\"\t\"Banana\"|\"2\"\t\"Apple\"")]
+        [InlineData("TXT", "TAB", "c1\tc2|\"1\"\t\"Banana\"|\"2\"\t\"Apple\"|\"3\"\t\"Mar \"\"Ionatan\"\"\"")]
         [InlineData("XML", null, "<c2>Apple</c2>")]
         [InlineData("XLS", null, "Apple")]
         public void Export_writes_each_format(string format, string delimiter, string expected)
@@ -193,7 +193,9 @@ namespace ControlLibrary2015.Tests
             string file = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + "." + format.ToLower());
             OnForm("FE" + Guid.NewGuid().ToString("N"), form =>
             {
-                DataGridViewEx grid = Grid(form, Fruits());
+                DataTable fruits = Fruits();
+                fruits.Rows.Add(3, "Mar \"Ionatan\"");
+                DataGridViewEx grid = Grid(form, fruits);
                 grid.Settings.ExportSettings.ExportColumns.AddRange(new[] { "c1", "c2" });
                 WhenOpen<Form_Export>(dialog =>
                 {
@@ -247,6 +249,9 @@ namespace ControlLibrary2015.Tests
             {
                 DataGridViewEx grid = Grid(form, Fruits());
                 grid.BS.Position = 1;
+                // The search reads each cell on the grid's own thread.
+                var threads = new HashSet<Thread>();
+                grid.CellFormatting += (s, e) => threads.Add(Thread.CurrentThread);
                 using (var search = new Form_Cautare(grid))
                 {
                     search.Show(form);
@@ -258,6 +263,7 @@ namespace ControlLibrary2015.Tests
                     Assert.Equal(hits == 0 ? "Nici un rezultat" : hits + " elemente", F<Label>(search, "label_Info").Text);
                     Assert.Equal(hits, F<ListView>(search, "listView_Rezultate").Items.Count);
                     Assert.Equal(exact ? 1 : 0, grid.BS.Position);
+                    Assert.Equal(new[] { Thread.CurrentThread }, threads);
                 }
             });
         }

@@ -228,9 +228,9 @@ namespace ControlLibrary2015.Forms
         #region Background worker
 
         /// <summary>
-        /// Runs on the BackgroundWorker thread, yet it reads _dataGridView cells directly; results
-        /// reach the UI only through ReportProgress, which raises ProgressChanged on the thread
-        /// that called RunWorkerAsync.
+        /// Runs on the BackgroundWorker thread; each cell is read on the grid's thread through
+        /// Invoke, and results reach the UI only through ReportProgress, which raises
+        /// ProgressChanged on the thread that called RunWorkerAsync.
         /// </summary>
         private void backgroundWorker_Find_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -258,9 +258,9 @@ namespace ControlLibrary2015.Forms
                                 e.Cancel = true;
                             else
                             {
-                                DataGridViewCell dgvCurrent = _dataGridView.Rows[i].Cells[j];
+                                DataGridViewCell dgvCurrent = null;
                                 //copiez textul
-                                strCurrentHighlight = dgvCurrent.FormattedValue.ToString().Trim().Clone().ToString();
+                                strCurrentHighlight = (string)_dataGridView.Invoke(new Func<string>(() => (dgvCurrent = _dataGridView.Rows[i].Cells[j]).FormattedValue.ToString().Trim().Clone().ToString()));
 
                                 //verific conditile cautarii
                                 //in cazul in care semnaleaza o potrivire in string
@@ -292,7 +292,7 @@ namespace ControlLibrary2015.Forms
                         {
                             // searchColumn holds the column Name taken from the combo's
                             // ValueMember, not the header text, so the lookup is by Columns[name].
-                            object val = row.Cells[_dataGridView.Columns[searchColumn].Index].FormattedValue;
+                            object val = _dataGridView.Invoke(new Func<object>(() => row.Cells[_dataGridView.Columns[searchColumn].Index].FormattedValue));
                             if (val == null)
                             {
                                 strCurrentHighlight = "";
