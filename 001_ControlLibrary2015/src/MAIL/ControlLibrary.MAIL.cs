@@ -282,6 +282,7 @@ namespace ControlLibrary2015.MAIL
                 msg.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpusessl", this.EnableSSL ? "true" : "false");
                 msg.From = this.UserName;
                 msg.To = to;
+                msg.Cc = cc;
                 msg.Subject = subject;
                 msg.BodyFormat = System.Web.Mail.MailFormat.Html;
                 msg.Body = messageBody;
