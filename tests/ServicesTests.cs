@@ -130,6 +130,21 @@ namespace ControlLibrary2015.Tests
                 result = netopia.GetPaymentLink(true);
                 Assert.False(result.Success);
                 Assert.Equal("16 Invalid amount", result.Message);
+
+                // A gateway answer that is no SOAP document: the HTTP error comes back as text.
+                var settings = (System.Configuration.ApplicationSettingsBase)typeof(Netopia).Assembly.GetType("ControlLibrary2015.Properties.Settings").GetProperty("Default").GetValue(null);
+                string sandbox = (string)settings["ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2"];
+                settings["ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2"] = "http://127.0.0.1:18441/lipsa/";
+                try
+                {
+                    result = netopia.GetPaymentLink(true);
+                }
+                finally
+                {
+                    settings["ControlLibrary2015_ro_mobilpay_sandboxsecure_payment2"] = sandbox;
+                }
+                Assert.False(result.Success);
+                Assert.Contains("404", result.Message);
             }
             finally
             {

@@ -158,18 +158,25 @@ namespace ControlLibrary2015.Payments
             {
                 result.Success = false;
                 // HTTP error responses still carry a SOAP body, whose Body children are read as
-                // code and message pairs.
+                // code and message pairs; a body that is no such document reports the HTTP error.
                 if (ex.Response != null)
                 {
                     using (var myStreamReader = new StreamReader(ex.Response.GetResponseStream()))
                     {
-                        var responseDoc = new XmlDocument();
-                        responseDoc.LoadXml(myStreamReader.ReadToEnd());
-                        var responseNamespace = Functions.GetXmlNamespaceManager(responseDoc);
-                        var errorsNode = responseDoc.SelectSingleNode("/SOAP-ENV:Envelope/SOAP-ENV:Body", responseNamespace);
-                        foreach (XmlNode node in errorsNode.ChildNodes)
+                        try
                         {
-                            result.Message += node.ChildNodes[0].InnerText + " " + node.ChildNodes[1].InnerText + System.Environment.NewLine;
+                            var responseDoc = new XmlDocument();
+                            responseDoc.LoadXml(myStreamReader.ReadToEnd());
+                            var responseNamespace = Functions.GetXmlNamespaceManager(responseDoc);
+                            var errorsNode = responseDoc.SelectSingleNode("/SOAP-ENV:Envelope/SOAP-ENV:Body", responseNamespace);
+                            foreach (XmlNode node in errorsNode.ChildNodes)
+                            {
+                                result.Message += node.ChildNodes[0].InnerText + " " + node.ChildNodes[1].InnerText + System.Environment.NewLine;
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            result.Message = Functions.GetFullErrorMessage(ex, true);
                         }
                     }
                 }
