@@ -68,10 +68,13 @@ namespace ControlLibrary2015.SVG
                     // read.
                     if (_xmlByte == null && !SVGPath.IsNullOrEmpty())
                     {
-                        // SVGPath is a manifest resource name: the first dot segment names the
-                        // assembly and project, and the second to last names the file. For
-                        // "Lib.Resources.SVG.icon.svg" that gives "Lib" and "icon".
+                        // SVGPath is a manifest resource name: what stands before ".Resources.SVG."
+                        // names the assembly and project (else the first dot segment), and the
+                        // second to last segment names the file. For "My.Lib.Resources.SVG.icon.svg"
+                        // that gives "My.Lib" and "icon".
                         string[] path = this.SVGPath.Split('.');
+                        int resources = this.SVGPath.IndexOf(".Resources.SVG.");
+                        string assemblyName = resources > 0 ? this.SVGPath.Substring(0, resources) : path[0];
                         if (Functions.DesignMode)
                         {
                             try
@@ -79,11 +82,11 @@ namespace ControlLibrary2015.SVG
                                 // In the designer the file is read from the project's
                                 // Resources\SVG folder, so edits show without a rebuild; any
                                 // failure here falls back to the embedded resource.
-                                _xmlByte = File.ReadAllBytes(Path.Combine(System.IO.Path.GetDirectoryName(global::ControlLibrary2015.DTEEX.EnvDteExtensions.GetProject(global::ControlLibrary2015.DTEEX.EnvDteExtensions.GetCurrentDTE(), $"{path[0]}.csproj").FileName), $"Resources\\SVG\\{path[path.Count() - 2]}.svg"));
+                                _xmlByte = File.ReadAllBytes(Path.Combine(System.IO.Path.GetDirectoryName(global::ControlLibrary2015.DTEEX.EnvDteExtensions.GetProject(global::ControlLibrary2015.DTEEX.EnvDteExtensions.GetCurrentDTE(), $"{assemblyName}.csproj").FileName), $"Resources\\SVG\\{path[path.Count() - 2]}.svg"));
                             }
                             catch
                             {
-                                Assembly a = Assembly.Load(this.SVGPath.Split('.')[0]);
+                                Assembly a = Assembly.Load(assemblyName);
                                 Stream stream = a.GetManifestResourceStream(this.SVGPath);
                                 if (stream == null)
                                     return null;
@@ -97,7 +100,7 @@ namespace ControlLibrary2015.SVG
                         }
                         else
                         {
-                            Assembly a = Assembly.Load(this.SVGPath.Split('.')[0]);
+                            Assembly a = Assembly.Load(assemblyName);
                             Stream stream = a.GetManifestResourceStream(this.SVGPath);
                             if (stream == null)
                                 return null;
