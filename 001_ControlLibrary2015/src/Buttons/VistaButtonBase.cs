@@ -281,6 +281,7 @@ namespace ControlLibrary2015.Buttons
             set
             {
                 _textDirection = value;
+                _sf = Functions.GetStringFormatAlignment(_textAlign, UseMnemonic, TextDirection, true);
                 Invalidate();
             }
         }
