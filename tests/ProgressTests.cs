@@ -269,7 +269,7 @@ namespace ControlLibrary2015.Tests
             File.Copy(Path.Combine(served, "sub", "b.txt"), Path.Combine(served, "b.txt"));
             using (var server = new FileServer(FreePort(), served))
             {
-                TaskResult result = await new FileDownload { ShowProgress = false }.DownloadFileAsync(server.BaseUrl + "a.txt;" + server.BaseUrl + "b.txt", dest);
+                TaskResult result = await new FileDownload { ShowProgress = false }.DownloadFileAsync(server.BaseUrl + "a.txt;" + server.BaseUrl + "b.txt?v=2", dest);
                 TaskResult renamed = await new FileDownload { ShowProgress = false }.DownloadFileAsync(server.BaseUrl + "a.txt", Path.Combine(dest, "copie.dat"));
 
                 Assert.True(result.Success, result.Message);

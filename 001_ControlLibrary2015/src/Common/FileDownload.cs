@@ -64,14 +64,15 @@ namespace ControlLibrary2015.Common
                     String downloadFilePath;
 
                     // With several files, destinationPath is always a folder; with one file, a
-                    // path that has an extension is taken as the target file name itself.
+                    // path that has an extension is taken as the target file name itself. The
+                    // file name comes from the address's path, without its query.
                     if (lstFileNames.Count > 1)
                     {
-                        downloadFilePath = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(f));
+                        downloadFilePath = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(new Uri(f).AbsolutePath));
                     }
                     else if (Path.GetExtension(destinationPath).IsNullOrEmpty())
                     {
-                        downloadFilePath = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(f));
+                        downloadFilePath = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(new Uri(f).AbsolutePath));
                     }
                     else {
                         downloadFilePath = destinationPath;
