@@ -144,6 +144,23 @@ namespace ControlLibrary2015.Tests
             Assert.Equal("Articol 100", names.Last());
         }
 
+        [Fact]
+        public void CustomReport_AGrownHeaderFieldPushesTheRowsDownOnce()
+        {
+            CustomReport report = Report();
+            report.Parameters["titlu"] = string.Concat(Enumerable.Repeat("Raport de proba ", 30));
+            int firstRowTop = -1;
+            report.FieldSettings["nr"].BeforeFieldPrint += e =>
+            {
+                if (firstRowTop < 0)
+                    firstRowTop = (int)typeof(CustomReport).GetProperty("TopOffSet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+            };
+            Preview(report);
+            ReportField titlu = report.FieldSettings["titlu"];
+            Assert.True(titlu.PrintHeight > 50);
+            Assert.Equal(titlu.Top + titlu.PrintHeight, firstRowTop);
+        }
+
         /// <summary>cups-pdf writes the job to ~/PDF a moment later: the page counts of the finished PDFs since the start.</summary>
         private static void AssertPrinted(DateTime start, int pageCount)
         {

@@ -654,8 +654,8 @@ namespace ControlLibrary2015.CrystalReports
             //in cazul in care sectiunile sunt pe durata a mai multor pagini
             this._lastPrintedSectionHeight = this._sectionSettings[rField.SectionType][this._lastSectionName].SectionHeight;
 
-            // Printed fields are still framed below and still shift TopOffSet, keeping later
-            // positions consistent.
+            // Printed fields are still framed below; a field's growth moves what follows only
+            // through SectionHeight.
             if (!rField.Printed) //daca nu se printeaza repetat pe fiecare rand al documentului (footer, header, etc)
             {
                 #region Tiparesc textul sau imaginea
@@ -696,8 +696,6 @@ namespace ControlLibrary2015.CrystalReports
                 _printEventArgs.Graphics.DrawRectangle(Pens.Red, Rectangle.Round(pr_rect));
             }
             #endregion
-            if (rField.SectionType != "details")
-                TopOffSet += rField.PrintHeight - rField.Height;
         }
         #endregion
 
