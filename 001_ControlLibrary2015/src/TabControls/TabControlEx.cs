@@ -786,15 +786,7 @@ namespace ControlLibrary2015.TabControls
                     return;
                 }
             }
-            // Exceptions thrown by the base window procedure are caught here and dropped, so a
-            // failing message never reaches the caller.
-            try
-            {
-                base.WndProc(ref m);
-            }
-            catch (Exception)
-            {
-            }
+            base.WndProc(ref m);
         }
 
         internal void SetStyle(ControlStyles flag, bool value)

@@ -725,15 +725,7 @@ namespace ControlLibrary2015.TabControls
                     return;
                 }
             }
-            // Any exception raised by the native window procedure is swallowed here, so a failure
-            // in message handling never reaches the caller.
-            try
-            {
-                base.WndProc(ref m);
-            }
-            catch
-            {
-            }
+            base.WndProc(ref m);
         }
 
         internal void SetStyle(System.Windows.Forms.ControlStyles flag, bool value)
