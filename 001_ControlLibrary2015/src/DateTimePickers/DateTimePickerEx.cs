@@ -106,12 +106,11 @@ namespace ControlLibrary2015.DateTimePickers
                 // This part should get the handle of the new calendar created (there will be overhead in measuring it since
                 // it will still be measured only for windows xp controls
                 IntPtr monCalHwndNonVisual = WindowsApiFunctions.SendMessage(this.Handle, DTM_GETMONTHCAL, 0, 0);
-                // The style is read here but written back only after the calendar has been
-                // measured.
                 int style = WindowsApiFunctions.GetWindowLong(monCalHwndNonVisual, GWL_STYLE);
 
                 // Remove the 0x4 bit from the window style
                 style = style & ~0x4;
+                WindowsApiFunctions.SetWindowLong(monCalHwndNonVisual, GWL_STYLE, style);
 
                 Rectangle lprc = new Rectangle();
 
@@ -122,7 +121,6 @@ namespace ControlLibrary2015.DateTimePickers
                 lprc.Width = lprc.Width + 28;
                 // Need to adjust the height to get a little weight rather than flat
                 lprc.Height = lprc.Height + 6;
-                WindowsApiFunctions.SetWindowLong(monCalHwndNonVisual, GWL_STYLE, style);
 
                 // The calendar is placed at the parent's origin, then the parent is given the same
                 // size so the drop-down frame fits it.
