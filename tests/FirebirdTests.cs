@@ -211,12 +211,17 @@ namespace ControlLibrary2015.Tests
         public async Task Update_BringsTheClonesObjects()
         {
             string db = NewDatabase("fb6"), clone = NewDatabase("fb6_clona");
-            Sql(clone, "CREATE TABLE T2 (ID INTEGER NOT NULL, DEN VARCHAR(20) DEFAULT 'x', CONSTRAINT PK_T2 PRIMARY KEY (ID))",
+            // A trigger changed so that it no longer calls a procedure the clone drops.
+            Sql(db, "CREATE PROCEDURE SP_VECHI (X INTEGER) RETURNS (Y INTEGER) AS BEGIN Y = X; SUSPEND; END",
+                "CREATE TRIGGER T1_BU FOR T1 ACTIVE BEFORE UPDATE POSITION 0 AS BEGIN SELECT Y FROM SP_VECHI(NEW.ID) INTO NEW.ID; END");
+            Sql(clone, "CREATE TRIGGER T1_BU FOR T1 ACTIVE BEFORE UPDATE POSITION 0 AS BEGIN NEW.NUME = 'x'; END",
+                "CREATE TABLE T2 (ID INTEGER NOT NULL, DEN VARCHAR(20) DEFAULT 'x', CONSTRAINT PK_T2 PRIMARY KEY (ID))",
                 "ALTER TABLE T1 ADD PRET NUMERIC(15,2) DEFAULT 0",
                 "CREATE INDEX IX_T1_NUME ON T1 (NUME)",
                 "CREATE SEQUENCE GEN_T2",
                 "CREATE PROCEDURE SP_DUBLU (X INTEGER) RETURNS (Y INTEGER) AS BEGIN Y = X * 2; SUSPEND; END",
-                "CREATE TRIGGER T2_BI FOR T2 ACTIVE BEFORE INSERT POSITION 0 AS BEGIN IF (NEW.ID IS NULL) THEN NEW.ID = NEXT VALUE FOR GEN_T2; END");
+                "CREATE TRIGGER T2_BI FOR T2 ACTIVE BEFORE INSERT POSITION 0 AS BEGIN IF (NEW.ID IS NULL) THEN NEW.ID = NEXT VALUE FOR GEN_T2; END",
+                "CREATE TRIGGER T2_BU FOR T2 ACTIVE BEFORE UPDATE POSITION 0 AS BEGIN SELECT Y FROM SP_DUBLU(NEW.ID) INTO NEW.ID; END");
             var messages = new List<string>();
 
             TaskResult result = await Server().UpdateDatabaseNoBackup(db, clone, false, (s, e) => messages.Add(e.Status.Message));
@@ -228,6 +233,8 @@ namespace ControlLibrary2015.Tests
             Assert.Equal(1, Convert.ToInt32(Sql(db, "SELECT COUNT(*) FROM RDB$INDICES WHERE RDB$INDEX_NAME = 'IX_T1_NUME'")));
             Assert.Equal(42, Convert.ToInt32(Sql(db, "SELECT Y FROM SP_DUBLU(21)")));
             Assert.Equal(1, Convert.ToInt32(Sql(db, "INSERT INTO T2 (DEN) VALUES ('nou')", "SELECT ID FROM T2")));
+            Assert.Equal(2, Convert.ToInt32(Sql(db, "UPDATE T2 SET DEN = 'dublu'", "SELECT ID FROM T2")));
+            Assert.Equal(0, Convert.ToInt32(Sql(db, "SELECT COUNT(*) FROM RDB$PROCEDURES WHERE RDB$PROCEDURE_NAME = 'SP_VECHI'")));
             Assert.True(Server().CanConnectToDatabase(db).Success);
         }
 

@@ -179,6 +179,7 @@ namespace ControlLibrary2015.Firebird
             DataTable dtAllFunctionsOld = await FirebirdSchema.GetAllFunctions(fbConnCurrentDatabase.ConnectionString);
             DataTable dtAllStoredProceduresOld = await FirebirdSchema.GetAllStoredProcedures(fbConnCurrentDatabase.ConnectionString);
             bool databaseStructureChanged = false;
+            bool triggersFailed = false;
             tResult.Success = true;
             tResult.Message = "Actualizare structura tabele.";
             OnProgressChanged(tResult);
@@ -241,10 +242,9 @@ namespace ControlLibrary2015.Firebird
             if (UpdateObjects.HasFlag(UpdateObjects.Triggers) || UpdateObjects.HasFlag(UpdateObjects.All))
             {
                 tResult = await UpdateTriggers(fbConnCurrentDatabase, dtAllTriggersClona, dtAllTriggersOld);
-                if (tResult.Success == false)
-                {
-                    return tResult;
-                }
+                // A trigger that calls a function or procedure new in the clone fails here; the
+                // triggers are made again once those exist, below.
+                triggersFailed = tResult.Success == false;
             }
             else
             {
@@ -286,6 +286,15 @@ namespace ControlLibrary2015.Firebird
             else
             {
                 tResult.Message = "Sarim peste actualizarea functiilor si procedurilor.";
+            }
+            if (triggersFailed)
+            {
+                tResult = await UpdateTriggers(fbConnCurrentDatabase, dtAllTriggersClona, dtAllTriggersOld);
+                OnProgressChanged(tResult, logColor: tResult.LogColor);
+                if (tResult.Success == false)
+                {
+                    return tResult;
+                }
             }
             // The current indexes are read again at this point because earlier steps, such as
             // AddTable constraints, may have created new ones since the first schema read.
