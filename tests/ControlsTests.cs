@@ -92,6 +92,12 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.NotNull(save.Image);
 
+                // Text set to run vertically is laid out anew, on the disabled path as well.
+                Func<Bitmap, string> pixels = b => string.Join(",", Enumerable.Range(0, b.Width * b.Height).Select(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb()));
+                string across = pixels(Snap(disabled));
+                disabled.TextDirection = TextDirection.Vertical;
+                Assert.NotEqual(across, pixels(Snap(disabled)));
+
                 // Hover is taken only while the pointer is really over the button.
                 Cursor.Position = save.PointToScreen(new Point(60, 20));
                 Raise(save, "OnMouseEnter", EventArgs.Empty);
@@ -314,6 +320,19 @@ namespace ControlLibrary2015.Tests
                 ClickTab(tabs, 1, closeBox: true);
                 Assert.Equal(1, asked);
                 Assert.Equal(cancel, tabs.TabPages.Contains(page));
+            });
+        }
+
+        [Fact]
+        public void TabControlEx_AnErrorInAMouseHandlerReachesTheCaller()
+        {
+            OnForm(form =>
+            {
+                var tabs = HostTabs(form, out _);
+                tabs.TabPages.Add(new TabPageEx("Unu"));
+                Ui.Pump();
+                tabs.MouseUp += (s, e) => throw new InvalidOperationException("mouse");
+                Assert.Equal("mouse", Assert.Throws<InvalidOperationException>(() => Ui.Send(tabs, 0x0202, 0)).Message); // WM_LBUTTONUP
             });
         }
 
@@ -577,6 +596,7 @@ namespace ControlLibrary2015.Tests
             Assert.Equal("question", embedded.ToString());
             Assert.Equal(new Size(24, 24), embedded.ImageSize);
             Assert.Null(new SVGImage { SVGPath = Svg + "nuexista.svg" }.GetImage());
+            Assert.NotNull(new SVGImage { SVGPath = "ControlLibrary2015.Tests.Resources.SVG.question.svg" }.GetImage());
 
             string file = Path.Combine(Path.GetTempPath(), "controls_" + Guid.NewGuid().ToString("N") + ".svg");
             File.WriteAllText(file, "<svg xmlns='http://www.w3.org/2000/svg' viewBox='0 0 10 10'><rect width='10' height='10'/></svg>");
