@@ -211,6 +211,22 @@ namespace ControlLibrary2015.Tests
         }
 
         [Fact]
+        public void SPV_sync_wrappers_return_when_called_on_the_UI_thread()
+        {
+            Seed();
+            SPV.TaskResultListaMesaje lista = null;
+            TaskResultStareMesajEtransport stare = null;
+            Ui.Run(() =>
+            {
+                Assert.IsType<WindowsFormsSynchronizationContext>(System.Threading.SynchronizationContext.Current);
+                lista = SPV.GetListaMesaje(30, Cui, true);
+                stare = ETransport.GetStareMesaj("999", Cui);
+            });
+            Assert.True(lista.Success, lista.Message);
+            Assert.Equal("Nu exista mesaj cu id_incarcare=999", stare.Message);
+        }
+
+        [Fact]
         public void SPV_token_through_the_dialog_is_stored_for_every_cui_it_covers()
         {
             Seed();

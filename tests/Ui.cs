@@ -42,6 +42,7 @@ namespace ControlLibrary2015.Tests
                         form.Dispose();
                 }
             });
+            thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             if (!thread.Join(TimeSpan.FromSeconds(60)))

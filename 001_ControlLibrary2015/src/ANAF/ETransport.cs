@@ -28,9 +28,9 @@ namespace ControlLibrary2015.ANAF
         {
             TaskResultListaMesajeETransport Result = new TaskResultListaMesajeETransport();
 
-            // Blocks on the async call with .Result; the last argument asks Navigate to retry when
-            // the token is rejected.
-            TaskResult res = GetListaMesajeAsync(zile, cui, null, isTest, true).Result;
+            // Blocks on the async call through RunSync; the last argument asks Navigate to retry
+            // when the token is rejected.
+            TaskResult res = RunSync(() => GetListaMesajeAsync(zile, cui, null, isTest, true));
 
             Result.Success = res.Success;
             Result.Message = res.Message;
@@ -141,8 +141,8 @@ namespace ControlLibrary2015.ANAF
         /// <returns>Rezultat</returns>
         public static TaskResultUploadEtransport Upload(string cui, string filePath,bool isTest=true)
         {
-            // Blocks on the async upload with .Result.
-            return UploadAsync(cui, filePath, isTest).Result;
+            // Blocks on the async upload through RunSync.
+            return RunSync(() => UploadAsync(cui, filePath, isTest));
         }
         /// <summary>
         /// Metoda Asyncrona - Incarcare declaratie etransport
@@ -370,8 +370,8 @@ namespace ControlLibrary2015.ANAF
         /// <returns>Rezultat</returns>
         public static TaskResultStareMesajEtransport GetStareMesaj(string id_incarcare, string cui, bool isTest = true)
         {
-            // Blocks on the async call with .Result.
-            return (GetStareMesajAsync(id_incarcare, cui, isTest).Result);
+            // Blocks on the async call through RunSync.
+            return RunSync(() => GetStareMesajAsync(id_incarcare, cui, isTest));
         }
 
         /// <summary>

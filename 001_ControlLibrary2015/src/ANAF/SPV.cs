@@ -14,6 +14,7 @@ namespace ControlLibrary2015.ANAF
     using System.Net.Http.Headers;
     using System.Security.Cryptography.X509Certificates;
     using System.Text;
+    using System.Threading;
     using System.Threading.Tasks;
     using System.Web;
     using System.Windows.Forms;
@@ -35,12 +36,31 @@ namespace ControlLibrary2015.ANAF
         public static int Timeout { get; set; } = 30;
 
         /// <summary>
-        /// Blocks the calling thread until the async lookup finishes. If this is called on the UI
-        /// thread while the token dialog has to be shown, that thread is the one that is blocked.
+        /// Blocks the calling thread until the async lookup finishes, through RunSync, so it may
+        /// be called on the UI thread.
         /// </summary>
         public static OAUTH2.Token GetAccesToken(string cod_fiscal)
         {                        
-            return GetAccesTokenAsync(cod_fiscal).Result;
+            return RunSync(() => GetAccesTokenAsync(cod_fiscal));
+        }
+
+        /// <summary>
+        /// Waits for an async call with the caller's synchronization context cleared. The part
+        /// before the first await, the token dialog included, still runs on the calling thread;
+        /// the rest resumes on the thread pool instead of on a UI thread blocked here.
+        /// </summary>
+        internal static T RunSync<T>(Func<Task<T>> call)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call().Result;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
 
         /// <summary>
@@ -267,7 +287,7 @@ namespace ControlLibrary2015.ANAF
 
         public static TaskResultStareMesaj UploadFactura(string standard, string cui, string filePath, bool isTest = true)
         {
-            return UploadFacturaAsync(standard, cui, filePath, isTest).Result;
+            return RunSync(() => UploadFacturaAsync(standard, cui, filePath, isTest));
         }
 
         /// <summary>
@@ -625,7 +645,7 @@ namespace ControlLibrary2015.ANAF
 
         public static TaskResultStareMesaj GetStareMesaj(string id_incarcare, string cui, bool isTest = true)
         {
-            return GetStareMesajAsync(id_incarcare, cui, isTest).Result;
+            return RunSync(() => GetStareMesajAsync(id_incarcare, cui, isTest));
         }
 
         /// <summary>
@@ -797,7 +817,7 @@ namespace ControlLibrary2015.ANAF
         //ATENTIE : idSolicitare sau idMesaj
         public static TaskResultStareMesaj DownloadMesaj(string id, string cui, string filePath, bool isRecipisa = false, bool isTest=true)
         {
-            return DownloadMesajAsync(id, cui, filePath, isRecipisa, isTest).Result;
+            return RunSync(() => DownloadMesajAsync(id, cui, filePath, isRecipisa, isTest));
         }
 
         //ATENTIE : idSolicitare sau idMesaj
@@ -972,7 +992,7 @@ namespace ControlLibrary2015.ANAF
 
             // Passes no token, so one is looked up or requested per tax code, and a 403 may
             // regenerate it.
-            var tResult = GetListaMesajeAsync(zile, cui, null, isTest, true).Result;
+            var tResult = RunSync(() => GetListaMesajeAsync(zile, cui, null, isTest, true));
 
             result.Success = tResult.Success;
             result.Message = tResult.Message;
