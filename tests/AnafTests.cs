@@ -208,6 +208,11 @@ namespace ControlLibrary2015.Tests
             Assert.Equal(2, calls.Count);
             Assert.Equal("Bearer " + seeded.AccessToken, calls[0].Authorization);
             Assert.NotNull(_stubs.Login.CuisOf(calls[1].Authorization.Substring(7)));
+
+            // The refreshed token was stored: the next call goes out with it, in one request.
+            SPV.GetListaMesaje(30, Cui, true);
+            Assert.Equal(calls[1].Authorization, _stubs.Api.Requests.Skip(requests + 2).Single().Authorization);
+            Assert.Equal(calls[1].Authorization, "Bearer " + SPV.GetTokensDataTable().Rows[0]["token"]);
         }
 
         [Fact]

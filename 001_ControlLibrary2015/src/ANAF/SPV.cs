@@ -1152,6 +1152,28 @@ namespace ControlLibrary2015.ANAF
                                         {
                                             token = await GetAccesTokenAsync(cui, isTest, true);
                                         }
+                                        else
+                                        {
+                                            // The refreshed tokens replace the expired one in every
+                                            // row that held it, and the file is saved encoded as in
+                                            // GetAccesTokenAsync.
+                                            var dtTokens = GetTokensDataTable();
+                                            foreach (DataRow r in dtTokens.Rows)
+                                            {
+                                                if (r["token"].ToString() == acces_token)
+                                                {
+                                                    r["token"] = token.AccessToken;
+                                                    r["refresh_token"] = token.RefreshToken ?? "";
+                                                    r["token_type"] = token.TokenType ?? "";
+                                                    r["expiration_date"] = DateTime.Now.AddMinutes(token.ExpiresIn);
+                                                }
+
+                                                r["token"] = Functions.EncodeString(r["token"].ToString(), tokensSecret);
+                                                r["refresh_token"] = Functions.EncodeString(r["refresh_token"].ToString(), tokensSecret);
+                                            }
+
+                                            dtTokens.WriteXml(Functions.GetSettingsFolder() + "\\tokens.xml");
+                                        }
                                     }
 
                                     if (!token.IsValid)
