@@ -365,6 +365,20 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("0.75", box.Text);
                 Type(box, "x");
                 Assert.Equal("0.75", box.Text);
+
+                // Enter sends one Tab, and none with UseEnterAsTab off. Mono's SendKeys types into the window
+                // holding the X input focus, which under Xvfb no window manager gives the form.
+                var x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+                x11.GetMethod("XSetInputFocus", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { x11.GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), form.Handle, 2, IntPtr.Zero });
+                int tabs = 0;
+                box.KeyDown += (s, e) => tabs += e.KeyCode == Keys.Tab ? 1 : 0;
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Return);
+                Ui.Pump();
+                Assert.Equal(1, tabs);
+                box.UseEnterAsTab = false;
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Return);
+                Ui.Pump();
+                Assert.Equal(1, tabs);
             }, culture);
         }
 

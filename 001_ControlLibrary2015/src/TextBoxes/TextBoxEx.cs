@@ -580,13 +580,12 @@ namespace ControlLibrary2015.TextBoxes
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            // Handled here as well as in the base class so Enter moves focus even before any mask
-            // logic runs, and the key is suppressed so no beep or newline follows.
-            if (e.KeyCode == Keys.Return)
+            // The base class already sent Tab for Enter; here the key is only suppressed so no
+            // beep or newline follows and no mask logic runs.
+            if (UseEnterAsTab && e.KeyCode == Keys.Return)
             {
                 e.Handled = true;
                 e.SuppressKeyPress = true;
-                SendKeys.Send("{Tab}");
                 return;
             }
 
