@@ -365,6 +365,9 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("0.75", box.Text);
                 Type(box, "x");
                 Assert.Equal("0.75", box.Text);
+                box.Select(2, 2);
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.Back);
+                Assert.Equal("0.00", box.Text);
 
                 // Enter sends one Tab, and none with UseEnterAsTab off. Mono's SendKeys types into the window
                 // holding the X input focus, which under Xvfb no window manager gives the form.

@@ -610,9 +610,10 @@ namespace ControlLibrary2015.TextBoxes
                     return;
                 }
 
-                // Backspace works on the character before the caret; at position 0 there is
-                // nothing to remove and the key is consumed.
-                if (e.KeyCode == Keys.Back)
+                // Backspace with nothing selected works on the character before the caret; at
+                // position 0 there is nothing to remove and the key is consumed. A selection is
+                // cleared as Delete clears it.
+                if (e.KeyCode == Keys.Back && SelectionLength == 0)
                 {
                     if (pos > 0)
                         pos -= 1;
