@@ -382,6 +382,12 @@ namespace ControlLibrary2015.Tests
                 Ui.Send(box, WM_KEYDOWN, (int)Keys.Return);
                 Ui.Pump();
                 Assert.Equal(1, tabs);
+
+                // A day-first mask reads day first under any culture.
+                var date = new TextBoxNumeric { FormatValidator = new DateTimeFormatValidator(), Format = "dd.MM.yyyy", Top = 40 };
+                form.Controls.Add(date);
+                date.Text = "05.03.2024";
+                Assert.Equal("05.03.2024", date.Text);
             }, culture);
         }
 

@@ -1018,9 +1018,9 @@ namespace ControlLibrary2015.TextBoxes
         public string GetFormattedValue(string text)
         {
             DateTime dt;
-            // Parses with the current culture, not with the mask's own pattern; text that does not
-            // parse becomes the blank mask rather than keeping what was typed.
-            if (DateTime.TryParse(text, out dt))
+            // Parses with the mask's own pattern first, then with the current culture; text that
+            // parses with neither becomes the blank mask rather than keeping what was typed.
+            if (DateTime.TryParseExact(text, _formatPattern, null, System.Globalization.DateTimeStyles.None, out dt) || DateTime.TryParse(text, out dt))
             {
                 return String.Format("{0:" + _formatPattern + "}", dt);
             }
