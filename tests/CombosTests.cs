@@ -388,6 +388,10 @@ namespace ControlLibrary2015.Tests
                 form.Controls.Add(date);
                 date.Text = "05.03.2024";
                 Assert.Equal("05.03.2024", date.Text);
+                date.Focus();
+                date.Select(10, 0);
+                Type(date, "1");
+                Assert.Equal("05.03.2024", date.Text);
             }, culture);
         }
 

@@ -564,8 +564,13 @@ namespace ControlLibrary2015.TextBoxes
                 else
                 {
                     // In a date mask, a delimiter under the caret is skipped first, then the next
-                    // character is removed so the typed digit takes its place. The pattern and
-                    // text must be at least pos+1 long here or indexing throws.
+                    // character is removed so the typed digit takes its place. At the end of the
+                    // text there is nothing left to overwrite, so the digit is dropped.
+                    if (pos == Text.Length)
+                    {
+                        e.Handled = true;
+                        return;
+                    }
                     if (FormatValidator.FormatPattern[pos] == Text[pos])
                         pos += 1;
                     base.Text = Text.Remove(pos, 1);
