@@ -519,6 +519,14 @@ namespace ControlLibrary2015.Tests
                 Assert.Equal("20.02.2024", box.Text);
                 Ui.Raise(box, "OnValidating", new CancelEventArgs());
                 Assert.Equal(new DateTime(2024, 2, 20), table.Rows[0]["D"]);
+
+                var shortYear = new TextBoxDateTime { Width = 150, Top = 40, DateTimeFormat = "dd.MM.yy" };
+                form.Controls.Add(shortYear);
+                shortYear.Focus();
+                shortYear.Select(0, 0);
+                Type(shortYear, "050324");
+                Ui.Raise(shortYear, "OnValidating", new CancelEventArgs());
+                Assert.Equal(new DateTime(2024, 3, 5), shortYear.Date);
             });
         }
 

@@ -385,10 +385,10 @@ namespace ControlLibrary2015.TextBoxes
                         year = VFP.RIGHT(DateTime.Now.Year.ToString(), year.Length);
                         data = data.Substring(0, firstY) + year + data.Substring(lastY + 1);
                     }
-                    else if (year.Trim().Length == 2)
+                    else if (year.Trim().Length == 2 && year.Length > 2)
                     {
-                        // A two-digit year is always put in the 2000s, so "5.3.99" becomes year
-                        // 2099, not 1999; this also widens the text by two characters.
+                        // A two-digit year in a wider year mask is always put in the 2000s, so
+                        // "5.3.99" becomes year 2099, not 1999; a two-digit mask keeps it as typed.
                         data = data.Substring(0, firstY) + "20" + year.Trim() + data.Substring(lastY + 1);
                     }
 
