@@ -424,6 +424,17 @@ namespace ControlLibrary2015.Tests
                 Clipboard.SetText("x");
                 Ui.Send(box, WM_PASTE, 0);
                 Assert.Equal("12.34", box.Text);
+                // Ctrl+V; Mono's TextBox pastes on the key, not on WM_PASTE, and reads Ctrl from its key table.
+                var keyState = (byte[])Get(typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "key_state_table");
+                Clipboard.SetText("1.5");
+                keyState[(int)Keys.ControlKey] = 0x80;
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.V);
+                string afterSecondSeparator = box.Text;
+                box.SelectAll();
+                Ui.Send(box, WM_KEYDOWN, (int)Keys.V);
+                keyState[(int)Keys.ControlKey] = 0;
+                Assert.Equal("12.34", afterSecondSeparator);
+                Assert.Equal("1.5", box.Text);
                 box.Text = "";
                 Assert.Equal("5.00", box.Text);
             }, culture);

@@ -220,7 +220,7 @@ namespace ControlLibrary2015.TextBoxes
                         Decimal test;
                         string r = (string)Clipboard.GetDataObject().GetData(typeof(string));
 
-                        if (!Decimal.TryParse(r, NumberStyles.Any, nfi, out test))
+                        if (!Decimal.TryParse(r, NumberStyles.Any, nfi, out test) || !Decimal.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, r), NumberStyles.Any, nfi, out test))
                         {
                             return true;
                         }
@@ -237,12 +237,13 @@ namespace ControlLibrary2015.TextBoxes
             if (_useNumericMask)
             {
                 // 0x0302 is WM_PASTE, which also arrives from the context menu; a paste that does
-                // not parse is dropped before the base text box sees it.
+                // not parse, or would leave text that does not, is dropped before the base text box
+                // sees it.
                 if (m.Msg == 0x0302)
                 { // WM_PASTE:
                     Decimal test;
                     string r = (string)Clipboard.GetDataObject().GetData(typeof(string));
-                    if (!Decimal.TryParse(r, NumberStyles.Any, nfi, out test))
+                    if (!Decimal.TryParse(r, NumberStyles.Any, nfi, out test) || !Decimal.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, r), NumberStyles.Any, nfi, out test))
                     {
                         m.Result = IntPtr.Zero;
                         return;
