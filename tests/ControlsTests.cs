@@ -102,6 +102,16 @@ namespace ControlLibrary2015.Tests
                 Cursor.Position = save.PointToScreen(new Point(60, 20));
                 Raise(save, "OnMouseEnter", EventArgs.Empty);
                 Assert.True(Near(Color.Orange, Snap(save).GetPixel(10, 35)));
+
+                // A background image is drawn as laid out: at the corner for None, fitted and centred for Zoom.
+                var pictured = new VistaButton { Location = new Point(0, 60), Size = new Size(120, 40), BackgroundImage = new Bitmap(10, 10) };
+                using (var red = Graphics.FromImage(pictured.BackgroundImage)) red.Clear(Color.Red);
+                pictured.LookAndFeel.ButtonColor = Color.LightSkyBlue;
+                form.Controls.Add(pictured);
+                pictured.BackgroundImageLayout = ImageLayout.None;
+                Assert.True(Near(Color.Red, Snap(pictured).GetPixel(5, 5)) && Near(Color.LightSkyBlue, Snap(pictured).GetPixel(60, 20)));
+                pictured.BackgroundImageLayout = ImageLayout.Zoom;
+                Assert.True(Near(Color.Red, Snap(pictured).GetPixel(60, 20)) && !Near(Color.Red, Snap(pictured).GetPixel(10, 20)));
             });
         }
 

@@ -1075,8 +1075,16 @@ namespace ControlLibrary2015.Buttons
                         }
                         break;
                     }
+                case ImageLayout.Zoom:
                 case ImageLayout.Stretch:
                     {
+                        if (BackgroundImageLayout == ImageLayout.Zoom)
+                        {
+                            // Zoom keeps the image's proportions: it is scaled to fit the rect and centred in it.
+                            float scale = Math.Min((float)rect.Width / BackgroundImage.Width, (float)rect.Height / BackgroundImage.Height);
+                            Size size = new Size((int)(BackgroundImage.Width * scale), (int)(BackgroundImage.Height * scale));
+                            rect = new Rectangle(rect.X + (rect.Width - size.Width) / 2, rect.Y + (rect.Height - size.Height) / 2, size.Width, size.Height);
+                        }
 
                         if (drawDisabled)
                         {
@@ -1093,6 +1101,7 @@ namespace ControlLibrary2015.Buttons
                         }
                         break;
                     }
+                case ImageLayout.None:
                 case ImageLayout.Tile:
                     {
                         using (TextureBrush textBrush = new TextureBrush(BackgroundImage))
@@ -1103,7 +1112,9 @@ namespace ControlLibrary2015.Buttons
                             }
                             else
                             {
+                                // None draws the image once at the corner; the rest keeps what lies under it.
                                 textBrush.WrapMode = WrapMode.Clamp;
+                                rect.Intersect(new Rectangle(Point.Empty, BackgroundImage.Size));
                             }
 
                             g.FillRectangle(textBrush, rect);
